@@ -1,0 +1,20 @@
+using System;
+using System.Linq;
+
+namespace ICSharpCode.SharpZipLib
+{
+    static class CTool
+    {
+        /// <summary>
+        /// Returns a new array, so writes to the result never touch the segment's backing array.
+        /// </summary>
+        public static T[] GetByteArray<T>(this ArraySegment<T> pArraySegment)
+        {
+            T[] pT = new T[pArraySegment.Count];
+            // An empty segment yields an empty array; a default segment has a null Array and
+            // throws.
+            Array.Copy(pArraySegment.Array, pArraySegment.Offset, pT, 0, pArraySegment.Count);
+            return pT;
+        }
+    }
+}

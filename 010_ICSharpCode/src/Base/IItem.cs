@@ -1,0 +1,8 @@
+namespace Base
+{
+    public interface IItem
+    {
+        string Bh { get;}
+        string Name { get;}
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+namespace ICSharpCode.Core
+{
+	/// <summary>
+	/// Marks the exception serializable so it can cross app domain boundaries.
+	/// </summary>
+	[Serializable]
+	public class PwAppExeption : ApplicationException
+	{
+		public PwAppExeption() : base()
+		{
+		}		
+		
+		public PwAppExeption(string message) : base(message)
+		{
+		}
+	}
+}

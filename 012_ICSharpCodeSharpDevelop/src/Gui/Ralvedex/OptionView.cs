@@ -1,0 +1,53 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using System.Data;
+using ICSharpCode.Core;
+using ICSharpCode.SharpDevelop.Bookmarks;
+using ICSharpCode.SharpDevelop.Document.Selection;
+using ICSharpCode.TextEditor;
+using TabStripControlLibrary;
+
+
+namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
+{
+    public class OptionView : AbstractViewContentWithoutFile
+    {
+        private MenuOption menuEdit = new MenuOption();
+        public override System.Windows.Forms.Control Control
+        {
+            get { return menuEdit; }
+        }
+
+        public OptionView()
+        {
+            TitleName = ResourceService.GetString("Z.ElbeVio.Window.TitleMakeOption");
+            menuEdit.Location = new System.Drawing.Point(0, 0);
+        }
+
+        public override bool IsReadOnly 
+        { 
+            get { return false; } 
+        }
+
+        public override void Load()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void Save()
+        {
+            throw new NotSupportedException();
+        }
+
+        public override void RedrawContent()
+        {
+
+        }
+
+        public override void Dispose()
+        {
+            menuEdit.Dispose();
+        }
+    }
+}

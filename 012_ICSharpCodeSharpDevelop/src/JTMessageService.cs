@@ -1,0 +1,127 @@
+using System.Timers;
+using System.Windows.Forms;
+using System.Windows;
+using ICSharpCode.Core;
+using ICSharpCode.SharpDevelop.Gui;
+using ICSharpCode.SharpDevelop.Parser;
+
+namespace ICSharpCode.SharpDevelop
+{
+    public static class JTMessageService
+    {
+        //消息通知定义
+      
+        private static System.Windows.Forms.Timer timeNotifyMessage = null;
+        private static ICSharpCode.Core.Codon codonMessageToolButton = null;
+
+        /// <summary>
+        /// 通知有新消息
+        /// </summary>
+        public static void NotifyNewMessage()
+        {
+            if (codonMessageToolButton == null)
+            {
+                //获得消息工具条
+                string addInTreePath = "/SharpDevelop/Workbench/JSMToolBar";
+                ICSharpCode.Core.AddInTreeNode node = AddInTree.GetTreeNode(addInTreePath);
+                foreach (ICSharpCode.Core.Codon codon in node.ChildNodes["Standard"].Codons)
+                {
+                    if (codon.Id == "OpenMessagePad")
+                    {
+                        codonMessageToolButton = codon;
+                        break;
+                    }
+                }
+                if (codonMessageToolButton != null && timeNotifyMessage == null)
+                {
+                    timeNotifyMessage = new System.Windows.Forms.Timer();
+                    timeNotifyMessage.Interval = 500;
+                    timeNotifyMessage.Tick += new System.EventHandler(timeNotifyMessage_Tick);
+                }
+            }
+            if (timeNotifyMessage != null && !timeNotifyMessage.Enabled)
+            {
+                timeNotifyMessage.Enabled = true;
+                timeNotifyMessage.Start();
+            }
+
+            if (WorkbenchSingleton.Workbench is WpfWorkbench)
+            {
+                ((WpfWorkbench)WorkbenchSingleton.Workbench).NotifyTrayIcon("消息", "你有新的消息，请到消息窗口查看");
+            }
+        }
+
+        /// <summary>
+        /// 停止通知新消息
+        /// </summary>
+        public static void StopNotifyMessage()
+        {
+            
+                if (timeNotifyMessage != null && timeNotifyMessage.Enabled == true)
+                {
+                    timeNotifyMessage.Enabled = false;
+                    timeNotifyMessage.Stop();
+                    if (codonMessageToolButton == null)
+                    {
+                        timeNotifyMessage.Enabled = false;
+                    }
+                    else
+                    {
+                        if (codonMessageToolButton.Properties.Contains("icon"))
+                        {
+                            codonMessageToolButton.Properties["icon"] = "PadIcons.Output";
+                            if (WorkbenchSingleton.Workbench is ICSharpCode.SharpDevelop.Gui.WpfWorkbench)
+                            {
+                                ((WpfWorkbench)WorkbenchSingleton.Workbench).UpdateToolBar();
+                            }
+                        }
+
+                    }
+                }
+            
+        }
+
+        /// <summary>
+        /// 通知事件
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private static void timeNotifyMessage_Tick(object sender, System.EventArgs e)
+        {
+            if (codonMessageToolButton == null)
+            {
+                timeNotifyMessage.Enabled = false;
+            }
+            else
+            {
+                if (codonMessageToolButton.Properties.Contains("icon"))
+                {
+                    if (codonMessageToolButton.Properties["icon"] == "PadIcons.Output")
+                    {
+                        codonMessageToolButton.Properties["icon"] = "Icons.16x16.AboutIcon";
+                    }
+                    else
+                    {
+                        codonMessageToolButton.Properties["icon"] = "PadIcons.Output";
+                    }
+                    if (WorkbenchSingleton.Workbench is ICSharpCode.SharpDevelop.Gui.WpfWorkbench)
+                    {
+                        ((WpfWorkbench)WorkbenchSingleton.Workbench).UpdateToolBar();
+                    }
+                } 
+                
+            }
+        }
+
+        /// <summary>
+        /// 更新工具条
+        /// </summary>
+        public static void UpdateToolBar()
+        {
+            if (WorkbenchSingleton.Workbench is ICSharpCode.SharpDevelop.Gui.WpfWorkbench)
+            {
+                ((WpfWorkbench)WorkbenchSingleton.Workbench).UpdateToolBar();
+            }
+        }
+    }
+}

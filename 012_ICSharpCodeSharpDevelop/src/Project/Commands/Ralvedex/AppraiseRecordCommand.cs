@@ -1,0 +1,25 @@
+using System.Reflection;
+using System.IO;
+using System.Diagnostics;
+
+using ICSharpCode.SharpDevelop;
+using ICSharpCode.Core;
+
+namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
+{
+    public class AppraiseRecordCommand : AbstractMenuCommand
+    {
+        public override void Run()
+        {
+            ShowRecord();
+        }
+        public static void ShowRecord()
+        {
+            // Opens the Appraise folder beside the entry assembly with the shell's default handler
+            // for folders.
+            string startPath = new FileInfo(Assembly.GetEntryAssembly().Location).DirectoryName+"\\Appraise\\";
+            Process.Start(startPath);
+        }
+       
+    }
+}
