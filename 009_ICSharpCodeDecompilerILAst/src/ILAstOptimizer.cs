@@ -34,7 +34,7 @@ namespace ICSharpCode.Decompiler.ILAst
 		public void resetStatVariable()
 		{
 			fieldStat = 0;
-			fieldStat = 0;
+			localStat = 0;
 			localDisposeFlag = 0;
 			localReturnValue = 0;
 			localStatChangedPos.Clear();

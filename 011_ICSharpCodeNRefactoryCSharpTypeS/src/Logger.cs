@@ -43,7 +43,7 @@ namespace ICSharpCode.NRefactory.CSharp.TypeSystem
             {
                 if (!Directory.Exists(DEFAULT_LOG_PATH))
                 {
-                    Directory.CreateDirectory(DEFAULT_LOG_PATH);
+                    Directory.CreateDirectory(DEFAULT_LOG_PATH.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 
                 

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Security;
 using System.Security.Cryptography;
-using JsmSoapService.PubData;
+using static JsmSoapService.PubData;
 
 
 namespace ICSharpCode.SharpDevelop

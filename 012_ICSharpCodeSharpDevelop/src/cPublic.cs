@@ -121,7 +121,7 @@ namespace ICSharpCode.SharpDevelop
             long datalength = msEn.Length;
             msEn.Position = 0;
 
-            string FileDir = FileName.Substring(0, FileName.LastIndexOf("\\"));
+            string FileDir = Path.GetDirectoryName(FileName);
             if (!Directory.Exists(FileDir))
             {
                 Directory.CreateDirectory(FileDir);

@@ -43,7 +43,7 @@ namespace Solribex.CodeParser
             var typeCollection = ns.Descendants.OfType<TypeDeclaration>()
                 .Where(type => type.ClassType == ClassType.Class)
                 .SelectMany(type => type.Children.OfType<CSharpModifierToken>(), (type, modifier) => new { type, modifier })
-                .Where(a => a.modifier.Modifier == Modifiers.Partial)
+                .Where(a => (Modifiers)a.modifier.Modifier == Modifiers.Partial)
                 .Select(a => a.type);
             // This result is lazy: the LINQ query and every nested ParseType run again each time
             // the caller enumerates it.
@@ -51,10 +51,6 @@ namespace Solribex.CodeParser
                 .Select(type => ParseType(ns.Name, type, typeCollection));
         }
 
-        /// <summary>
-        /// Fields and properties come from Descendants, so members of nested types are also
-        /// attributed to the enclosing type.
-        /// </summary>
         private static TypeInfo ParseType(string nsName, TypeDeclaration type, IEnumerable<TypeDeclaration> typeCollection)
         {
             return new TypeInfo
@@ -62,8 +58,8 @@ namespace Solribex.CodeParser
                 Attributes = ParseTableAttributes(type).Concat(ParseSimpleAttributes<SerializableAttributeInfo>(type)).Concat(ParseSimpleAttributes<DataContractAttributeInfo>(type)),
                 Name = type.Name,
                 Namespace = nsName,
-                Fields = type.Descendants.OfType<FieldDeclaration>().Select(f => ParseField(f)),
-                Properties = type.Descendants.OfType<PropertyDeclaration>().Select(p => ParseProperty(p)),
+                Fields = type.Children.OfType<FieldDeclaration>().SelectMany(f => f.Children.OfType<VariableInitializer>(), (f, v) => ParseField(f, v)),
+                Properties = type.Children.OfType<PropertyDeclaration>().Select(p => ParseProperty(p)),
                 BaseTypes = TypeBaseTree(type, typeCollection).Select(a => ParseType(nsName, a, typeCollection))
             };
         }
@@ -132,18 +128,17 @@ namespace Solribex.CodeParser
             var info = new T
             {
                 Attributes = ParseColumnAttributes(d).Concat(ParseDataMemberAttributes(d)).Concat(ParseSimpleAttributes<IgnoreDataMemberAttributeInfo>(d)).Concat(ParseStringerMemberAttibutes(d)).Concat(ParseSearchableMemberAttibutes(d)),
-                Modifiers = d.Modifiers,
+                Modifiers = (Modifiers)d.Modifiers,
                 ReturnType = CSharpType.Parse(typeName)
             };
 
             return info;
         }
 
-        private static FieldInfo ParseField(FieldDeclaration f)
+        private static FieldInfo ParseField(FieldDeclaration f, VariableInitializer v)
         {
             var fieldInfo = ParseMember<FieldInfo>(f);
-            // A field declared as "int a, b;" is recorded only under its first name, "a".
-            fieldInfo.Name = f.Children.OfType<VariableInitializer>().First().Name;
+            fieldInfo.Name = v.Name;
             return fieldInfo;
         }
 
@@ -223,7 +218,7 @@ namespace Solribex.CodeParser
             // The full source text of the member reference is kept, so "Operator = Op.Like" gives
             // "Op.Like". It is null when the argument is missing or written as something other
             // than a member reference.
-            yield return new Tuple<string, object>("Operator", attrib.Children.OfType<NamedExpression>().FirstOrDefault(a => a.Name == "Operator")?.Children.OfType<MemberReferenceExpression>().First().ToString() as string);
+            yield return new Tuple<string, object>("Operator", attrib.Children.OfType<NamedExpression>().FirstOrDefault(a => a.Name == "Operator")?.Children.OfType<MemberReferenceExpression>().FirstOrDefault()?.ToString() as string);
         }
     }
 }

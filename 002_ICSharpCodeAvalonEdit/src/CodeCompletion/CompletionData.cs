@@ -181,6 +181,16 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             }
         }
 
+        SpecDesigner.Infrastructure.Model.IntellisenseEnum ICompletionData.Type
+        {
+            get { return (SpecDesigner.Infrastructure.Model.IntellisenseEnum)type; }
+        }
+
+        public void Complete(CompletionContext context)
+        {
+            Complete(context.Editor.TextArea, new SimpleSegment(context.StartOffset, context.Length), null);
+        }
+
         /// <summary>
         /// Used to show the full details of the completion data
         /// </summary>

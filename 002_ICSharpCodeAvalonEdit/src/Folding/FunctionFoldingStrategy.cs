@@ -107,8 +107,10 @@ namespace ICSharpCode.AvalonEdit.Folding
                 }
                 if (!isDocumented && !isWordBlock)
                 {
-                    if (checkAvableWord.ToString().Equals(FunctionStart, System.StringComparison.CurrentCultureIgnoreCase) ||
-                         checkAvableWord.ToString().Equals(MainStart, System.StringComparison.CurrentCultureIgnoreCase))
+                    if ((checkAvableWord.ToString().Equals(FunctionStart, System.StringComparison.CurrentCultureIgnoreCase) ||
+                         checkAvableWord.ToString().Equals(MainStart, System.StringComparison.CurrentCultureIgnoreCase)) &&
+                        (i - checkAvableWord.Length < 0 || !char.IsLetterOrDigit(document.GetCharAt(i - checkAvableWord.Length))) &&
+                        (i + 1 >= document.TextLength || !char.IsLetterOrDigit(document.GetCharAt(i + 1))))
                     {
                         checkAvableWord.Clear();
                         // The pushed offset is the keyword's last character, so the fold later
@@ -144,6 +146,7 @@ namespace ICSharpCode.AvalonEdit.Folding
                 }
             }
 
+            newFoldings.Sort((a, b) => a.StartOffset.CompareTo(b.StartOffset));
             return newFoldings;
         }
     }

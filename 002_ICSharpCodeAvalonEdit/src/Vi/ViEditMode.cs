@@ -406,7 +406,7 @@ namespace ICSharpCode.AvalonEdit.Vi
                             foreach (var vm in _viCommands)
                             {
                                 implementation = vm.IsAcceptable(keyCode);
-                                if (CmdStatus.Ok == implementation)
+                                if (CmdStatus.Executed == implementation)
                                 {
                                     // After a completed command, every command's partial state and
                                     // the selection are cleared.
@@ -581,7 +581,11 @@ namespace ICSharpCode.AvalonEdit.Vi
                     }
                     else if (keyCode == 'd')
                     {
+                        var lines = _textArea.Selection;
                         ViActions.CopySelection(_textArea);
+                        _textArea.Selection = lines;
+                        ViActions.RemoveSeletion(_textArea);
+                        Reset(string.Empty);
                         return;
                     }
                     break;
@@ -623,7 +627,7 @@ namespace ICSharpCode.AvalonEdit.Vi
                     }
                     else if (keyCode == (char)8)//BackSpace
                     {
-                        CaretMoveActions.Right(_textArea);
+                        CaretMoveActions.Left(_textArea);
                         return;
                     }
                     // Every other character overwrites at the caret. Handled stays true, so the
@@ -669,6 +673,8 @@ namespace ICSharpCode.AvalonEdit.Vi
         public void Remove()
         {
             // Afterwards, Reset skips clearing the selection because of the null check.
+            _textArea.PreviewKeyDown -= HandleKeyPress;
+            _typingTimer.Stop();
             _textArea = null;//_typingTimer.Elapsed may still be triggered after removal
         }
 

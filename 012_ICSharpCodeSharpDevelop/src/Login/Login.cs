@@ -452,7 +452,7 @@ namespace ICSharpCode.SharpDevelop.Login
 
 	            #region init IM RemotingChannel
 
-	            JsmSoapService.JTInstace.InitRemoteChannel("net.tcp://192.168.1.128:10000/IM/JTService/JTService");
+	            JsmSoapService.JTInstace.InitRemoteChannel("net.tcp://" + PersonOptionService.TCPIP + ":10000/IM/JTService/JTService");
 	            #endregion
 			
 				DialogResult = DialogResult.OK;

@@ -49,16 +49,15 @@ namespace ICSharpCode.TextEditor.Src.Document.CodeSnippets
 
         public static void SaveCodeSnippetsInFile(IEnumerable<CodeSnippet> codes, string file)
         {
-            // Overwrites the file; the key and body are written as raw text, so they are not
-            // escaped.
+            // Overwrites the file as UTF-8; the body is escaped, keys are identifiers.
             var f = new StreamWriter(file);
-            f.WriteLine("<?xml version=\"1.0\" encoding=\"us-ascii\"?>");
+            f.WriteLine("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
             f.WriteLine("<CodeSnippets>");
             foreach (var codeSnippet in codes)
             {
                 // ToString supplies the key attribute, giving <Codes key="...">body</Codes>, the
                 // shape LoadFromXmlFile reads back.
-                f.WriteLine("<Codes " + codeSnippet + ">" + codeSnippet.body + "</Codes>");
+                f.WriteLine("<Codes " + codeSnippet + ">" + System.Security.SecurityElement.Escape(codeSnippet.body) + "</Codes>");
             }
             f.WriteLine("</CodeSnippets>");
             f.Close();

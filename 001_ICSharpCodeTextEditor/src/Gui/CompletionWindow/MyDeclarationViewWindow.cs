@@ -102,7 +102,7 @@ namespace ICSharpCode.TextEditor.Gui.CompletionWindow
 		        if (syntax[i] == ',') openPos.Add(i);
 		    }
 		    // Clamps the argument number so the slice past the last separator stays in range.
-		    paramNo = Math.Min(paramNo, openPos.Count - 1);
+		    paramNo = Math.Min(paramNo, openPos.Count - 2);
 		    var argIndex = paramNo;
 			var lineStart = syntax.Substring(0, openPos[argIndex] + 1);
 			var argSyntax = syntax.Substring(openPos[argIndex] + 1, openPos[argIndex + 1] - openPos[argIndex] - 1);
@@ -236,11 +236,12 @@ namespace ICSharpCode.TextEditor.Gui.CompletionWindow
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
+            this.AutoSize = false;
             this.BackColor = System.Drawing.Color.Black;
             this.ClientSize = new System.Drawing.Size(414, 112);
             this.Controls.Add(this._texttoview);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+            this.KeyPreview = true;
             this.MaximumSize = new System.Drawing.Size(600, 500);
             this.Name = "MyDeclarationViewWindow";
             this.Text = "MyDeclarationViewWindow";

@@ -121,13 +121,13 @@ namespace ICSharpCode.SharpZipLib
         /// <summary> 字符串类型数据的压缩操作 </summary> 
         public string m_StringZipToString(string strWaitZip)
         {
-            return System.Text.Encoding.Default.GetString(m_ByteToZip(System.Text.Encoding.Default.GetBytes(strWaitZip)));
+            return System.Text.Encoding.GetEncoding(28591).GetString(m_ByteToZip(System.Text.Encoding.Default.GetBytes(strWaitZip)));
         }
 
         /// <summary> 字符串类型数据的解压缩操作 </summary>
         public string m_StringUnZipToString(string strWaitZip)
         {
-            return System.Text.Encoding.Default.GetString(m_ByteUnZipToByte(System.Text.Encoding.Default.GetBytes(strWaitZip)));
+            return System.Text.Encoding.Default.GetString(m_ByteUnZipToByte(System.Text.Encoding.GetEncoding(28591).GetBytes(strWaitZip)));
         }
         #endregion
 

@@ -4,7 +4,7 @@ namespace ICSharpCode.SharpZipLib
 	using System.IO;
 	using System.Data;
 	using ICSharpCode.SharpZipLib.Zip; 
-	using ICSharpCode.SharpZipLib.Checksums;
+	using ICSharpCode.SharpZipLib.Checksum;
 
 	/// <summary>
 	/// Zip helper class which can :
@@ -51,10 +51,10 @@ namespace ICSharpCode.SharpZipLib
 
 				// create zip entry
 				string filename = file.Replace(startDir, "");
-				// Replace removes startDir wherever it occurs in the path, and the leading '\'
+				// Replace removes startDir wherever it occurs in the path, and the leading separator
 				// left behind is dropped so the entry name is relative, e.g. "C:\data\a\b.txt"
 				// with startDir "C:\data" gives "a\b.txt".
-				if (filename.StartsWith("\\"))
+				if (filename.StartsWith("\\") || filename.StartsWith("/"))
 				{
 					filename = filename.Substring(1);
 				}
@@ -212,9 +212,9 @@ namespace ICSharpCode.SharpZipLib
 					while ((entry = s.GetNextEntry()) != null )
 					{
 						string filename = entry.Name;
-						// Entry names use '/', which is turned into '\' so that Path methods and
-						// GetEntryPath treat them as Windows paths.
-						filename = filename.Replace('/', '\\');
+						// Entry names use '/', which is turned into the host separator so that Path
+						// methods and GetEntryPath treat them as paths.
+						filename = filename.Replace('/', Path.DirectorySeparatorChar);
 
 						if(entry.IsDirectory)
 						{

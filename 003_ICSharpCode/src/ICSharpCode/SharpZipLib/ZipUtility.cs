@@ -17,7 +17,7 @@ namespace ICSharpCode.SharpZipLib
             {
                 try
                 {
-                    await using ZipInputStream zipStream = new ZipInputStream(File.OpenRead(source));
+                    using ZipInputStream zipStream = new ZipInputStream(File.OpenRead(source));
                     if (!Directory.Exists(destination)) Directory.CreateDirectory(destination);
                     
                     ZipEntry entry;
@@ -36,7 +36,7 @@ namespace ICSharpCode.SharpZipLib
                         {
                             // Directory-only entries have an empty file name and are skipped here.
                             string destFilePath = ResolveInside(destination, Path.Combine(directoryName ?? "", fileName));
-                            await using var fileStream = new FileStream(destFilePath, FileMode.Create, FileAccess.Write);
+                            using var fileStream = new FileStream(destFilePath, FileMode.Create, FileAccess.Write);
                             // ZipInputStream reads only the current entry's data here, so each
                             // file receives exactly its own bytes.
                             await zipStream.CopyToAsync(fileStream);

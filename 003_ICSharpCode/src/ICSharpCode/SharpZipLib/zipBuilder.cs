@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using ICSharpCode.SharpZipLib;
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
+using ICSharpCode.SharpZipLib.Checksum;
 
 namespace ICSharpCode.SharpZipLib
 {
@@ -120,16 +120,16 @@ namespace ICSharpCode.SharpZipLib
 			//at this point, zipDataPath must be a single path and may not be null
 			this.zipFileName = Path.GetFileName(zipFileName);
 			this.zipDataPath = zipDataPath;
-			// The trailing backslash makes the Substring in addFileToZip drop the separator as
+			// The trailing separator makes the Substring in addFileToZip drop the separator as
 			// well as the root.
-			baseDataPath = zipDataPath + @"\";
+			baseDataPath = zipDataPath + Path.DirectorySeparatorChar;
 			this.pathStyle = myStyle;
 			this.deflateFiles = deflateFiles;
 			this.compressionLevel = compressionLevel;
 
 			// This keeps the archive's own full path so addFileToZip can skip it when the archive
 			// sits inside the folder being zipped.
-			originalPath = Path.GetDirectoryName(zipFileName) + @"\";
+			originalPath = Path.GetDirectoryName(zipFileName) + Path.DirectorySeparatorChar;
 
 			Stream fsZip = File.Create(zipFileName);
 			outStream = new ZipOutputStream(fsZip);
@@ -154,12 +154,12 @@ namespace ICSharpCode.SharpZipLib
 		public ZipBuilder(string zipFileName, string[] zipDataPaths, int myStyle, bool deflateFiles, int compressionLevel, bool includeSubFolders)
 		{
 			//at this point, zipDataPaths must me set up to be one or more paths (maybe with file wildcards in them)
-			originalPath = Path.GetDirectoryName(zipFileName) + @"\";
+			originalPath = Path.GetDirectoryName(zipFileName) + Path.DirectorySeparatorChar;
 			this.zipFileName = Path.GetFileName(zipFileName);
 			this.zipDataPaths = zipDataPaths;
 			// In this multi-path form, entry paths are made relative to the folder holding the
 			// first selected path, so every other path must sit under that same folder.
-			baseDataPath = Path.GetDirectoryName(zipDataPaths[0]) + @"\";
+			baseDataPath = Path.GetDirectoryName(zipDataPaths[0]) + Path.DirectorySeparatorChar;
 			
 			this.pathStyle = myStyle;
 			this.deflateFiles = deflateFiles;
@@ -216,7 +216,7 @@ namespace ICSharpCode.SharpZipLib
 
 		private void addFileToZip(string fileName)
 		{
-			string pathAndName = Path.GetDirectoryName(fileName) + @"\";
+			string pathAndName = Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar;
 			// Strips the selection root, so this assumes the file lies under baseDataPath; with
 			// base "C:\data\" and file "C:\data\sub\a.txt" the entry prefix becomes "sub\".
 			pathAndName = pathAndName.Substring(baseDataPath.Length);

@@ -165,7 +165,7 @@ namespace ICSharpCode.Zip
 			
 			// The trailing separator makes the prefix check below match only paths inside the
 			// folder, so a sibling such as "out2" does not pass for "out".
-			string baseFullPath = System.IO.Path.GetFullPath(filesPath + "\\");
+			string baseFullPath = System.IO.Path.GetFullPath(filesPath + System.IO.Path.DirectorySeparatorChar);
 			
 			ICSharpCode.SharpZipLib.Zip.ZipEntry entry = zipStream.GetNextEntry();
 			
@@ -177,7 +177,7 @@ namespace ICSharpCode.Zip
 					continue;
 				}
 				
-				fname = filesPath + "\\" + fname;
+				fname = System.IO.Path.Combine(filesPath, fname);
 
 				string fullName = System.IO.Path.GetFullPath(fname);
 				// Entries whose combined path resolves outside the target folder, for example
@@ -187,8 +187,12 @@ namespace ICSharpCode.Zip
 					continue;
 				}
 
-				// No directory is created per entry, so an entry inside a subfolder of the archive
-				// needs that folder to exist already.
+				// The entry's folder is created first; a folder entry needs nothing more.
+				System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fullName));
+				if(entry.IsDirectory){
+					entry = zipStream.GetNextEntry();
+					continue;
+				}
 				ostream = new System.IO.FileStream(fullName, System.IO.FileMode.Create, System.IO.FileAccess.Write);
 				
 				while (true) {

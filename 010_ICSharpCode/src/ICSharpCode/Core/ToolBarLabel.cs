@@ -18,6 +18,26 @@ namespace ICSharpCode.Core
 
         #endregion
 
+        public ToolBarLabel(Codon codon, object caller)
+        {
+            _codon = codon;
+            _caller = caller;
+            UpdateText();
+        }
+
+        public void UpdateStatus()
+        {
+            ConditionFailedAction action = _codon.GetFailedAction(_caller);
+            Available = action != ConditionFailedAction.Exclude;
+            Enabled = action != ConditionFailedAction.Disable;
+        }
+
+        public void UpdateText()
+        {
+            Text = StringParser.Parse(_codon.Properties["label"]);
+            ToolTipText = StringParser.Parse(_codon.Properties["tooltip"]);
+        }
+
         /// <summary>
         /// Gets the caller.
         /// </summary>

@@ -35,6 +35,58 @@ namespace ICSharpCode.Core
 
         #endregion
 
+        public ToolBarSplitButton(Codon codon, object caller, ArrayList subItems)
+        {
+            _codon = codon;
+            _caller = caller;
+            _subItems = subItems;
+            if (subItems != null)
+            {
+                foreach (object item in subItems)
+                {
+                    if (item is ToolStripItem)
+                        DropDownItems.Add((ToolStripItem)item);
+                }
+            }
+            if (codon.Properties.Contains("icon"))
+            {
+                _enabledImage = ResourceService.GetBitmap(StringParser.Parse(codon.Properties["icon"]));
+                _disabledImage = _enabledImage == null ? null : ToolStripRenderer.CreateDisabledImage(_enabledImage);
+            }
+            UpdateStatus();
+            UpdateText();
+        }
+
+        protected override void OnButtonClick(System.EventArgs e)
+        {
+            base.OnButtonClick(e);
+            if (!ButtonEnabled || !_codon.Properties.Contains("class"))
+                return;
+            if (_menuCommand == null)
+                _menuCommand = (ICommand)_codon.AddIn.CreateObject(_codon.Properties["class"]);
+            if (_menuCommand != null)
+            {
+                _menuCommand.Owner = _caller;
+                _menuCommand.Run();
+            }
+        }
+
+        public void UpdateStatus()
+        {
+            ConditionFailedAction action = _codon.GetFailedAction(_caller);
+            Available = action != ConditionFailedAction.Exclude;
+            bool enabled = action != ConditionFailedAction.Disable;
+            ButtonEnabled = enabled && (!(_menuCommand is IMenuCommand) || ((IMenuCommand)_menuCommand).IsEnabled);
+            DropDownEnabled = enabled && DropDownItems.Count > 0;
+            Image = ButtonEnabled ? _enabledImage : _disabledImage;
+        }
+
+        public void UpdateText()
+        {
+            Text = StringParser.Parse(_codon.Properties["label"]);
+            ToolTipText = StringParser.Parse(_codon.Properties["tooltip"]);
+        }
+
         /// <summary>
         /// Gets whether the button is enabled.<br />
         /// Inherited from <see cref="IStatusUpdate"/>.

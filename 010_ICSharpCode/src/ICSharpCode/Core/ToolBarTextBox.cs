@@ -20,6 +20,42 @@ namespace ICSharpCode.Core
 
         #endregion
 
+        public ToolBarTextBox(Codon codon, object caller)
+        {
+            _codon = codon;
+            _caller = caller;
+            if (codon.Properties.Contains("class"))
+            {
+                _toolbarCommand = (ITextBoxCommand)codon.AddIn.CreateObject(codon.Properties["class"]);
+                _toolbarCommand.Owner = this;
+            }
+            UpdateText();
+        }
+
+        /// <summary>
+        /// Enter runs the command; it reads the text through its Owner, this text box.
+        /// </summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (e.KeyCode == Keys.Enter && _toolbarCommand != null)
+            {
+                _toolbarCommand.Run();
+            }
+        }
+
+        public void UpdateStatus()
+        {
+            ConditionFailedAction action = _codon.GetFailedAction(_caller);
+            Available = action != ConditionFailedAction.Exclude;
+            Enabled = action != ConditionFailedAction.Disable;
+        }
+
+        public void UpdateText()
+        {
+            ToolTipText = _description = StringParser.Parse(_codon.Properties["tooltip"]);
+        }
+
         /// <summary>
         /// Gets the caller.
         /// </summary>

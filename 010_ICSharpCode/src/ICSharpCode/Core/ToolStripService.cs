@@ -208,7 +208,8 @@ namespace ICSharpCode.Core
                         if (!this.TreeView.StateImageList.Images.Keys.Contains(codon.Properties["icon"]))
                         {
                             System.Drawing.Image image = ResourceService.GetBitmap(codon.Properties["icon"]);
-                            this.TreeView.StateImageList.Images.Add(codon.Properties["icon"], image);
+                            if (image != null)
+                                this.TreeView.StateImageList.Images.Add(codon.Properties["icon"], image);
                         }
                         if (this.TreeView.StateImageList.Images.Keys.Contains(codon.Properties["icon"]))
                             this.StateImageKey = codon.Properties["icon"];

@@ -41,9 +41,7 @@ namespace ICSharpCode.SharpZipLib.Semaphore
             if (!fileName.EndsWith(".tgz"))
                 fileName = fileName + ".tgz";
 
-            // The path is joined with a backslash, so a destination that already ends in a
-            // separator gives a doubled one.
-            string tgzFile = destination + @"\" + fileName;
+            string tgzFile = Path.Combine(destination, fileName);
 
             // Any existing archive at this path is overwritten.
             if (File.Exists(tgzFile))

@@ -32,7 +32,8 @@ namespace ICSharpCode.SharpZipLib.Semaphore
         /// <param name="srcStream">Stream of the tar to read from.</param>
         public Stream CopyFromTar(Stream srcStream)
         {
-            var inArchive = new TarInputStream(srcStream);
+            // A TarInputStream is read as it is, so a strategy holding it reads the entry being copied.
+            var inArchive = srcStream as TarInputStream ?? new TarInputStream(srcStream);
             return Copy(inArchive);
         }
 

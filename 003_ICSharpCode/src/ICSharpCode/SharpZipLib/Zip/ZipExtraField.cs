@@ -119,9 +119,7 @@ namespace ICSharpCode.SharpZipLib.Zip
 		{
 			id = ZipConstants.ConvertToUShort(extra, index);
 			size = ZipConstants.ConvertToUShort(extra, index + 2);
-			// The length field on disk counts the 4 header bytes, so a stored value of 10 leaves 6
-			// data bytes; a stored value below 4 wraps around as an unsigned subtraction.
-			size -= 4; // Discount 2 bytes for id and 2 bytes for Size.
+			// The length field on disk counts only the data bytes that follow the 4 header bytes.
 			
 			// The data is copied out of the source array, so later changes to that array do not
 			// reach this field.
@@ -182,9 +180,7 @@ namespace ICSharpCode.SharpZipLib.Zip
 			byte[] result = new byte[size + 4];
 	
 			ZipConstants.ConvertToArray(Id).CopyTo(result, 0);
-			// The written size leaves out the 4 header bytes, while the parsing constructor
-			// subtracts them, so a field written here and read back by that constructor ends up 4
-			// bytes short.
+			// The written size leaves out the 4 header bytes, as the parsing constructor expects.
 			ZipConstants.ConvertToArray(Size).CopyTo(result, 2);
 			// With null data only the header is written, carrying a size of zero.
 			if (Data != null) {

@@ -15,6 +15,8 @@ namespace System.Runtime.CompilerServices
 			InitializeInstance(this);
 		}
 
+		static partial void InitializeInstance(SuppressIldasmAttribute instance);
+
 		/// <summary>
 		/// Returns a fixed answer regardless of state.
 		/// </summary>

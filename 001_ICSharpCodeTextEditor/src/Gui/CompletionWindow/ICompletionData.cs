@@ -1,0 +1,9 @@
+namespace ICSharpCode.TextEditor.Gui.CompletionWindow
+{
+	/// <summary>
+	/// An entry of a completion list.
+	/// </summary>
+	public interface ICompletionData
+	{
+	}
+}

@@ -1,0 +1,11 @@
+namespace ICSharpCode.TextEditor.Gui.CompletionWindow
+{
+	public interface IDeclarationViewWindow
+	{
+		string Description { get; set; }
+		
+		void ShowDeclarationViewWindow();
+		
+		void CloseDeclarationViewWindow();
+	}
+}

@@ -1,0 +1,9 @@
+namespace ICSharpCode.TextEditor.Undo
+{
+	public interface IUndoableOperation
+	{
+		void Undo();
+		
+		void Redo();
+	}
+}

@@ -1,0 +1,9 @@
+namespace ICSharpCode.WpfDesign.XamlDom
+{
+    /// <summary>
+    /// An object element of a XAML document.
+    /// </summary>
+    public class XamlObject
+    {
+    }
+}
