@@ -9,7 +9,6 @@ namespace ICSharpCode.AvalonEdit
 	public class TextEditorOptions : INotifyPropertyChanged
 	{
 		bool enableViMode;
-		bool enableRectangularSelection = true;
 		bool enableVirtualSpace;
 
 		public event PropertyChangedEventHandler PropertyChanged;
@@ -31,18 +30,6 @@ namespace ICSharpCode.AvalonEdit
 				if (enableViMode != value) {
 					enableViMode = value;
 					OnPropertyChanged("EnableViMode");
-				}
-			}
-		}
-
-		public bool EnableRectangularSelection
-		{
-			get { return enableRectangularSelection; }
-			set
-			{
-				if (enableRectangularSelection != value) {
-					enableRectangularSelection = value;
-					OnPropertyChanged("EnableRectangularSelection");
 				}
 			}
 		}

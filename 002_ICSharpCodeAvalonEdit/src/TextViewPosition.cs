@@ -11,7 +11,6 @@ namespace ICSharpCode.AvalonEdit
 	public struct TextViewPosition : IEquatable<TextViewPosition>, IComparable<TextViewPosition>
 	{
 		int line, column, visualColumn;
-		bool isAtEndOfLine;
 
 		public TextLocation Location
 		{
@@ -41,18 +40,11 @@ namespace ICSharpCode.AvalonEdit
 			set { visualColumn = value; }
 		}
 
-		public bool IsAtEndOfLine
-		{
-			get { return isAtEndOfLine; }
-			set { isAtEndOfLine = value; }
-		}
-
 		public TextViewPosition(int line, int column, int visualColumn)
 		{
 			this.line = line;
 			this.column = column;
 			this.visualColumn = visualColumn;
-			this.isAtEndOfLine = false;
 		}
 
 		public TextViewPosition(int line, int column)
@@ -65,7 +57,6 @@ namespace ICSharpCode.AvalonEdit
 			this.line = location.Line;
 			this.column = location.Column;
 			this.visualColumn = visualColumn;
-			this.isAtEndOfLine = false;
 		}
 
 		public TextViewPosition(TextLocation location)
@@ -90,7 +81,7 @@ namespace ICSharpCode.AvalonEdit
 
 		public bool Equals(TextViewPosition other)
 		{
-			return this.Line == other.Line && this.Column == other.Column && this.VisualColumn == other.VisualColumn && this.IsAtEndOfLine == other.IsAtEndOfLine;
+			return this.Line == other.Line && this.Column == other.Column && this.VisualColumn == other.VisualColumn;
 		}
 
 		public static bool operator ==(TextViewPosition left, TextViewPosition right)

@@ -19,7 +19,7 @@ static class Program
         editor.Text = args.Length > 0 ? File.ReadAllText(args[0]) : "MAIN\n  x := Add( 1 , 2 )\nEND MAIN\n";
         editor.TextArea.LeftMargins.Add(new BreakpointMargin());
 
-        var foldings = new FoldingManager(editor.Document);
+        var foldings = FoldingManager.Install(editor.TextArea);
         var strategy = new FunctionFoldingStrategy();
         strategy.UpdateFoldings(foldings, editor.Document);
         editor.Document.Changed += (s, e) => strategy.UpdateFoldings(foldings, editor.Document);

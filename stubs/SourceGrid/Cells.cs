@@ -176,7 +176,7 @@ namespace SourceGrid.Cells.Views
 	/// </summary>
 	public class Cell
 	{
-		public static readonly Cell Default = new Cell();
+		internal static readonly Cell Default = new Cell();
 
 		public Cell()
 		{
@@ -240,9 +240,9 @@ namespace SourceGrid.Cells.Views
 	/// Paints a column header in the control colour, with a triangle when its column is sorted.
 	/// All headers share <see cref="Default"/>.
 	/// </summary>
-	public class ColumnHeader : Cell
+	internal class ColumnHeader : Cell
 	{
-		public static new readonly ColumnHeader Default = new ColumnHeader();
+		internal static new readonly ColumnHeader Default = new ColumnHeader();
 
 		public ColumnHeader()
 		{
@@ -274,7 +274,7 @@ namespace SourceGrid.Cells.Views
 	/// </summary>
 	public class CheckBox : Cell
 	{
-		public static new readonly CheckBox Default = new CheckBox();
+		internal static new readonly CheckBox Default = new CheckBox();
 
 		public CheckBox()
 		{

@@ -17,20 +17,25 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 {
 	/// <summary>
 	/// Base of the popup windows shown at the caret. The window watches the range from
-	/// StartOffset to EndOffset: edits move it, Escape or leaving the editor closes the window,
-	/// and the keys pressed in the text area reach the window first.
+	/// StartOffset to EndOffset; Escape or leaving the editor closes the window, and the keys
+	/// pressed in the text area reach the window first.
 	/// </summary>
 	public class CompletionWindowBase : Window
 	{
 		readonly Window parentWindow;
 
+		/// <summary>
+		/// The edits of the document move StartOffset and EndOffset.
+		/// </summary>
 		public CompletionWindowBase(TextArea textArea)
 			: this(textArea, null)
 		{
+			TextArea.Document.Changing += TextArea_Document_Changing;
 		}
 
 		/// <summary>
-		/// With a null owner the window belongs to the window of the text area.
+		/// The window keeps StartOffset and EndOffset in step with the edits itself. With a null
+		/// owner the window belongs to the window of the text area.
 		/// </summary>
 		public CompletionWindowBase(TextArea textArea, Window owner)
 		{
@@ -61,7 +66,6 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 
 		void AttachBaseEvents()
 		{
-			TextArea.Document.Changing += TextArea_Document_Changing;
 			TextArea.PreviewKeyDown += TextArea_PreviewKeyDown;
 			TextArea.LostKeyboardFocus += TextArea_LostKeyboardFocus;
 			if (parentWindow != null)
@@ -243,8 +247,6 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 		public event EventHandler InsertionRequested;
 
 		public IList<ICompletionData> CompletionData { get { return completionData; } }
-
-		public ListBox ListBox { get { return listBox; } }
 
 		public ICompletionData SelectedItem
 		{

@@ -51,13 +51,5 @@ namespace ICSharpCode.AvalonEdit.Document
 				return offset;
 			}
 		}
-
-		/// <summary>
-		/// The change that undoes this one.
-		/// </summary>
-		public DocumentChangeEventArgs Invert()
-		{
-			return new DocumentChangeEventArgs(Offset, InsertedText, RemovedText);
-		}
 	}
 }

@@ -44,12 +44,6 @@ namespace ICSharpCode.AvalonEdit.Document
 			this.Length = length;
 		}
 
-		public SimpleSegment(ISegment segment)
-		{
-			this.Offset = segment.Offset;
-			this.Length = segment.Length;
-		}
-
 		public override int GetHashCode()
 		{
 			return Offset + 10301 * Length;
@@ -93,7 +87,6 @@ namespace ICSharpCode.AvalonEdit.Document
 		public int Length
 		{
 			get { return EndOffset - StartOffset; }
-			set { EndOffset = StartOffset + value; }
 		}
 
 		int ISegment.Offset { get { return StartOffset; } }

@@ -23,8 +23,6 @@ namespace ICSharpCode.AvalonEdit.Document
 
 		public bool IsDeleted { get; internal set; }
 
-		public event EventHandler Deleted;
-
 		internal void OnChange(DocumentChangeEventArgs e)
 		{
 			if (IsDeleted)
@@ -32,21 +30,9 @@ namespace ICSharpCode.AvalonEdit.Document
 			if (!SurviveDeletion && e.RemovalLength > 0 && Offset > e.Offset && Offset < e.Offset + e.RemovalLength) {
 				IsDeleted = true;
 				Offset = e.Offset;
-				if (Deleted != null)
-					Deleted(this, EventArgs.Empty);
 				return;
 			}
 			Offset = e.GetNewOffset(Offset, MovementType);
-		}
-
-		public int Line
-		{
-			get { return Document.GetLineByOffset(Offset).LineNumber; }
-		}
-
-		public TextLocation Location
-		{
-			get { return Document.GetLocation(Offset); }
 		}
 	}
 

@@ -41,9 +41,6 @@ namespace ICSharpCode.AvalonEdit.Document
 		#region Events
 		public event EventHandler<DocumentChangeEventArgs> Changing;
 		public event EventHandler<DocumentChangeEventArgs> Changed;
-		public event EventHandler TextChanged;
-		public event EventHandler UpdateStarted;
-		public event EventHandler UpdateFinished;
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		void OnPropertyChanged(string name)
@@ -225,10 +222,6 @@ namespace ICSharpCode.AvalonEdit.Document
 				undoStack.Record(e);
 				if (Changed != null)
 					Changed(this, e);
-				if (TextChanged != null)
-					TextChanged(this, EventArgs.Empty);
-				OnPropertyChanged("Text");
-				OnPropertyChanged("TextLength");
 				if (lines.Count != oldLineCount)
 					OnPropertyChanged("LineCount");
 			} finally {
@@ -243,6 +236,7 @@ namespace ICSharpCode.AvalonEdit.Document
 		/// </summary>
 		void Relayout(int index, int regionStart, int regionLength, List<DocumentLine> reuse)
 		{
+			bool hasFollowingLine = index < lines.Count;
 			var fresh = new List<DocumentLine>();
 			int pos = regionStart, end = regionStart + regionLength, lineStart = regionStart;
 			while (true) {
@@ -266,9 +260,9 @@ namespace ICSharpCode.AvalonEdit.Document
 				fresh.Add(line);
 				pos += delimiter;
 				lineStart = pos;
-				// The region ends with a line break unless it is the end of the text; then the
-				// last, possibly empty, line has none.
-				if (pos >= end && (delimiter == 0 || pos < text.Length || end < text.Length))
+				// The region ends with a line break when lines follow it; otherwise the text's
+				// last, possibly empty, line ends it.
+				if (pos >= end && (delimiter == 0 || hasFollowingLine))
 					break;
 			}
 			lines.InsertRange(index, fresh);
@@ -300,16 +294,14 @@ namespace ICSharpCode.AvalonEdit.Document
 
 		public void BeginUpdate()
 		{
-			if (updateDepth++ == 0 && UpdateStarted != null)
-				UpdateStarted(this, EventArgs.Empty);
+			updateDepth++;
 			undoStack.StartUndoGroup();
 		}
 
 		public void EndUpdate()
 		{
 			undoStack.EndUndoGroup();
-			if (--updateDepth == 0 && UpdateFinished != null)
-				UpdateFinished(this, EventArgs.Empty);
+			updateDepth--;
 		}
 		#endregion
 

@@ -22,8 +22,6 @@ namespace ICSharpCode.AvalonEdit.Document
 
 		public int Column { get { return column; } }
 
-		public bool IsEmpty { get { return column <= 0 && line <= 0; } }
-
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "(Line {1}, Col {0})", this.column, this.line);

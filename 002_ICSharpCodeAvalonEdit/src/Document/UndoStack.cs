@@ -8,7 +8,7 @@ namespace ICSharpCode.AvalonEdit.Document
 	/// Records the changes of a document. Changes made between StartUndoGroup and the matching
 	/// EndUndoGroup undo as one step; groups may nest.
 	/// </summary>
-	public sealed class UndoStack : INotifyPropertyChanged
+	public sealed class UndoStack
 	{
 		readonly List<List<DocumentChangeEventArgs>> undostack = new List<List<DocumentChangeEventArgs>>();
 		readonly List<List<DocumentChangeEventArgs>> redostack = new List<List<DocumentChangeEventArgs>>();
@@ -16,12 +16,6 @@ namespace ICSharpCode.AvalonEdit.Document
 		int groupDepth;
 		bool applying;
 		internal TextDocument document;
-
-		public event PropertyChangedEventHandler PropertyChanged;
-
-		public bool CanUndo { get { return undostack.Count > 0; } }
-
-		public bool CanRedo { get { return redostack.Count > 0; } }
 
 		public void StartUndoGroup()
 		{
@@ -56,8 +50,6 @@ namespace ICSharpCode.AvalonEdit.Document
 		{
 			undostack.Add(group);
 			redostack.Clear();
-			OnPropertyChanged("CanUndo");
-			OnPropertyChanged("CanRedo");
 		}
 
 		public void Undo()
@@ -70,8 +62,6 @@ namespace ICSharpCode.AvalonEdit.Document
 			undostack.RemoveAt(undostack.Count - 1);
 			Apply(document, group, true);
 			redostack.Add(group);
-			OnPropertyChanged("CanUndo");
-			OnPropertyChanged("CanRedo");
 		}
 
 		public void Redo()
@@ -84,8 +74,6 @@ namespace ICSharpCode.AvalonEdit.Document
 			redostack.RemoveAt(redostack.Count - 1);
 			Apply(document, group, false);
 			undostack.Add(group);
-			OnPropertyChanged("CanUndo");
-			OnPropertyChanged("CanRedo");
 		}
 
 		void Apply(TextDocument document, List<DocumentChangeEventArgs> group, bool undo)
@@ -104,20 +92,6 @@ namespace ICSharpCode.AvalonEdit.Document
 			} finally {
 				applying = false;
 			}
-		}
-
-		public void ClearAll()
-		{
-			undostack.Clear();
-			redostack.Clear();
-			OnPropertyChanged("CanUndo");
-			OnPropertyChanged("CanRedo");
-		}
-
-		void OnPropertyChanged(string name)
-		{
-			if (PropertyChanged != null)
-				PropertyChanged(this, new PropertyChangedEventArgs(name));
 		}
 	}
 }

@@ -107,13 +107,9 @@ namespace ICSharpCode.AvalonEdit.Editing
 				if (selection != value) {
 					selection = value;
 					textView.InvalidateLayer(KnownLayer.Selection);
-					if (SelectionChanged != null)
-						SelectionChanged(this, EventArgs.Empty);
 				}
 			}
 		}
-
-		public event EventHandler SelectionChanged;
 
 		public Brush SelectionBrush { get; set; }
 
@@ -482,7 +478,8 @@ namespace ICSharpCode.AvalonEdit.Editing
 			CommandBindings.Add(new CommandBinding(command, (s, e) => {
 				if (document == null)
 					return;
-				TextViewPosition start = selection.IsEmpty ? new TextViewPosition(caret.Location, GetVisualColumn(caret.Position)) : selection.StartPosition;
+				// A box keeps its start, even when it has no width yet.
+				TextViewPosition start = selection is RectangleSelection || !selection.IsEmpty ? selection.StartPosition : new TextViewPosition(caret.Location, GetVisualColumn(caret.Position));
 				int line = Math.Max(1, Math.Min(document.LineCount, caret.Line + lineDelta));
 				int visualColumn = Math.Max(0, GetVisualColumn(caret.Position) + columnDelta);
 				DocumentLine docLine = document.GetLineByNumber(line);

@@ -34,8 +34,6 @@ namespace ICSharpCode.AvalonEdit.Folding
 
 		public bool DefaultClosed { get; set; }
 
-		public bool IsDefinition { get; set; }
-
 		int ISegment.Offset { get { return this.StartOffset; } }
 
 		int ISegment.Length { get { return this.EndOffset - this.StartOffset; } }
@@ -70,8 +68,6 @@ namespace ICSharpCode.AvalonEdit.Folding
 		int ISegment.Offset { get { return StartOffset; } }
 
 		public string Title { get; set; }
-
-		public object Tag { get; set; }
 
 		public bool IsFolded
 		{
@@ -134,42 +130,12 @@ namespace ICSharpCode.AvalonEdit.Folding
 			get { return foldings.OrderBy(f => f.StartOffset).ToList(); }
 		}
 
-		public FoldingSection CreateFolding(int startOffset, int endOffset)
-		{
-			if (startOffset >= endOffset)
-				throw new ArgumentException("startOffset must be less than endOffset");
-			var fs = new FoldingSection(this, startOffset, endOffset);
-			foldings.Add(fs);
-			OnFoldingChanged();
-			return fs;
-		}
-
-		public void RemoveFolding(FoldingSection fs)
-		{
-			if (foldings.Remove(fs))
-				OnFoldingChanged();
-		}
-
-		public void Clear()
-		{
-			foldings.Clear();
-			OnFoldingChanged();
-		}
-
 		/// <summary>
 		/// The first folding that starts at or after the offset, or null.
 		/// </summary>
 		public FoldingSection GetNextFolding(int startOffset)
 		{
 			return AllFoldings.FirstOrDefault(f => f.StartOffset >= startOffset);
-		}
-
-		/// <summary>
-		/// The foldings that contain the offset.
-		/// </summary>
-		public IEnumerable<FoldingSection> GetFoldingsContaining(int offset)
-		{
-			return AllFoldings.Where(f => f.StartOffset < offset && offset < f.EndOffset);
 		}
 
 		/// <summary>

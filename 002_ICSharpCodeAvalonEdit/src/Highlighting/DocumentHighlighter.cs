@@ -84,22 +84,12 @@ namespace ICSharpCode.AvalonEdit.Highlighting
 					endMatch = spanStack.Peek().EndExpression.Match(lineText, position);
 				Match firstMatch = null;
 				HighlightingSpan matchedSpan = null;
-				HighlightingRule matchedRule = null;
 				if (ruleSet != null) {
 					foreach (HighlightingSpan span in ruleSet.Spans) {
 						Match m = span.StartExpression.Match(lineText, position);
 						if (m.Success && m.Length > 0 && (firstMatch == null || m.Index < firstMatch.Index)) {
 							firstMatch = m;
 							matchedSpan = span;
-							matchedRule = null;
-						}
-					}
-					foreach (HighlightingRule rule in ruleSet.Rules) {
-						Match m = rule.Regex.Match(lineText, position);
-						if (m.Success && m.Length > 0 && (firstMatch == null || m.Index < firstMatch.Index)) {
-							firstMatch = m;
-							matchedRule = rule;
-							matchedSpan = null;
 						}
 					}
 				}
@@ -115,21 +105,13 @@ namespace ICSharpCode.AvalonEdit.Highlighting
 				}
 				if (firstMatch == null)
 					break;
-				if (matchedRule != null) {
-					highlightedLine.Sections.Add(new HighlightedSection {
-						Offset = lineStart + firstMatch.Index,
-						Length = firstMatch.Length,
-						Color = matchedRule.Color
-					});
-				} else {
-					var section = new HighlightedSection {
-						Offset = lineStart + firstMatch.Index + (matchedSpan.SpanColorIncludesStart ? 0 : firstMatch.Length),
-						Color = matchedSpan.SpanColor
-					};
-					highlightedLine.Sections.Add(section);
-					openSections.Push(section);
-					spanStack.Push(matchedSpan);
-				}
+				var opened = new HighlightedSection {
+					Offset = lineStart + firstMatch.Index + (matchedSpan.SpanColorIncludesStart ? 0 : firstMatch.Length),
+					Color = matchedSpan.SpanColor
+				};
+				highlightedLine.Sections.Add(opened);
+				openSections.Push(opened);
+				spanStack.Push(matchedSpan);
 				position = firstMatch.Index + firstMatch.Length;
 			}
 			// Spans still open run to the end of the line.

@@ -76,15 +76,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting
 	}
 
 	/// <summary>
-	/// A rule: every match of the regex gets the colour.
-	/// </summary>
-	public class HighlightingRule
-	{
-		public Regex Regex { get; set; }
-		public HighlightingColor Color { get; set; }
-	}
-
-	/// <summary>
 	/// A span: from a match of StartExpression to a match of EndExpression, highlighted with
 	/// SpanColor and with its own rule set inside.
 	/// </summary>
@@ -99,19 +90,17 @@ namespace ICSharpCode.AvalonEdit.Highlighting
 	}
 
 	/// <summary>
-	/// The spans and rules active in one part of the text.
+	/// The spans active in one part of the text.
 	/// </summary>
 	public class HighlightingRuleSet
 	{
 		public HighlightingRuleSet()
 		{
 			this.Spans = new List<HighlightingSpan>();
-			this.Rules = new List<HighlightingRule>();
 		}
 
 		public string Name { get; set; }
 		public IList<HighlightingSpan> Spans { get; private set; }
-		public IList<HighlightingRule> Rules { get; private set; }
 	}
 
 	/// <summary>
@@ -123,7 +112,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting
 		HighlightingRuleSet MainRuleSet { get; }
 		HighlightingRuleSet GetNamedRuleSet(string name);
 		HighlightingColor GetNamedColor(string name);
-		IEnumerable<HighlightingColor> NamedHighlightingColors { get; }
 	}
 
 	/// <summary>

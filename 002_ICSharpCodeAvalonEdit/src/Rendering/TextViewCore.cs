@@ -286,12 +286,6 @@ namespace ICSharpCode.AvalonEdit.Rendering
 			return null;
 		}
 
-		public VisualLine GetOrConstructVisualLine(DocumentLine documentLine)
-		{
-			EnsureVisualLines();
-			return GetVisualLine(documentLine.LineNumber);
-		}
-
 		/// <summary>
 		/// The built line at the y position (relative to the top of the document), or null.
 		/// </summary>

@@ -139,8 +139,6 @@ namespace ICSharpCode.AvalonEdit.Rendering
 
 		public VisualLineElementTextRunProperties TextRunProperties { get; private set; }
 
-		public Brush BackgroundBrush { get; set; }
-
 		internal void SetTextRunProperties(VisualLineElementTextRunProperties p)
 		{
 			this.TextRunProperties = p;
@@ -178,8 +176,6 @@ namespace ICSharpCode.AvalonEdit.Rendering
 			secondPart.VisualLength = this.VisualLength - relativeSplitVisualColumn;
 			firstPart.TextRunProperties = this.TextRunProperties;
 			secondPart.TextRunProperties = this.TextRunProperties.Clone();
-			firstPart.BackgroundBrush = this.BackgroundBrush;
-			secondPart.BackgroundBrush = this.BackgroundBrush;
 		}
 
 		public virtual int GetVisualColumn(int relativeTextOffset)

@@ -16,11 +16,6 @@ namespace ICSharpCode.AvalonEdit.Utils
 			return Math.Max(Math.Min(value, maximum), minimum);
 		}
 
-		public static int CoerceValue(this int value, int minimum, int maximum)
-		{
-			return Math.Max(Math.Min(value, maximum), minimum);
-		}
-
 		/// <summary>
 		/// The typeface from the element's inherited font properties.
 		/// </summary>
@@ -36,13 +31,6 @@ namespace ICSharpCode.AvalonEdit.Utils
 		{
 			foreach (T e in elements)
 				collection.Add(e);
-		}
-
-		public static bool IsClose(this double d1, double d2)
-		{
-			if (d1 == d2)
-				return true;
-			return Math.Abs(d1 - d2) < 0.01;
 		}
 	}
 
@@ -93,11 +81,6 @@ namespace ICSharpCode.AvalonEdit.Utils
 			} else {
 				return new Size(1, 1);
 			}
-		}
-
-		public static double PixelAlign(double value, double pixelSize)
-		{
-			return pixelSize * (Math.Round((value / pixelSize) + 0.5, MidpointRounding.AwayFromZero) - 0.5);
 		}
 
 		public static double Round(double value, double pixelSize)

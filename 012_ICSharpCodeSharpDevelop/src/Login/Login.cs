@@ -129,8 +129,15 @@ namespace ICSharpCode.SharpDevelop.Login
 		//添加移动窗体事件
 		private void LoginFrm_MouseDown(object sender, MouseEventArgs e)
 		{
-			ReleaseCapture();
-			SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+			try
+			{
+				ReleaseCapture();
+				SendMessage(this.Handle, WM_SYSCOMMAND, SC_MOVE + HTCAPTION, 0);
+			}
+			catch (TypeLoadException)
+			{
+				// no user32 here: the window is not dragged
+			}
 		}
 		
 		

@@ -64,24 +64,16 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Tortavio
 			}
 			foreach (XshdRuleSet xrs in syntaxDefinition.Elements.OfType<XshdRuleSet>()) {
 				HighlightingRuleSet rs = xrs.Name == null ? MainRuleSet : ruleSets[xrs.Name];
-				RegexOptions options = xrs.IgnoreCase == true ? RegexOptions.IgnoreCase : RegexOptions.None;
 				foreach (XshdElement element in xrs.Elements) {
 					var span = element as XshdSpan;
 					if (span != null) {
 						rs.Spans.Add(new HighlightingSpan {
-							StartExpression = new Regex(span.BeginRegex, options),
-							EndExpression = new Regex(span.EndRegex ?? string.Empty, options),
+							StartExpression = new Regex(span.BeginRegex),
+							EndExpression = new Regex(span.EndRegex ?? string.Empty),
 							SpanColor = GetColor(span.SpanColorReference),
 							RuleSet = GetRuleSet(span.RuleSetReference),
 							SpanColorIncludesStart = true,
 							SpanColorIncludesEnd = true
-						});
-					}
-					var rule = element as XshdRule;
-					if (rule != null) {
-						rs.Rules.Add(new HighlightingRule {
-							Regex = new Regex(rule.Regex, options),
-							Color = GetColor(rule.ColorReference)
 						});
 					}
 				}
@@ -143,7 +135,5 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Tortavio
 			HighlightingColor color;
 			return colors.TryGetValue(name, out color) ? color : null;
 		}
-
-		public IEnumerable<HighlightingColor> NamedHighlightingColors { get { return colors.Values; } }
 	}
 }

@@ -68,7 +68,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
 		}
 
 		public string Name { get; set; }
-		public bool? IgnoreCase { get; set; }
 		public IList<XshdElement> Elements { get; private set; }
 	}
 
@@ -81,15 +80,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
 		public string EndRegex { get; set; }
 		public XshdReference<XshdRuleSet> RuleSetReference { get; set; }
 		public XshdReference<XshdColor> SpanColorReference { get; set; }
-	}
-
-	/// <summary>
-	/// A rule: the matches of the regex get the colour.
-	/// </summary>
-	public class XshdRule : XshdElement
-	{
-		public string Regex { get; set; }
-		public XshdReference<XshdColor> ColorReference { get; set; }
 	}
 
 	/// <summary>

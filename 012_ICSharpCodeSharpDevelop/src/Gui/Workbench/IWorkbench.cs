@@ -59,8 +59,6 @@ namespace ICSharpCode.SharpDevelop.Gui
         /// </summary>
         bool IsDirty { get; }
 
-        bool IsReadOnly { get; }
-
         /// <summary>
         /// True when the view shows no file of its own.
         /// </summary>
@@ -70,12 +68,6 @@ namespace ICSharpCode.SharpDevelop.Gui
         /// The names of the files the view shows.
         /// </summary>
         IList<string> Files { get; }
-
-        void Load();
-
-        void Save();
-
-        void RedrawContent();
     }
 
     /// <summary>

@@ -6,7 +6,7 @@ using ICSharpCode.Core;
 namespace ICSharpCode.SharpDevelop.Gui
 {
     /// <summary>
-    /// A pad declared in the add-in tree by &lt;Pad id class title icon/&gt;. The pad's object (a
+    /// A pad declared in the add-in tree by &lt;Pad id class title/&gt;. The pad's object (a
     /// WinForms Control of the named class) is made the first time the pad is shown.
     /// </summary>
     public class PadDescriptor
@@ -27,11 +27,6 @@ namespace ICSharpCode.SharpDevelop.Gui
         public string Title
         {
             get { return StringParser.Parse(codon.Properties["title"]); }
-        }
-
-        public string Icon
-        {
-            get { return codon.Properties["icon"]; }
         }
 
         /// <summary>
