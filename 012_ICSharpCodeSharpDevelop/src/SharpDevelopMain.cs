@@ -33,7 +33,7 @@ namespace ICSharpCode.SharpDevelop
         /// <summary>
         /// A setting of the program's .config; paths are taken relative to the program's folder.
         /// </summary>
-        public static string GetSetting(string key)
+        static string GetSetting(string key)
         {
             return ConfigurationManager.AppSettings[key] ?? "";
         }

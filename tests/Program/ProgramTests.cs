@@ -157,10 +157,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void StartRefusesAWrongPasswordThenOpensTheWorkbenchWithEveryCommand()
-        {
-            InProgram("StartRefusesAWrongPasswordThenOpensTheWorkbenchWithEveryCommandBody");
-        }
+        public void StartRefusesAWrongPasswordThenOpensTheWorkbenchWithEveryCommand() => InProgram(nameof(StartRefusesAWrongPasswordThenOpensTheWorkbenchWithEveryCommandBody));
 
         static void StartRefusesAWrongPasswordThenOpensTheWorkbenchWithEveryCommandBody()
         {
@@ -231,10 +228,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void WorkbenchShowsViewsAsTabsAndPadsInThePadPanel()
-        {
-            InProgram("WorkbenchShowsViewsAsTabsAndPadsInThePadPanelBody");
-        }
+        public void WorkbenchShowsViewsAsTabsAndPadsInThePadPanel() => InProgram(nameof(WorkbenchShowsViewsAsTabsAndPadsInThePadPanelBody));
 
         static void WorkbenchShowsViewsAsTabsAndPadsInThePadPanelBody()
         {
@@ -269,10 +263,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void LoginFillsTheUserProfileFromTheDatabase()
-        {
-            InProgram("LoginFillsTheUserProfileFromTheDatabaseBody");
-        }
+        public void LoginFillsTheUserProfileFromTheDatabase() => InProgram(nameof(LoginFillsTheUserProfileFromTheDatabaseBody));
 
         static void LoginFillsTheUserProfileFromTheDatabaseBody()
         {
@@ -292,10 +283,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void AMissingUserIsRefusedAndHasAnEmptyProfile()
-        {
-            InProgram("AMissingUserIsRefusedAndHasAnEmptyProfileBody");
-        }
+        public void AMissingUserIsRefusedAndHasAnEmptyProfile() => InProgram(nameof(AMissingUserIsRefusedAndHasAnEmptyProfileBody));
 
         static void AMissingUserIsRefusedAndHasAnEmptyProfileBody()
         {
@@ -315,10 +303,7 @@ namespace Tests.Program
             "<ColorOption AuditBackColor_TGSH=\"-16711936\" AuditForeColor_WTG=\"abc\" />个人选项配置</root>";
 
         [Fact]
-        public void APlainOptionsFileIsLoadedAtStartAndWrittenBackEncrypted()
-        {
-            InProgram("APlainOptionsFileIsLoadedAtStartAndWrittenBackEncryptedBody", PlainOptions);
-        }
+        public void APlainOptionsFileIsLoadedAtStartAndWrittenBackEncrypted() => InProgram(nameof(APlainOptionsFileIsLoadedAtStartAndWrittenBackEncryptedBody), PlainOptions);
 
         static void APlainOptionsFileIsLoadedAtStartAndWrittenBackEncryptedBody()
         {
@@ -336,10 +321,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void AnEncryptedOptionsFileKeepsTheSavedOptions()
-        {
-            InProgram("AnEncryptedOptionsFileKeepsTheSavedOptionsBody", PlainOptions);
-        }
+        public void AnEncryptedOptionsFileKeepsTheSavedOptions() => InProgram(nameof(AnEncryptedOptionsFileKeepsTheSavedOptionsBody), PlainOptions);
 
         static void AnEncryptedOptionsFileKeepsTheSavedOptionsBody()
         {
@@ -356,10 +338,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void ReValidationAcceptsTheLoggedInUsersPasswordOnly()
-        {
-            InProgram("ReValidationAcceptsTheLoggedInUsersPasswordOnlyBody");
-        }
+        public void ReValidationAcceptsTheLoggedInUsersPasswordOnly() => InProgram(nameof(ReValidationAcceptsTheLoggedInUsersPasswordOnlyBody));
 
         static void ReValidationAcceptsTheLoggedInUsersPasswordOnlyBody()
         {
@@ -376,10 +355,7 @@ namespace Tests.Program
         }
 
         [Fact]
-        public void ClosingGoesThroughWorkBenchServiceAndItsVeto()
-        {
-            InProgram("ClosingGoesThroughWorkBenchServiceAndItsVetoBody");
-        }
+        public void ClosingGoesThroughWorkBenchServiceAndItsVeto() => InProgram(nameof(ClosingGoesThroughWorkBenchServiceAndItsVetoBody));
 
         static void ClosingGoesThroughWorkBenchServiceAndItsVetoBody()
         {
