@@ -356,5 +356,152 @@ namespace LibDal
         }
 
         #endregion
+
+        #region 餐台设置、用户、打印机、菜单与清除数据 (desk, user, printer and dish settings; clearing data)
+
+        public static DataSet GetDeskByNo(string deskNo)
+        {
+            return SqlHelper.Query(DeskSelect + "WHERE d.\"deskno\" = @p0", deskNo);
+        }
+
+        /// <summary>
+        /// Adds a free desk to a zone; newId receives the id it was given.
+        /// </summary>
+        public static bool AddDesk(string deskNo, string deskName, int deskTypeId, ref string newId)
+        {
+            using (SqliteConnection con = SqlHelper.Open())
+            using (SqliteCommand cmd = SqlHelper.Command(con, null, "INSERT INTO \"Desk\" (\"deskno\", \"deskname\", \"desktypeid\", \"state\", \"personnumber\") VALUES (@p0, @p1, @p2, @p3, 0); SELECT last_insert_rowid();", deskNo, deskName, deskTypeId, StateFree))
+            {
+                newId = Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+                return true;
+            }
+        }
+
+        public static bool UpdateDesk(int id, string deskNo, string deskName, int deskTypeId)
+        {
+            return SqlHelper.Execute("UPDATE \"Desk\" SET \"deskno\" = @p1, \"deskname\" = @p2, \"desktypeid\" = @p3 WHERE \"id\" = @p0", id, deskNo, deskName, deskTypeId) > 0;
+        }
+
+        public static bool DeleteDesk(int id)
+        {
+            return SqlHelper.Execute("DELETE FROM \"Desk\" WHERE \"id\" = @p0", id) > 0;
+        }
+
+        /// <summary>
+        /// Sets a desk's state code (1 in use, 2 reserved, 9 free) and guest count.
+        /// </summary>
+        public static bool UpdateDeskState(int id, int state, int personNumber)
+        {
+            return SqlHelper.Execute("UPDATE \"Desk\" SET \"state\" = @p1, \"personnumber\" = @p2 WHERE \"id\" = @p0", id, state, personNumber) > 0;
+        }
+
+        public static DataSet GetUserById(string userId)
+        {
+            return SqlHelper.Query("SELECT \"userid\", \"username\" FROM \"Users\" WHERE \"userid\" = @p0", userId);
+        }
+
+        public static bool AddUser(string userId, string userName)
+        {
+            return SqlHelper.Execute("INSERT INTO \"Users\" (\"userid\", \"username\") VALUES (@p0, @p1)", userId, userName) > 0;
+        }
+
+        public static bool UpdateUser(string userId, string userName)
+        {
+            return SqlHelper.Execute("UPDATE \"Users\" SET \"username\" = @p1 WHERE \"userid\" = @p0", userId, userName) > 0;
+        }
+
+        public static bool DeleteUser(string userId)
+        {
+            return SqlHelper.Execute("DELETE FROM \"Users\" WHERE \"userid\" = @p0", userId) > 0;
+        }
+
+        /// <summary>
+        /// The printers: id, printername, address.
+        /// </summary>
+        public static DataSet GetPrinter()
+        {
+            return SqlHelper.Query("SELECT \"id\", \"printername\", \"address\" FROM \"Printer\" ORDER BY \"id\"");
+        }
+
+        public static DataSet GetPrinterById(int id)
+        {
+            return SqlHelper.Query("SELECT \"id\", \"printername\", \"address\" FROM \"Printer\" WHERE \"id\" = @p0", id);
+        }
+
+        public static bool AddPrinter(string name, string address, ref string newId)
+        {
+            using (SqliteConnection con = SqlHelper.Open())
+            using (SqliteCommand cmd = SqlHelper.Command(con, null, "INSERT INTO \"Printer\" (\"printername\", \"address\") VALUES (@p0, @p1); SELECT last_insert_rowid();", name, address))
+            {
+                newId = Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+                return true;
+            }
+        }
+
+        public static bool UpdatePrinter(int id, string name, string address)
+        {
+            return SqlHelper.Execute("UPDATE \"Printer\" SET \"printername\" = @p1, \"address\" = @p2 WHERE \"id\" = @p0", id, name, address) > 0;
+        }
+
+        public static bool DeletePrinter(int id)
+        {
+            return SqlHelper.Execute("DELETE FROM \"Printer\" WHERE \"id\" = @p0", id) > 0;
+        }
+
+        /// <summary>
+        /// The dishes: id, menuname, price, unit.
+        /// </summary>
+        public static DataSet GetMenuData()
+        {
+            return SqlHelper.Query("SELECT \"id\", \"menuname\", \"price\", \"unit\" FROM \"MenuData\" ORDER BY \"id\"");
+        }
+
+        public static DataSet GetMenuDataByName(string name)
+        {
+            return SqlHelper.Query("SELECT \"id\", \"menuname\", \"price\", \"unit\" FROM \"MenuData\" WHERE \"menuname\" = @p0", name);
+        }
+
+        public static DataSet GetMenuDataById(int id)
+        {
+            return SqlHelper.Query("SELECT \"id\", \"menuname\", \"price\", \"unit\" FROM \"MenuData\" WHERE \"id\" = @p0", id);
+        }
+
+        public static bool AddMenuData(string name, decimal price, string unit, ref string newId)
+        {
+            using (SqliteConnection con = SqlHelper.Open())
+            using (SqliteCommand cmd = SqlHelper.Command(con, null, "INSERT INTO \"MenuData\" (\"menuname\", \"price\", \"unit\") VALUES (@p0, @p1, @p2); SELECT last_insert_rowid();", name, (double)price, unit))
+            {
+                newId = Convert.ToString(cmd.ExecuteScalar(), CultureInfo.InvariantCulture);
+                return true;
+            }
+        }
+
+        public static bool UpdateMenuData(int id, string name, decimal price, string unit)
+        {
+            return SqlHelper.Execute("UPDATE \"MenuData\" SET \"menuname\" = @p1, \"price\" = @p2, \"unit\" = @p3 WHERE \"id\" = @p0", id, name, (double)price, unit) > 0;
+        }
+
+        public static bool DeleteMenuData(int id)
+        {
+            return SqlHelper.Execute("DELETE FROM \"MenuData\" WHERE \"id\" = @p0", id) > 0;
+        }
+
+        /// <summary>
+        /// Deletes the order lines placed and the bills paid before the given day; the number of
+        /// rows deleted.
+        /// </summary>
+        public static int ClearData(DateTime before, bool records, bool pays)
+        {
+            string from, to;
+            SqlHelper.DayRange(before, out from, out to);
+            int n = 0;
+            if (records)
+                n += SqlHelper.Execute("DELETE FROM \"OrderRecord\" WHERE \"ordertime\" < @p0", from);
+            if (pays)
+                n += SqlHelper.Execute("DELETE FROM \"PayRecord\" WHERE \"paytime\" < @p0", from);
+            return n;
+        }
+
+        #endregion
     }
 }

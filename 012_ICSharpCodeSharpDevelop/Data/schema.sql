@@ -64,6 +64,34 @@ CREATE TABLE "SysLog" (
     "操作时间" TEXT
 );
 
+-- Programs and add-ins the server knows (CheckVersionService): name, current version, file and
+-- whether every user gets it (soft_public 1) or only users whose rights name it in Mainmenu.
+CREATE TABLE "tblSoft" (
+    "ID"            INTEGER PRIMARY KEY AUTOINCREMENT,
+    "soft_name"     TEXT NOT NULL,
+    "soft_version"  TEXT,
+    "soft_filename" TEXT,
+    "soft_public"   TEXT NOT NULL DEFAULT '0'
+);
+
+-- Released versions of each program; soft_current 1 marks the one to run, 0 an older one.
+CREATE TABLE "tblSoftVer" (
+    "ID"           INTEGER PRIMARY KEY AUTOINCREMENT,
+    "soft_id"      INTEGER NOT NULL,
+    "soft_version" TEXT NOT NULL,
+    "soft_current" TEXT NOT NULL DEFAULT '0'
+);
+
+-- Functions of the main menu: the function code a user's rights must hold, the add-in (url)
+-- that brings the function and its command.
+CREATE TABLE "Mainmenu" (
+    "ID"              INTEGER PRIMARY KEY AUTOINCREMENT,
+    "FunctionSysCode" TEXT,
+    "function_num"    TEXT,
+    "url"             TEXT,
+    "AddinCommand"    TEXT
+);
+
 -- ============================================================================================
 -- Restaurant back office (LibDal): zones, desks, cashiers, ordering devices, order lines, bills,
 -- cooking options, tastes and the stored page order. Times are text "yyyy-MM-dd HH:mm:ss";
@@ -150,4 +178,19 @@ CREATE TABLE "PageSort" (
     "foldername" TEXT NOT NULL,
     "filename"   TEXT NOT NULL,
     "sortid"     INTEGER NOT NULL
+);
+
+-- Printers (打印机设置): name and address of each receipt or kitchen printer.
+CREATE TABLE "Printer" (
+    "id"          INTEGER PRIMARY KEY AUTOINCREMENT,
+    "printername" TEXT NOT NULL,
+    "address"     TEXT NOT NULL DEFAULT ''
+);
+
+-- Dishes (菜单设计): the name, price and unit that orders show.
+CREATE TABLE "MenuData" (
+    "id"       INTEGER PRIMARY KEY AUTOINCREMENT,
+    "menuname" TEXT NOT NULL UNIQUE,
+    "price"    DOUBLE NOT NULL DEFAULT 0,
+    "unit"     TEXT
 );

@@ -29,6 +29,21 @@ INSERT INTO "RoleRight" ("角色名", "功能编号") VALUES
 -- Lock time (ValidTime) read at start by PersonOptionService.
 INSERT INTO "syssettable" ("TypeValue", "TypeName") VALUES ('30', 'ValidTime');
 
+-- The platform (PersonOptionService.AppName) at its running version 17.8.1.1 and the add-in
+-- ShareDevelop (the program's add-in file) at the version of its assemblies: nothing to update.
+INSERT INTO "tblSoft" ("ID", "soft_name", "soft_version", "soft_filename", "soft_public") VALUES
+    (1, 'SharpDevelop.exe', '17.8.1.1', 'SharpDevelop.exe', '0'),
+    (2, 'ShareDevelop', '0.0.0.0', 'ShareDevelop.addin', '0');
+
+INSERT INTO "tblSoftVer" ("soft_id", "soft_version", "soft_current") VALUES
+    (1, '17.8.1.0', '0'),
+    (1, '17.8.1.1', '1'),
+    (2, '0.0.0.0', '1');
+
+-- The back office's function (code 980066, 菜单) comes with the add-in ShareDevelop.
+INSERT INTO "Mainmenu" ("FunctionSysCode", "function_num", "url", "AddinCommand") VALUES
+    ('ralvedex', '980066', 'ShareDevelop', 'DeskState');
+
 -- ============================================================================================
 -- Restaurant back office (LibDal). Order and bill times are set relative to the day the database
 -- is created (yesterday and today), so the day's records and income show at once.
@@ -113,3 +128,28 @@ INSERT INTO "PageSort" ("foldername", "filename", "sortid") VALUES
     ('菜谱', '凉菜.cs', 2),
     ('菜谱', '汤羹.cs', 3),
     ('菜谱', '酒水.cs', 4);
+
+-- The signed-in user demo is the cashier of the checkouts done in the back office.
+INSERT INTO "Users" ("userid", "username") VALUES ('demo', '演示用户');
+
+INSERT INTO "Printer" ("printername", "address") VALUES
+    ('前台收银', 'http://localhost:18098/');
+
+-- The dishes the orders above show.
+INSERT INTO "MenuData" ("menuname", "price", "unit") VALUES
+    ('宫保鸡丁', 32, '份'),
+    ('清蒸鲈鱼', 68, '条'),
+    ('米饭', 2, '碗'),
+    ('麻婆豆腐', 18, '份'),
+    ('酸辣土豆丝', 16, '份'),
+    ('北京烤鸭', 128, '只'),
+    ('水煮鱼', 58, '份'),
+    ('青岛啤酒', 8, '瓶'),
+    ('红糖糍粑', 22, '份'),
+    ('鱼香肉丝', 28, '份'),
+    ('西红柿炒蛋', 22, '份'),
+    ('紫菜蛋花汤', 15, '份'),
+    ('红烧肉', 48, '份'),
+    ('白灼虾', 78, '份'),
+    ('蒜蓉西兰花', 26, '份'),
+    ('扬州炒饭', 22, '份');

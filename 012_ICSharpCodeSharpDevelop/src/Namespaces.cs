@@ -6,3 +6,23 @@ namespace ICSharpCode.SharpDevelop.Parser
 namespace ICSharpCode.SharpDevelop.Dom
 {
 }
+
+namespace ICSharpCode.SharpDevelop.Project.Commands.BrowseForFolder
+{
+}
+
+namespace ICSharpCode.SharpDevelop.Bookmarks
+{
+}
+
+namespace ICSharpCode.SharpDevelop.Document.Selection
+{
+}
+
+namespace ECommon.Pub
+{
+}
+
+namespace ECommon.MDF
+{
+}

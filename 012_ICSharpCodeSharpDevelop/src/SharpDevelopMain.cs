@@ -20,6 +20,7 @@ namespace ICSharpCode.SharpDevelop
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            Application.ThreadException += (sender, e) => MessageService.ShowException(e.Exception);
             if (!Start() || !Login())
             {
                 return;
@@ -27,6 +28,10 @@ namespace ICSharpCode.SharpDevelop
             WpfWorkbench workbench = new WpfWorkbench();
             WorkbenchSingleton.Workbench = workbench;
             MessageService.Service.MainForm = workbench;
+            if (args.Length > 0)
+            {
+                ICSharpCode.SharpDevelop.Project.ProjectService.LoadSolutionOrProject(args[0]);
+            }
             Application.Run(workbench);
         }
 

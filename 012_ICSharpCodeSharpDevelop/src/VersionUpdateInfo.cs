@@ -18,7 +18,7 @@ namespace ICSharpCode.SharpDevelop
 			string version=PersonOptionService.AppVersion;
 			string tmp_Version=version;
 			string role=PersonOptionService.UserInfo.Name;
-			string checkAppVersionPath = "http://updates.example/AJAX/UpdateVer.aspx";
+			string checkAppVersionPath = System.Configuration.ConfigurationManager.AppSettings["UpdateHost"] + "AJAX/UpdateVer.aspx";
 			string url = checkAppVersionPath + "?softName=SDPlatform&softRole=" + role + "&softVersion=" + version;
 
 			AjaxServer ajaxServer=new AjaxServer();
@@ -55,6 +55,7 @@ namespace ICSharpCode.SharpDevelop
 			string[] filenameArr=filename.Split(new string[]{","},StringSplitOptions.RemoveEmptyEntries);
 			string[] urlArr=url.Split(new string[]{","},StringSplitOptions.RemoveEmptyEntries);
 			if(urlArr.Length>0){
+				Directory.CreateDirectory(PersonOptionService.configDirectory+"\\UpdateTool");
 				string  path=Path.Combine(PersonOptionService.configDirectory+"\\UpdateTool",name+ ".txt");
 				using (StreamWriter stream = new StreamWriter(path, false))
 				{

@@ -7,6 +7,8 @@ using Xunit;
 
 namespace Tests.BuildEvaluation
 {
+    using Project = Microsoft.Build.Evaluation.Project;
+
     public class ProjectTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "project-" + Guid.NewGuid().ToString("N"));

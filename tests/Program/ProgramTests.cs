@@ -41,11 +41,11 @@ namespace Tests.Program
         /// </summary>
         public class Runner : MarshalByRefObject
         {
-            public string Run(string method)
+            public string Run(string type, string method)
             {
                 try
                 {
-                    typeof(ProgramTests).GetMethod(method, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
+                    Type.GetType(type).GetMethod(method, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, null);
                     return null;
                 }
                 catch (System.Reflection.TargetInvocationException e)
@@ -65,7 +65,7 @@ namespace Tests.Program
             }
         }
 
-        static void InProgram(string body, string optionsXml = null)
+        internal static void InProgram(string body, string optionsXml = null, Type type = null, string settings = "")
         {
             string dir = Path.Combine(Path.GetTempPath(), "program-test-" + Guid.NewGuid().ToString("N"));
             string configDir = Path.Combine(dir, "config");
@@ -80,7 +80,7 @@ namespace Tests.Program
                 "<add key=\"AddInFile\" value=\"ShareDevelop.addin\" />" +
                 "<add key=\"ResourceDirectory\" value=\"resources\" />" +
                 "<add key=\"ConfigDirectory\" value=\"" + configDir + "\" />" +
-                "<add key=\"ServerIP\" value=\"127.0.0.1\" /><add key=\"HTTPIP\" value=\"http://127.0.0.1/\" /><add key=\"TCPIP\" value=\"127.0.0.1\" />" +
+                "<add key=\"ServerIP\" value=\"127.0.0.1\" /><add key=\"HTTPIP\" value=\"http://127.0.0.1/\" /><add key=\"TCPIP\" value=\"127.0.0.1\" />" + settings +
                 "</appSettings></configuration>");
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
@@ -89,7 +89,7 @@ namespace Tests.Program
             try
             {
                 Runner runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
-                string failure = runner.Run(body);
+                string failure = runner.Run((type ?? typeof(ProgramTests)).AssemblyQualifiedName, body);
                 Assert.True(failure == null, failure);
             }
             finally
@@ -101,7 +101,7 @@ namespace Tests.Program
         /// <summary>
         /// Captions of the message boxes the program showed (each is answered with OK).
         /// </summary>
-        static readonly List<string> boxes = new List<string>();
+        internal static readonly List<string> boxes = new List<string>();
 
         static readonly List<LoginForm> loggedIn = new List<LoginForm>();
 
@@ -109,7 +109,7 @@ namespace Tests.Program
         /// Shows the login and, once it is on screen, enters the name and each password in turn
         /// as a user does, then gives back how the dialog ended.
         /// </summary>
-        static DialogResult LogIn(LoginForm login, string user, params string[] passwords)
+        internal static DialogResult LogIn(LoginForm login, string user, params string[] passwords)
         {
             Timer answer = new Timer();
             answer.Interval = 100;
@@ -150,7 +150,7 @@ namespace Tests.Program
             return result;
         }
 
-        static void StartAndLogIn()
+        internal static void StartAndLogIn()
         {
             Assert.True(SharpDevelopMain.Start());
             Assert.True(DialogResult.OK == LogIn(new LoginForm(), "demo", "demo123"), string.Join(";", boxes));
@@ -241,7 +241,7 @@ namespace Tests.Program
             WorkbenchSingleton.Workbench = workbench;
             workbench.Show();
 
-            PadDescriptor pad = workbench.PadContentCollection.Single();
+            PadDescriptor pad = workbench.PadContentCollection.Single(p => p.Class == "Tests.Program.TestPad");
             Assert.Equal("Tests.Program.TestPad", pad.Class);
             Assert.IsType<TestPad>(pad.PadContent);
             Assert.Equal("工具箱", ((TabPage)pad.PadContent.Parent).Text);

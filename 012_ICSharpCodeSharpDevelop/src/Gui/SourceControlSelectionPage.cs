@@ -54,6 +54,7 @@ namespace ICSharpCode.SharpDevelop.Gui
                 RadioButton rb = GetNewRadioButton();
                 rb.Tag = sourceControlInfo;
                 rb.Text = sourceControlInfo.ShortName;
+                rb.CheckedChanged += delegate { if (rb.Checked) SourceControlService.SelectedWizardSourceControlInfo = (ISourceControlInfo)rb.Tag; };
                 // Only radio buttons sit in the panel after clearing, so rows stack 25 apart: with
                 // two already added, the third goes at y = 25 + 2 * 25 = 75.
                 int num = panelSourceControls.Controls.Count;

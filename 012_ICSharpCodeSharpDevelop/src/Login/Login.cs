@@ -452,6 +452,7 @@ namespace ICSharpCode.SharpDevelop.Login
 			
 				ui=new UserInfo(UserName);
 				PersonOptionService.UserInfo=ui;
+				Gui.Ralvedex.PublicClass.LoginUser=UserName;
 				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.Ip=isIP;
 				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.Mac=GetMachineInfoClass.MAC;
 				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.SecurityPwd=cPublic.EncrypString(PassWord);

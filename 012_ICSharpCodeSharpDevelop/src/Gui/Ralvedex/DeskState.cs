@@ -67,8 +67,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex {
             // Clear the Grid
             grid.Redim(0, 0);
 
-            //Grid控件中的焦点模式，采取整行选中的模式
-            grid.SelectionMode = GridSelectionMode.Row;
+            //Grid控件中的焦点模式，采取单个餐台选中的模式
+            grid.SelectionMode = GridSelectionMode.Cell;
             //设定所选CELL的边框样式
             SourceGrid.Selection.SelectionBase style = grid.Selection as SourceGrid.Selection.SelectionBase;
             DevAge.Drawing.RectangleBorder br = style.Border;
@@ -99,7 +99,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex {
 
             // The number of tiles per row is however many whole 150-pixel cells fit. For example,
             // a width of 945 gives 6 columns, and 20 desks then need ceil(20/6) = 4 rows.
-            int cols = (int)Math.Floor(Convert.ToDouble(((float)width * 1.0 / (float)CELL_WIDTH * 1.0)));
+            int cols = Math.Max(1, (int)Math.Floor(Convert.ToDouble(((float)width * 1.0 / (float)CELL_WIDTH * 1.0))));
             int rows = (int)Math.Ceiling(Convert.ToDecimal((float)ds.Tables[0].Rows.Count * 1.0 / (float)cols * 1.0));
             grid.Redim(rows, cols);
             for (int i = 0; i < grid.Columns.Count; i++)
@@ -238,7 +238,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex {
 
         private void ModifyState(string bh, string deskName) {
             DataSet ds = LibDal.Menu.GetDeskById(int.Parse(bh));
-            if (ds != null && ds.Tables[0].Rows.Count == 0) {
+            if (ds == null || ds.Tables[0].Rows.Count == 0) {
                 MessageBox.Show("对不起，请先选择要修改状态的餐台。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }

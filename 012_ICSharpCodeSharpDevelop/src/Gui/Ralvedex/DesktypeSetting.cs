@@ -162,8 +162,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
                 if (dsSql != null && dsSql.Tables[0].Rows.Count > 0)
                 {
                     MessageBox.Show("对不起，分区名称不能重复 '" + T_Name.Text + "' 已存在。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                    T_Bh.Focus();
-                    T_Bh.SelectAll();
+                    T_Name.Focus();
+                    T_Name.SelectAll();
                     return;
                 }
 

@@ -16,7 +16,6 @@ using System.Web.Services;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using SourceGrid;
-using WeifenLuo.WinFormsUI.Docking;
 
 namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 {

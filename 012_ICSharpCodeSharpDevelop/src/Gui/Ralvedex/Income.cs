@@ -32,8 +32,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             TitleModel.BackColor = Color.SteelBlue;
             TitleModel.ForeColor = Color.White;
             TitleModel.TextAlignment = DevAge.Drawing.ContentAlignment.MiddleCenter;
-            // This overrides the Row selection mode set in the designer.
-            grid.SelectionMode = GridSelectionMode.Column;
+            grid.SelectionMode = GridSelectionMode.Row;
             SelectionBase m_Selection = grid.Selection as SelectionBase;
             RectangleBorder m_border = m_Selection.Border;
             m_border.SetWidth(1);

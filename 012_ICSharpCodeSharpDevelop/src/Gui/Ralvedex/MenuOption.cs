@@ -184,6 +184,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 							NoSelect = true;
 							FindTreeView(TV1, sWhere);
 						}
+						else
+							Selects(sWhere);
 					}
 				}
 				
@@ -212,6 +214,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			{
 				MessageBox.Show(ResourceService.GetString("Z.ElbeVio.Window.Tooltip7"), ResourceService.GetString("Z.ElbeVio.Window.Tooltip"), MessageBoxButtons.OK, MessageBoxIcon.Information);
 				TreeRefresh();
+				Selects(T_Bh.Text.Trim());
 			}
 			else
 				MessageBox.Show(ResourceService.GetString("Z.ElbeVio.Window.Tooltip8"), ResourceService.GetString("Z.ElbeVio.Window.Tooltip"), MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -311,6 +314,9 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 		{
 			DataView data = LibDal.Menu.GetOptionByIdLike(id).Tables[0].DefaultView;
 			FillGrid(data);
+			// The node's own code is the first row: select it, so modify and delete act on it.
+			if ( grid.Rows.Count > 1 )
+				grid.Selection.SelectRow(1, true);
 			// One is subtracted for the header row: 5 options give 6 grid rows and show 5.
 			L_Count.Text = ResourceService.GetString("Z.ElbeVio.Window.Record") //"记录数"
 			               + ": " + Convert.ToString(grid.Rows.Count - 1) + " "
@@ -390,7 +396,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			TreeRefresh();
 			#region Grid外观设置
 
-			((SourceGrid.GridVirtual)grid).SelectionMode = SourceGrid.GridSelectionMode.Column;
+			((SourceGrid.GridVirtual)grid).SelectionMode = SourceGrid.GridSelectionMode.Row;
 			SelectionBase sb = ((SourceGrid.GridVirtual)grid).Selection as SelectionBase;
 			DevAge.Drawing.RectangleBorder rb = sb.Border;
 			rb.SetWidth(1);
@@ -633,7 +639,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 				NoSelect = true;
 				// Clicking a grid row selects the tree node with the same code, which in turn
 				// refills the grid through AfterSelect.
-				FindTreeView(TV1, data.Table.Rows[iSlR[0]-1][0].ToString());
+				FindTreeView(TV1, grid[iSlR[0], 0].ToString());
 			}
 
 		}

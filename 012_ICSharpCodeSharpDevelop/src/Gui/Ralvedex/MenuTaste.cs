@@ -190,6 +190,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 							NoSelect = true;
 							FindTreeView(TV1,sID);
 						}
+						else
+							Selects(sID);
 					}
 				}
 
@@ -214,6 +216,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			if (LibDal.Menu.DeleteTaste(T_Bh.Text.Trim())) {
 				MessageBox.Show (ResourceService.GetString("Z.ElbeVio.Window.Tooltip7"),ResourceService.GetString("Z.ElbeVio.Window.Tooltip"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 				TreeRefresh();
+				Selects(T_Bh.Text.Trim());
 			} else {
 				MessageBox.Show (ResourceService.GetString("Z.ElbeVio.Window.Tooltip8"),ResourceService.GetString("Z.ElbeVio.Window.Tooltip"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
 			}
@@ -303,6 +306,9 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 		public void Selects(string id)
 		{
 			FillGrid(LibDal.Menu.GetTasteByIdLike(id).Tables[0].DefaultView);			
+			// The node's own code is the first row: select it, so modify and delete act on it.
+			if (grid.Rows.Count > 1)
+				grid.Selection.SelectRow(1, true);
 			// One is subtracted for the header row.
 			L_Count.Text = ResourceService.GetString("Z.ElbeVio.Window.Record")+": " + System.Convert.ToString(grid.Rows.Count-1) + " " + ResourceService.GetString("Z.ElbeVio.Window.RecordNumber");
 		}
@@ -373,7 +379,7 @@ T_XH.BackColor = Color.White;
 			TreeRefresh();
 			
 			//初始化网格
-			grid.SelectionMode = GridSelectionMode.Column;
+			grid.SelectionMode = GridSelectionMode.Row;
 
 
 
@@ -645,7 +651,7 @@ T_XH.BackColor = Color.White;
 			if (sRows.Length == 0 || sRows[0] <=0)return;
 			if ((data != null)) {
 				NoSelect = true;
-				FindTreeView(TV1, data.Table.Rows[sRows[0]-1][0].ToString());
+				FindTreeView(TV1, grid[sRows[0], 0].ToString());
 			} else {
 				return;
 			}

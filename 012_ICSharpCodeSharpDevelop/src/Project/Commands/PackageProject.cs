@@ -21,7 +21,8 @@ namespace ICSharpCode.SharpDevelop.Project.Commands
 
         public override void BeforeBuild()
         {
-            DirectoryInfo dir = new DirectoryInfo(ProjectService.CurrentProject.OutputAssemblyFullPath).Parent;
+            DirectoryInfo dir = new DirectoryInfo(ProjectToBuild.OutputAssemblyFullPath).Parent;
+            dir.Create();
             foreach (DirectoryInfo sdr in dir.GetDirectories())
             {
                 sdr.Delete(true);
@@ -68,7 +69,7 @@ namespace ICSharpCode.SharpDevelop.Project.Commands
                 return;
             }
             TaskService.BuildMessageViewCategory.AppendLine(ResourceService.GetString("Z.ElbeVio.Package.Beprocess"));
-            DirectoryInfo dir = new DirectoryInfo(ProjectService.CurrentProject.OutputAssemblyFullPath).Parent;
+            DirectoryInfo dir = new DirectoryInfo(ProjectToBuild.OutputAssemblyFullPath).Parent;
             foreach (DirectoryInfo sdr in dir.GetDirectories())
             {
                 try
@@ -96,7 +97,7 @@ namespace ICSharpCode.SharpDevelop.Project.Commands
                     dir = new DirectoryInfo(fi.FullName);
                 }
             }
-            if ((new FileInfo(dir.FullName)).Length == 0)
+            if (!File.Exists(dir.FullName) || (new FileInfo(dir.FullName)).Length == 0)
             {
                 TaskService.BuildMessageViewCategory.AppendLine(ResourceService.GetString("Z.ElbeVio.Package.Error2"));
                 return;

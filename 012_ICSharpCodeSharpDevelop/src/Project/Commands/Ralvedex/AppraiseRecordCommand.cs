@@ -15,10 +15,9 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
         }
         public static void ShowRecord()
         {
-            // Opens the Appraise folder beside the entry assembly with the shell's default handler
-            // for folders.
+            // Opens the Appraise folder beside the entry assembly in the file explorer.
             string startPath = new FileInfo(Assembly.GetEntryAssembly().Location).DirectoryName+"\\Appraise\\";
-            Process.Start(startPath);
+            Process.Start("explorer", new DirectoryInfo(startPath).FullName);
         }
        
     }

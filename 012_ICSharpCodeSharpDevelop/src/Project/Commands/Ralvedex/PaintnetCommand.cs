@@ -21,7 +21,7 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
             string setupPath = "";
             using (RegistryKey key = Registry.LocalMachine.OpenSubKey(keyName))
             {
-                foreach (string subKeyName in key.GetSubKeyNames())
+                foreach (string subKeyName in key == null ? new string[0] : key.GetSubKeyNames())
                 {
                     using (RegistryKey subKey = key.OpenSubKey(subKeyName))
                     {
