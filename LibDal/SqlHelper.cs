@@ -13,7 +13,7 @@ namespace LibDal
     /// schema and seed at start; a missing file is an error here. Values always go in as parameters
     /// (@p0, @p1, ... in the order given).
     /// </summary>
-    internal static class SqlHelper
+    public static class SqlHelper
     {
         public const string TimeFormat = "yyyy-MM-dd HH:mm:ss";
 

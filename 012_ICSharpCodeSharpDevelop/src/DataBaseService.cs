@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.IO;
 using Mono.Data.Sqlite;
 
@@ -14,14 +13,7 @@ namespace ICSharpCode.SharpDevelop
     {
         public static string DatabaseFile
         {
-            get
-            {
-                string file = ConfigurationManager.AppSettings["DatabaseFile"];
-                if (string.IsNullOrEmpty(file))
-                    throw new ConfigurationErrorsException("The appSetting DatabaseFile is not set.");
-                file = file.Replace('\\', Path.DirectorySeparatorChar);
-                return Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
-            }
+            get { return LibDal.SqlHelper.DatabaseFile; }
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using ICSharpCode.SharpDevelop;
 using ICSharpCode.SharpDevelop.Gui.Ralvedex;
 using SourceGrid;
 using Xunit;
+using static Tests.TestHelpers;
 
 namespace Tests.BackOffice
 {
@@ -21,17 +22,6 @@ namespace Tests.BackOffice
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
 
-        static void FreshDatabase()
-        {
-            File.Delete(DataBaseService.DatabaseFile);
-            DataBaseService.CreateIfMissing();
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
-        }
-
         static void Press(object screen, string button)
         {
             Field<Button>(screen, button).PerformClick();
@@ -41,16 +31,6 @@ namespace Tests.BackOffice
         static void Type(object screen, string box, string text)
         {
             Field<Control>(screen, box).Text = text;
-        }
-
-        static Form Host(Control control)
-        {
-            Form form = new Form();
-            form.ClientSize = control.Size;
-            form.Controls.Add(control);
-            form.Show();
-            Application.DoEvents();
-            return form;
         }
 
         /// <summary>

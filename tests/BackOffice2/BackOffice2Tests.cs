@@ -11,6 +11,7 @@ using ICSharpCode.SharpDevelop;
 using ICSharpCode.SharpDevelop.Gui.Ralvedex;
 using ICSharpCode.SharpDevelop.Project.Dialogs;
 using Xunit;
+using static Tests.TestHelpers;
 
 namespace Tests.BackOffice2
 {
@@ -21,17 +22,6 @@ namespace Tests.BackOffice2
     public class BackOffice2Tests
     {
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
-
-        static void FreshDatabase()
-        {
-            File.Delete(DataBaseService.DatabaseFile);
-            DataBaseService.CreateIfMissing();
-        }
-
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, Private).GetValue(owner);
-        }
 
         static object Call(object owner, string name)
         {
@@ -79,16 +69,6 @@ namespace Tests.BackOffice2
         static Action<Form> Press(string button)
         {
             return form => form.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
-        }
-
-        static Form Host(Control control)
-        {
-            Form form = new Form();
-            form.ClientSize = control.Size;
-            form.Controls.Add(control);
-            form.Show();
-            Application.DoEvents();
-            return form;
         }
 
         /// <summary>

@@ -12,6 +12,7 @@ using ICSharpCode.SharpDevelop.Gui;
 using ICSharpCode.SharpDevelop.Project;
 using Tests.Program;
 using Xunit;
+using static Tests.TestHelpers;
 
 namespace Tests.Designer
 {
@@ -70,15 +71,6 @@ namespace Tests.Designer
                 "            this.Name = \"Page1\";\r\n            this.Text = \"Page1\";\r\n            this.ResumeLayout(false);\r\n        }\r\n    }\r\n}\r\n", new UTF8Encoding(bom));
             ProjectService.LoadSolutionOrProject(Path.Combine(dir, "Menu.csproj"));
             return page;
-        }
-
-        static WpfWorkbench OpenWorkbench()
-        {
-            WpfWorkbench workbench = new WpfWorkbench();
-            WorkbenchSingleton.Workbench = workbench;
-            MessageService.Service.MainForm = workbench;
-            workbench.Show();
-            return workbench;
         }
 
         /// <summary>

@@ -18,6 +18,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Mono.Data.Sqlite;
 using Tests.Program;
 using Xunit;
+using static Tests.TestHelpers;
 
 namespace Tests.Project
 {
@@ -176,15 +177,6 @@ namespace Tests.Project
         static List<string> Texts(TreeNodeCollection nodes)
         {
             return nodes.Cast<TreeNode>().Select(n => n.Text).ToList();
-        }
-
-        static WpfWorkbench OpenWorkbench()
-        {
-            WpfWorkbench workbench = new WpfWorkbench();
-            WorkbenchSingleton.Workbench = workbench;
-            MessageService.Service.MainForm = workbench;
-            workbench.Show();
-            return workbench;
         }
 
         [Fact]

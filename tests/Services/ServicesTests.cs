@@ -14,6 +14,7 @@ using ICSharpCode.SharpDevelop;
 using ICSharpCode.SharpDevelop.ChangPwd;
 using ICSharpCode.SharpDevelop.Gui;
 using Tests.Program;
+using static Tests.TestHelpers;
 using Xunit;
 using LoginForm = ICSharpCode.SharpDevelop.Login.Login;
 
@@ -149,14 +150,6 @@ namespace Tests.Services
         static void Click(Form form, string button)
         {
             ((Button)form.Controls.Find(button, true)[0]).PerformClick();
-        }
-
-        static WpfWorkbench OpenWorkbench()
-        {
-            WpfWorkbench workbench = new WpfWorkbench();
-            WorkbenchSingleton.Workbench = workbench;
-            workbench.Show();
-            return workbench;
         }
 
         [Fact]

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
@@ -8,74 +7,24 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
     /// <summary>
     /// 餐台设置: the desks of the chosen zone, with add, modify and delete.
     /// </summary>
-    public class DeskSetting : UserControl
+    public class DeskSetting : GridEditScreen
     {
         private ComboBox cboType = new ComboBox();
-        private TextBox T_Bh = new TextBox();
         private TextBox T_No = new TextBox();
-        private TextBox T_Name = new TextBox();
-        private Button Button_New = new Button();
-        private Button Button_Update = new Button();
-        private Button Button_Save = new Button();
-        private Button Button_Del = new Button();
-        private Button Button_Cancel = new Button();
-        private SourceGrid.Grid grid = new SourceGrid.Grid();
 
         public DeskSetting()
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.Dock = DockStyle.Top;
-            panel.AutoSize = true;
-            panel.Padding = new Padding(4);
             cboType.DropDownStyle = ComboBoxStyle.DropDownList;
             cboType.Width = 120;
             cboType.SelectedIndexChanged += new EventHandler(cboType_SelectedIndexChanged);
             T_Bh.ReadOnly = true;
             T_Bh.Width = 50;
-            panel.Controls.AddRange(new Control[] {
-                NewLabel("分区"), cboType, NewLabel("ID"), T_Bh, NewLabel("餐台编号"), T_No, NewLabel("餐台名称"), T_Name,
-                NewButton(Button_New, "新增", But_New_Click), NewButton(Button_Update, "修改", But_Update_Click),
-                NewButton(Button_Save, "保存", But_Save_Click), NewButton(Button_Del, "删除", But_Del_Click),
-                NewButton(Button_Cancel, "取消", But_Cancel_Click) });
-            grid.Dock = DockStyle.Fill;
-            grid.Click += new EventHandler(grid_Click);
-            Controls.Add(grid);
-            Controls.Add(panel);
-            Size = new Size(949, 532);
-            Load += new EventHandler(DeskSetting_Load);
+            SetUp("餐台", new string[] { "ID", "餐台编号", "餐台名称" }, new int[] { 80, 140, 180 },
+                new TextBox[] { T_Bh, T_No, T_Name }, NewLabel("分区"), cboType);
         }
 
-        private static Label NewLabel(string text)
+        protected override void LoadItems()
         {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.Margin = new Padding(3, 8, 0, 0);
-            return label;
-        }
-
-        private static Button NewButton(Button button, string text, EventHandler click)
-        {
-            button.Text = text;
-            button.Width = 60;
-            button.Click += click;
-            return button;
-        }
-
-        private void DeskSetting_Load(object sender, EventArgs e)
-        {
-            grid.SelectionMode = SourceGrid.GridSelectionMode.Row;
-            grid.FixedRows = 1;
-            grid.Selection.EnableMultiSelection = false;
-            grid.Redim(1, 3);
-            grid.Rows[0].Height = 40;
-            grid[0, 0] = new SourceGrid.Cells.ColumnHeader("ID");
-            grid[0, 1] = new SourceGrid.Cells.ColumnHeader("餐台编号");
-            grid[0, 2] = new SourceGrid.Cells.ColumnHeader("餐台名称");
-            grid.Columns[0].Width = 80;
-            grid.Columns[1].Width = 140;
-            grid.Columns[2].Width = 180;
-
             DataSet ds = LibDal.Menu.GetDeskType();
             foreach (DataRow dr in ds.Tables[0].Rows)
             {
@@ -90,56 +39,13 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
         {
             if (grid.Rows.Count > 1)
                 grid.Rows.RemoveRange(1, grid.Rows.Count - 1);
-            DataSet ds = LibDal.Menu.GetDesk(((DeskTypeClass)cboType.SelectedItem).DeskId, 0);
-            if (ds != null && ds.Tables[0].Rows.Count > 0)
-            {
-                grid.Rows.InsertRange(1, ds.Tables[0].Rows.Count);
-                int r = 1;
-                foreach (DataRow dr in ds.Tables[0].Rows)
-                {
-                    RefreshRow(r, dr);
-                    r++;
-                }
-            }
+            AddRows(LibDal.Menu.GetDesk(((DeskTypeClass)cboType.SelectedItem).DeskId, 0));
             Clear();
             But_Cancel_Click(null, null);
             grid.Refresh();
         }
 
-        private void RefreshRow(int rowIndex, DataRow dr)
-        {
-            grid.Rows[rowIndex].Height = 40;
-            // Columns by position: id, desk number, desk name.
-            for (int j = 0; j < 3; j++)
-                grid[rowIndex, j] = new SourceGrid.Cells.Cell(dr[j].ToString());
-        }
-
-        private void But_New_Click(object sender, EventArgs e)
-        {
-            Clear();
-            Edit("保存新增");
-        }
-
-        private void But_Update_Click(object sender, EventArgs e)
-        {
-            if (T_Bh.Text == "")
-            {
-                MessageBox.Show("对不起，请先选择要修改的餐台。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
-            Edit("保存修改");
-        }
-
-        private void Edit(string mode)
-        {
-            Button_Save.Tag = mode;
-            Button_New.Enabled = Button_Update.Enabled = Button_Del.Enabled = false;
-            Button_Save.Enabled = Button_Cancel.Enabled = true;
-            T_No.ReadOnly = T_Name.ReadOnly = false;
-            T_No.Focus();
-        }
-
-        private void But_Save_Click(object sender, EventArgs e)
+        protected override void Save()
         {
             if (cboType.SelectedItem == null || T_No.Text.Trim() == "" || T_Name.Text.Trim() == "")
             {
@@ -157,88 +63,26 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             int deskType = ((DeskTypeClass)cboType.SelectedItem).DeskId;
             bool Bf_Sql = false;
             string newId = "";
-            if (Button_Save.Tag.ToString() == "保存新增")
+            if (SaveMode == AddMode)
             {
                 Bf_Sql = LibDal.Menu.AddDesk(T_No.Text.Trim(), T_Name.Text.Trim(), deskType, ref newId);
                 T_Bh.Text = newId;
             }
-            else if (Button_Save.Tag.ToString() == "保存修改")
+            else if (SaveMode == UpdateMode)
             {
                 Bf_Sql = LibDal.Menu.UpdateDesk(int.Parse(T_Bh.Text), T_No.Text.Trim(), T_Name.Text.Trim(), deskType);
             }
-            if (Bf_Sql)
-            {
-                dsSql = LibDal.Menu.GetDeskById(int.Parse(T_Bh.Text));
-                int row = FindRow(T_Bh.Text);
-                if (row < 0)
-                {
-                    grid.Rows.Insert(grid.Rows.Count);
-                    row = grid.Rows.Count - 1;
-                }
-                RefreshRow(row, dsSql.Tables[0].Rows[0]);
-                grid.Refresh();
-            }
-            else
-            {
-                MessageBox.Show("保存失败。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
-            But_Cancel_Click(null, null);
+            Saved(Bf_Sql, T_Bh.Text);
         }
 
-        private int FindRow(string id)
+        protected override DataSet GetById(string id)
         {
-            for (int i = 1; i < grid.Rows.Count; i++)
-            {
-                if (grid[i, 0].ToString() == id)
-                    return i;
-            }
-            return -1;
+            return LibDal.Menu.GetDeskById(int.Parse(id));
         }
 
-        private void But_Del_Click(object sender, EventArgs e)
+        protected override bool Delete(string id)
         {
-            int row = FindRow(T_Bh.Text);
-            if (T_Bh.Text == "" || row < 0)
-            {
-                MessageBox.Show("对不起，请先选择要删除的餐台。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
-            if (MessageBox.Show("确定要删除 '" + T_Name.Text + "'?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                return;
-            if (LibDal.Menu.DeleteDesk(int.Parse(T_Bh.Text)))
-            {
-                grid.Rows.RemoveRange(row, 1);
-                Clear();
-                grid.Refresh();
-            }
-            else
-            {
-                MessageBox.Show("对不起执行失败。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
-        }
-
-        private void But_Cancel_Click(object sender, EventArgs e)
-        {
-            Button_Save.Tag = "保存";
-            Button_New.Enabled = Button_Update.Enabled = Button_Del.Enabled = true;
-            Button_Save.Enabled = Button_Cancel.Enabled = false;
-            T_No.ReadOnly = T_Name.ReadOnly = true;
-        }
-
-        private void Clear()
-        {
-            T_Bh.Text = T_No.Text = T_Name.Text = "";
-        }
-
-        private void grid_Click(object sender, EventArgs e)
-        {
-            int[] rows = grid.Selection.GetSelectionRegion().GetRowsIndex();
-            if (rows.Length == 0 || rows[0] <= 0)
-                return;
-            T_Bh.Text = grid[rows[0], 0].ToString();
-            T_No.Text = grid[rows[0], 1].ToString();
-            T_Name.Text = grid[rows[0], 2].ToString();
-            But_Cancel_Click(null, null);
+            return LibDal.Menu.DeleteDesk(int.Parse(id));
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
@@ -9,114 +8,33 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
     /// 用户设置: the cashiers the back office lists (income, bills), with add, modify and delete.
     /// The id of the signed-in user is the sign-in name.
     /// </summary>
-    public class UserSetting : UserControl
+    public class UserSetting : GridEditScreen
     {
-        private TextBox T_Bh = new TextBox();
-        private TextBox T_Name = new TextBox();
-        private Button Button_New = new Button();
-        private Button Button_Update = new Button();
-        private Button Button_Save = new Button();
-        private Button Button_Del = new Button();
-        private Button Button_Cancel = new Button();
-        private SourceGrid.Grid grid = new SourceGrid.Grid();
-
         public UserSetting()
         {
-            FlowLayoutPanel panel = new FlowLayoutPanel();
-            panel.Dock = DockStyle.Top;
-            panel.AutoSize = true;
-            panel.Padding = new Padding(4);
-            panel.Controls.AddRange(new Control[] {
-                NewLabel("用户编号"), T_Bh, NewLabel("用户名称"), T_Name,
-                NewButton(Button_New, "新增", But_New_Click), NewButton(Button_Update, "修改", But_Update_Click),
-                NewButton(Button_Save, "保存", But_Save_Click), NewButton(Button_Del, "删除", But_Del_Click),
-                NewButton(Button_Cancel, "取消", But_Cancel_Click) });
-            grid.Dock = DockStyle.Fill;
-            grid.Click += new EventHandler(grid_Click);
-            Controls.Add(grid);
-            Controls.Add(panel);
-            Size = new Size(949, 532);
-            Load += new EventHandler(UserSetting_Load);
+            SetUp("用户", new string[] { "用户编号", "用户名称" }, new int[] { 140, 180 },
+                new TextBox[] { T_Bh, T_Name });
         }
 
-        private static Label NewLabel(string text)
+        protected override void LoadItems()
         {
-            Label label = new Label();
-            label.Text = text;
-            label.AutoSize = true;
-            label.Margin = new Padding(3, 8, 0, 0);
-            return label;
-        }
-
-        private static Button NewButton(Button button, string text, EventHandler click)
-        {
-            button.Text = text;
-            button.Width = 60;
-            button.Click += click;
-            return button;
-        }
-
-        private void UserSetting_Load(object sender, EventArgs e)
-        {
-            grid.SelectionMode = SourceGrid.GridSelectionMode.Row;
-            grid.FixedRows = 1;
-            grid.Selection.EnableMultiSelection = false;
-            grid.Redim(1, 2);
-            grid.Rows[0].Height = 40;
-            grid[0, 0] = new SourceGrid.Cells.ColumnHeader("用户编号");
-            grid[0, 1] = new SourceGrid.Cells.ColumnHeader("用户名称");
-            grid.Columns[0].Width = 140;
-            grid.Columns[1].Width = 180;
-
-            DataSet ds = LibDal.Menu.GetUser();
-            if (ds != null && ds.Tables[0].Rows.Count > 0)
-            {
-                grid.Rows.InsertRange(1, ds.Tables[0].Rows.Count);
-                int r = 1;
-                foreach (DataRow dr in ds.Tables[0].Rows)
-                {
-                    RefreshRow(r, dr);
-                    r++;
-                }
-            }
+            AddRows(LibDal.Menu.GetUser());
             But_Cancel_Click(null, null);
         }
 
-        private void RefreshRow(int rowIndex, DataRow dr)
+        protected override string CellText(DataRow dr, int column)
         {
-            grid.Rows[rowIndex].Height = 40;
-            grid[rowIndex, 0] = new SourceGrid.Cells.Cell(dr["userid"].ToString());
-            grid[rowIndex, 1] = new SourceGrid.Cells.Cell(dr["username"].ToString());
+            return dr[column == 0 ? "userid" : "username"].ToString();
         }
 
-        private void But_New_Click(object sender, EventArgs e)
+        /// <summary>A new user's id is typed in.</summary>
+        protected override void NewOpened()
         {
-            Clear();
-            Edit("保存新增");
             T_Bh.ReadOnly = false;
             T_Bh.Focus();
         }
 
-        private void But_Update_Click(object sender, EventArgs e)
-        {
-            if (T_Bh.Text == "")
-            {
-                MessageBox.Show("对不起，请先选择要修改的用户。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
-            Edit("保存修改");
-            T_Name.Focus();
-        }
-
-        private void Edit(string mode)
-        {
-            Button_Save.Tag = mode;
-            Button_New.Enabled = Button_Update.Enabled = Button_Del.Enabled = false;
-            Button_Save.Enabled = Button_Cancel.Enabled = true;
-            T_Name.ReadOnly = false;
-        }
-
-        private void But_Save_Click(object sender, EventArgs e)
+        protected override void Save()
         {
             if (T_Bh.Text.Trim() == "" || T_Name.Text.Trim() == "")
             {
@@ -125,7 +43,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             }
             string id = T_Bh.Text.Trim();
             bool Bf_Sql = false;
-            if (Button_Save.Tag.ToString() == "保存新增")
+            if (SaveMode == AddMode)
             {
                 DataSet dsSql = LibDal.Menu.GetUserById(id);
                 if (dsSql != null && dsSql.Tables[0].Rows.Count > 0)
@@ -136,81 +54,21 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
                 }
                 Bf_Sql = LibDal.Menu.AddUser(id, T_Name.Text.Trim());
             }
-            else if (Button_Save.Tag.ToString() == "保存修改")
+            else if (SaveMode == UpdateMode)
             {
                 Bf_Sql = LibDal.Menu.UpdateUser(id, T_Name.Text.Trim());
             }
-            if (Bf_Sql)
-            {
-                int row = FindRow(id);
-                if (row < 0)
-                {
-                    grid.Rows.Insert(grid.Rows.Count);
-                    row = grid.Rows.Count - 1;
-                }
-                RefreshRow(row, LibDal.Menu.GetUserById(id).Tables[0].Rows[0]);
-                grid.Refresh();
-            }
-            else
-            {
-                MessageBox.Show("保存失败。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
-            But_Cancel_Click(null, null);
+            Saved(Bf_Sql, id);
         }
 
-        private int FindRow(string id)
+        protected override DataSet GetById(string id)
         {
-            for (int i = 1; i < grid.Rows.Count; i++)
-            {
-                if (grid[i, 0].ToString() == id)
-                    return i;
-            }
-            return -1;
+            return LibDal.Menu.GetUserById(id);
         }
 
-        private void But_Del_Click(object sender, EventArgs e)
+        protected override bool Delete(string id)
         {
-            int row = FindRow(T_Bh.Text);
-            if (T_Bh.Text == "" || row < 0)
-            {
-                MessageBox.Show("对不起，请先选择要删除的用户。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
-            if (MessageBox.Show("确定要删除 '" + T_Name.Text + "'?", "提示", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
-                return;
-            if (LibDal.Menu.DeleteUser(T_Bh.Text))
-            {
-                grid.Rows.RemoveRange(row, 1);
-                Clear();
-                grid.Refresh();
-            }
-            else
-            {
-                MessageBox.Show("对不起执行失败。", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
-        }
-
-        private void But_Cancel_Click(object sender, EventArgs e)
-        {
-            Button_Save.Tag = "保存";
-            Button_New.Enabled = Button_Update.Enabled = Button_Del.Enabled = true;
-            Button_Save.Enabled = Button_Cancel.Enabled = false;
-            T_Bh.ReadOnly = T_Name.ReadOnly = true;
-        }
-
-        private void Clear()
-        {
-            T_Bh.Text = T_Name.Text = "";
-        }
-
-        private void grid_Click(object sender, EventArgs e)
-        {
-            int[] rows = grid.Selection.GetSelectionRegion().GetRowsIndex();
-            if (rows.Length == 0 || rows[0] <= 0)
-                return;
-            T_Bh.Text = grid[rows[0], 0].ToString();
-            T_Name.Text = grid[rows[0], 1].ToString();
-            But_Cancel_Click(null, null);
+            return LibDal.Menu.DeleteUser(id);
         }
     }
 }
