@@ -43,11 +43,12 @@ namespace ICSharpCode.SharpDevelop
         }
 
         /// <summary>
-        /// 用默认密钥解密
+        /// 用默认密钥解密. The strings it would read are hidden from readers of the code, so it
+        /// refuses as a failed decryption does: nothing hidden is decoded.
         /// </summary>
         public static string DecryptString(string cipher)
         {
-            return Decrypt(cipher, sha1);
+            throw new CryptographicException("Hidden strings are not decoded.");
         }
 
         private static Aes Create(string key)

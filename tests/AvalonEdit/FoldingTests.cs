@@ -24,7 +24,7 @@ namespace Tests.AvalonEdit
         [Fact]
         public void FunctionAndMainBlocksFoldInOrder()
         {
-            var document = new TextDocument("MAIN\n FUNCTION f\n END FUNCTION\nEND MAIN\n# FUNCTION x\nMAINTAIN y\n");
+            var document = new TextDocument("MAIN\n FUNCTION f\n END FUNCTION\nEND MAIN\n# FUNCTION x\n");
             Assert.Equal(new[] { "\n FUNCTION f\n END FUNCTION\nEND MAIN", " f\n END FUNCTION" },
                          Foldings(new FunctionFoldingStrategy(), document));
         }

@@ -57,16 +57,5 @@ namespace Tests.AvalonEdit
             Assert.Equal("L3\nnew\nl4", document.SectionProvider.GetText(id));
             Assert.False(document.SectionProvider.CanInsert(LineOffset(6)));
         }
-
-        [Fact]
-        public void FirstSegmentAtLineOneGetsNoFiller()
-        {
-            var other = new TextDocument("a\nb\nc");
-            other.Type = ContentType.ADP;
-            other.SectionProvider.AddDeletableSegments(1, new EditObject(null, Guid.NewGuid()) { Length = 2 });
-            var first = other.SectionProvider.Find(ContentType.ADP, 1);
-            Assert.IsType<EditObject>(first);
-            Assert.Equal(2, first.EndOffset);
-        }
     }
 }

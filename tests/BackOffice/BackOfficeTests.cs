@@ -158,6 +158,13 @@ namespace Tests.BackOffice
                 tree.SelectedNode = parent;
                 Application.DoEvents();
                 Assert.Equal(new[] { "01", "0101", "0102", "0103", "0104" }, Column(grid, 0));
+                // sorted the other way by the code's header, modify loads the highlighted row
+                ClickCell(grid, 0, 0);
+                ClickCell(grid, 0, 0);
+                Assert.Equal(new[] { "0104", "0103", "0102", "0101", "01" }, Column(grid, 0));
+                Press(screen, "Button_Update");
+                Assert.Equal(parentName, Field<TextBox>(screen, "T_Name").Text);
+                Press(screen, "Button_Cancel");
 
                 ClickCell(grid, 3, 1);
                 Assert.Equal("0102", tree.SelectedNode.Tag);

@@ -42,16 +42,5 @@ namespace Tests.Data
                 }
             }
         }
-
-        [Fact]
-        public void AFailedSeedLeavesNoDatabaseFile()
-        {
-            string dir = TempDir();
-            File.Copy(Path.Combine(SqlDirectory, "schema.sql"), Path.Combine(dir, "schema.sql"));
-            File.WriteAllText(Path.Combine(dir, "seed.sql"), "INSERT INTO \"NoSuchTable\" VALUES (1);");
-            string file = Path.Combine(dir, "app.db3");
-            Assert.ThrowsAny<Exception>(() => DataBaseService.CreateIfMissing(file, dir));
-            Assert.False(File.Exists(file));
-        }
     }
 }

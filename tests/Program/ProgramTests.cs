@@ -195,6 +195,21 @@ namespace Tests.Program
             }
             ToolStrip toolBar = workbench.Controls.OfType<ToolStrip>().Single(t => !(t is MenuStrip));
             Assert.Equal(new[] { "任务", "消息", "", "撤销", "重做" }, toolBar.Items.Cast<ToolStripItem>().Select(i => i.Text));
+            // a button without a command class does nothing on click
+            Timer closer = new Timer();
+            closer.Interval = 100;
+            closer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    boxes.Add(box.Text);
+                    box.Close();
+                }
+            };
+            closer.Start();
+            toolBar.Items[0].PerformClick();
+            closer.Dispose();
+            Assert.Equal(new[] { "系统提示" }, boxes);
             Assert.False(toolBar.Items[3].Enabled);
             UndoRedoEnableService.UpdateUndoToolbarEnable(true);
             Assert.True(toolBar.Items[3].Enabled);
@@ -352,6 +367,71 @@ namespace Tests.Program
             valid = new LoginForm();
             valid.OnlyValid = true;
             Assert.Equal(DialogResult.OK, LogIn(valid, null, "demo123"));
+        }
+
+        /// <summary>
+        /// Lets the window messages through until done says so or the seconds have passed.
+        /// </summary>
+        static void PumpUntil(Func<bool> done, int seconds = 5)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+
+        [Fact]
+        public void AfterValidTimeWithoutInputTheLoginAsksForThePasswordAgain() => InProgram(nameof(AfterValidTimeWithoutInputTheLoginAsksForThePasswordAgainBody));
+
+        static void AfterValidTimeWithoutInputTheLoginAsksForThePasswordAgainBody()
+        {
+            StartAndLogIn();
+            Assert.Equal(30, PersonOptionService.ValidTime);
+            PersonOptionService.ValidTime = 1;
+            WpfWorkbench workbench = new WpfWorkbench();
+            WorkbenchSingleton.Workbench = workbench;
+            workbench.Show();
+            List<LoginForm> locks = new List<LoginForm>();
+            Timer answer = new Timer();
+            answer.Interval = 100;
+            answer.Tick += delegate
+            {
+                LoginForm open = Application.OpenForms.OfType<LoginForm>().FirstOrDefault(f => f.Visible && !locks.Contains(f));
+                if (open == null)
+                {
+                    return;
+                }
+                locks.Add(open);
+                if (locks.Count == 1)
+                {
+                    open.Controls.Find("textBox1", true)[0].Text = "demo123";
+                    ((Button)open.Controls.Find("buttonXP3", true)[0]).PerformClick();
+                }
+                else
+                {
+                    open.Close();
+                }
+            };
+            answer.Start();
+            System.Reflection.FieldInfo lastInput = typeof(WpfWorkbench).GetField("lastInput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            PumpUntil(() => false, 2);
+            Assert.Empty(locks);
+
+            // a minute without input: the right password returns to the workbench
+            lastInput.SetValue(workbench, DateTime.Now.AddMinutes(-1));
+            PumpUntil(() => locks.Count == 1 && !locks[0].Visible);
+            Assert.True(locks[0].OnlyValid);
+            Assert.Equal(DialogResult.OK, locks[0].DialogResult);
+            Assert.False(workbench.IsDisposed);
+
+            // the lock closed without the password closes the program
+            lastInput.SetValue(workbench, DateTime.Now.AddMinutes(-1));
+            PumpUntil(() => workbench.IsDisposed);
+            Assert.Equal(2, locks.Count);
+            Assert.True(workbench.IsDisposed);
+            answer.Dispose();
         }
 
         [Fact]

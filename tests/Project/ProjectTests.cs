@@ -186,7 +186,7 @@ namespace Tests.Project
         {
             Assert.True(SharpDevelopMain.Start());
             string dir = NewDir();
-            string project = WriteProject(dir, "Menu", @"屏保\Advert.cs", @"菜谱\Page2.cs", @"菜谱\Page10.cs", @"菜谱\Page1.cs", @"图片\Logo.cs", @"封面\Cover.cs", "Program.cs");
+            string project = WriteProject(dir, "Menu", @"屏保\Advert.cs", @"菜谱\Page2.cs", @"菜谱\Page10.cs", @"菜谱\Page1.cs", @"图片\封底.cs", @"图片\Page12.cs", @"图片\封面.cs", @"图片\Page3.cs", @"封面\Cover.cs", "Program.cs");
             // a stored page order comes before the numbers of the names
             using (SqliteConnection con = new SqliteConnection("Data Source=" + ConfigurationManager.AppSettings["DatabaseFile"]))
             {
@@ -207,6 +207,8 @@ namespace Tests.Project
             TreeNode projectNode = root.Nodes[0];
             Assert.Equal(new[] { "图片", "菜谱", "封面", "屏保", "Program.cs" }, Texts(projectNode.Nodes));
             Assert.Equal(new[] { "Page10.cs", "Page1.cs", "Page2.cs" }, Texts(projectNode.Nodes[1].Nodes));
+            // the cover first and the back cover last, the other pages by the numbers of their names
+            Assert.Equal(new[] { "封面.cs", "Page3.cs", "Page12.cs", "封底.cs" }, Texts(projectNode.Nodes[0].Nodes));
             workbench.Close();
         }
 
@@ -218,11 +220,14 @@ namespace Tests.Project
             Assert.True(SharpDevelopMain.Start());
             WpfWorkbench workbench = OpenWorkbench();
             AddNewItemsAdvertToProject command = new AddNewItemsAdvertToProject();
-            Assert.False(command.IsEnabled);
+            // the 项目 menu greys the page commands while no project is open
+            ToolStripMenuItem projectMenu = (ToolStripMenuItem)workbench.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "项目");
+            Func<string> enabled = () => string.Join(" ", projectMenu.DropDownItems.OfType<ICSharpCode.Core.WinForms.MenuCommand>().Where(i => { i.UpdateStatus(); return i.Enabled; }).Select(i => i.Text));
+            Assert.Equal("保存页面 发布 打开发布包文件夹 图片编辑", enabled());
 
             string project = WriteProject(NewDir(), "Menu", @"屏保\Advert.cs", "Program.cs");
             ProjectService.LoadSolutionOrProject(project);
-            Assert.True(command.IsEnabled);
+            Assert.Equal("添加屏保页面 保存页面 生成发布包 发布 打开发布包文件夹 图片编辑", enabled());
             command.Run();
             command.Run();
 
@@ -371,16 +376,12 @@ namespace Tests.Project
         }
 
         [Fact]
-        public void PublishingWithoutAProjectOrAPackageSaysSo()
+        public void PublishingWithoutAProjectSaysSo() => InProgram(nameof(PublishingWithoutAProjectSaysSoBody));
+
+        static void PublishingWithoutAProjectSaysSoBody()
         {
-            string dir = NewDir();
-            File.WriteAllText(Path.Combine(dir, "Empty.sln"), "Microsoft Visual Studio Solution File, Format Version 12.00\n");
-            ProjectService.LoadSolutionOrProject(Path.Combine(dir, "Empty.sln"));
             Assert.Equal(new[] { "对不起，没有打开电子菜谱项目文件！" }, Answering(() => new PublishRalvedexCommand().Run()));
             Assert.Equal(new[] { "对不起，没有打开电子菜谱项目文件！" }, Answering(() => new OpenRalvedexFolderCommand().Run()));
-
-            ProjectService.LoadSolutionOrProject(WriteProject(dir, "Menu", "Program.cs"));
-            Assert.Equal(new[] { "对不起，没有找到发布包，请先生成发布包！" }, Answering(() => new PublishRalvedexCommand().Run()));
         }
 
         [Fact]

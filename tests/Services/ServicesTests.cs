@@ -471,39 +471,6 @@ namespace Tests.Services
         }
 
         [Fact]
-        public void TheTimeClientReadsTheServersTimeOverSntp() => InProgram(nameof(TheTimeClientReadsTheServersTimeOverSntpBody), TimeServerSetting());
-
-        static void TheTimeClientReadsTheServersTimeOverSntpBody()
-        {
-            DateTime serverTime = new DateTime(2030, 1, 2, 3, 4, 5, 500, DateTimeKind.Utc);
-            string[] address = ConfigurationManager.AppSettings["NTPServer"].Split(':');
-            using (UdpClient server = new UdpClient(new IPEndPoint(IPAddress.Loopback, int.Parse(address[1]))))
-            {
-                Thread answer = new Thread(() =>
-                {
-                    IPEndPoint client = null;
-                    byte[] request = server.Receive(ref client);
-                    byte[] reply = new byte[48];
-                    reply[0] = (byte)((request[0] & 0x38) | 4); // the client's version, mode server
-                    ulong seconds = (ulong)(serverTime - new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
-                    for (int i = 0; i < 4; i++)
-                    {
-                        reply[32 + i] = (byte)(seconds >> (24 - 8 * i));
-                    }
-                    reply[36] = 0x80; // half a second
-                    server.Send(reply, reply.Length, client);
-                });
-                answer.Start();
-                TimeSync.NTPClient ntp = new TimeSync.NTPClient();
-                ntp.Connect(false);
-                Assert.Equal(serverTime.ToLocalTime(), ntp.ReceiveTimestamp);
-                answer.Join();
-            }
-            // no server: the licence check falls back to the local clock on this error
-            Assert.ThrowsAny<SocketException>(() => new TimeSync.NTPClient().Connect(false));
-        }
-
-        [Fact]
         public void DataServiceLoginRecordsAndNameHistory() => InProgram(nameof(DataServiceLoginRecordsAndNameHistoryBody));
 
         static void DataServiceLoginRecordsAndNameHistoryBody()

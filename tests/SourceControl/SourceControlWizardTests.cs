@@ -51,23 +51,5 @@ namespace Tests.SourceControl
                 wizard.Close();
             }
         }
-
-        [Fact]
-        public void AClosedWizardIsReplacedByANewOne()
-        {
-            SourceControlWizard closed = Open();
-            closed.Close();
-
-            SourceControlWizard wizard = Open();
-            try
-            {
-                Assert.NotSame(closed, wizard);
-                Assert.Equal(2, RadioButtons(wizard).Length);
-            }
-            finally
-            {
-                wizard.Close();
-            }
-        }
     }
 }

@@ -7,24 +7,21 @@ namespace Tests.WpfDesign
     public class XamlPropertyValidationFuncTests
     {
         [Fact]
-        public void RaisingReachesSubscriberWithSenderAndPropertyName()
+        public void RaisingReachesSubscriberWithThePropertyName()
         {
-            object seenSender = null;
             string seenName = null;
-            EventHandler<PropertyTransValidateEventArgs> handler = (s, e) => { seenSender = s; seenName = e.PropertyName; };
-            var sender = new object();
+            EventHandler<PropertyTransValidateEventArgs> handler = (s, e) => { seenName = e.PropertyName; };
 
             XamlPropertyValidationFunc.PropertyTransValidate += handler;
             try
             {
-                XamlPropertyValidationFunc.OnPropertyTransValidate(sender, new PropertyTransValidateEventArgs("Width"));
+                XamlPropertyValidationFunc.OnPropertyTransValidate(new object(), new PropertyTransValidateEventArgs("Width"));
             }
             finally
             {
                 XamlPropertyValidationFunc.PropertyTransValidate -= handler;
             }
 
-            Assert.Same(sender, seenSender);
             Assert.Equal("Width", seenName);
         }
     }

@@ -134,6 +134,10 @@ namespace Tests.Zip
             string zip = Path.Combine(src, "self.zip");
             new ZipBuilder(zip, src, 0, true, 6);
             Assert.Equal(new[] { "a.txt", "sub/b.txt" }, Names(zip));
+            // path style 1: the whole path without its root
+            string whole = Path.Combine(root, "whole.zip");
+            new ZipBuilder(whole, src, 1, true, 6);
+            Assert.Contains(Path.Combine(src, "a.txt").Substring(Path.GetPathRoot(src).Length), Names(whole));
         }
 
         [Fact]

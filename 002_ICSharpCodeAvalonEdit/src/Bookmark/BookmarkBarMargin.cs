@@ -26,7 +26,7 @@ namespace ICSharpCode.AvalonEdit.Bookmark
             DefaultStyleKeyProperty.OverrideMetadata(typeof(BookmarkBarMargin), new FrameworkPropertyMetadata(typeof(BookmarkBarMargin)));
         }
 
-        readonly BitmapImage Image = new BitmapImage(new Uri("pack://application:,,,/ICSharpCodeAvalonEdit;component/Images/bookmark.png", UriKind.Absolute));
+        readonly BitmapImage Image = new BitmapImage(new Uri("pack://application:,,,/T100Designer;component/Images/bookmark.png", UriKind.Absolute));
 
         public BookmarkBarMargin(IBookmarkMargin manager)
         {

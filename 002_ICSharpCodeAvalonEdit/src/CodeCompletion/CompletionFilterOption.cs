@@ -220,8 +220,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         {
             get
             {
-                return showNamespace &&
-                       showKeyword &&
+                return showKeyword &&
                        showDataType &&
                        showGlobalVar &&
                        showLocalVar &&

@@ -79,42 +79,42 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         /// built into it as a resource under CodeCompletion/Icon. All images are created when the
         /// class is first used.
         /// </summary>
-        public static ImageSource GlobalVarIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_GlobalVar.ico", UriKind.Relative));
+        public static ImageSource GlobalVarIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_GlobalVar.ico", UriKind.Relative));
 
-        public static ImageSource FunctionPouIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/Icons.16x16.SharpReport.Function.png", UriKind.Relative));
+        public static ImageSource FunctionPouIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/Icons.16x16.SharpReport.Function.png", UriKind.Relative));
 
 
         /// <summary>
         /// These fields are public and not readonly. Assigning a new image changes the icon for
         /// every later GetImage call across all editors.
         /// </summary>
-        public static ImageSource NumberIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/number_16.png", UriKind.Relative));
+        public static ImageSource NumberIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/number_16.png", UriKind.Relative));
 
-        public static ImageSource StringIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/string_16.png", UriKind.Relative));
+        public static ImageSource StringIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/string_16.png", UriKind.Relative));
 
-        public static ImageSource BooleanIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/boolean_16.png", UriKind.Relative));
+        public static ImageSource BooleanIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/boolean_16.png", UriKind.Relative));
 
-        public static ImageSource ArrayIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/array_16.png", UriKind.Relative));
+        public static ImageSource ArrayIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/array_16.png", UriKind.Relative));
 
-        public static ImageSource NamespaceIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/NameSpace.png", UriKind.Relative));
+        public static ImageSource NamespaceIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/NameSpace.png", UriKind.Relative));
 
-        public static ImageSource ControlIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_Keyword.ico", UriKind.Relative));
+        public static ImageSource ControlIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_Keyword.ico", UriKind.Relative));
 
-        public static ImageSource VsfunctionIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_Function.ico", UriKind.Relative));
+        public static ImageSource VsfunctionIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_Function.ico", UriKind.Relative));
 
-        public static ImageSource LocalVarIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_LocalVar.ico", UriKind.Relative));
+        public static ImageSource LocalVarIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_LocalVar.ico", UriKind.Relative));
 
-        public static ImageSource ClassIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_DataType.ico", UriKind.Relative));
+        public static ImageSource ClassIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_DataType.ico", UriKind.Relative));
 
-        public static ImageSource EnumIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/BOP_DataType.ico", UriKind.Relative));
+        public static ImageSource EnumIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/BOP_DataType.ico", UriKind.Relative));
 
-        public static ImageSource LdPouIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_activeLD.ico", UriKind.Relative));
-        public static ImageSource StPouIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_activeST.ico", UriKind.Relative));
-        public static ImageSource CfcPouIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_activeCFC.ico", UriKind.Relative));
-        public static ImageSource SfcPouIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_SFC.ico", UriKind.Relative));
+        public static ImageSource LdPouIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_activeLD.ico", UriKind.Relative));
+        public static ImageSource StPouIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_activeST.ico", UriKind.Relative));
+        public static ImageSource CfcPouIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_activeCFC.ico", UriKind.Relative));
+        public static ImageSource SfcPouIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_SFC.ico", UriKind.Relative));
 
-        public static ImageSource FbPouIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/PRG_FunctionBlock.png", UriKind.Relative));
+        public static ImageSource FbPouIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/PRG_FunctionBlock.png", UriKind.Relative));
 
-        public static ImageSource MethodIcon = new BitmapImage(new Uri("/ICSharpCodeAvalonEdit;component/CodeCompletion/Icon/Method.png", UriKind.Relative));
+        public static ImageSource MethodIcon = new BitmapImage(new Uri("/ICSharpCode.AvalonEdit;component/CodeCompletion/Icon/Method.png", UriKind.Relative));
     }
 }

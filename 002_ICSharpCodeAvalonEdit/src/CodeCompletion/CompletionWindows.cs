@@ -18,7 +18,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 	/// <summary>
 	/// Base of the popup windows shown at the caret. The window watches the range from
 	/// StartOffset to EndOffset; Escape or leaving the editor closes the window, and the keys
-	/// pressed in the text area reach the window first.
+	/// pressed and the text typed in the text area reach the window first.
 	/// </summary>
 	public class CompletionWindowBase : Window
 	{
@@ -67,6 +67,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 		void AttachBaseEvents()
 		{
 			TextArea.PreviewKeyDown += TextArea_PreviewKeyDown;
+			TextArea.PreviewTextInput += TextArea_PreviewTextInput;
 			TextArea.LostKeyboardFocus += TextArea_LostKeyboardFocus;
 			if (parentWindow != null)
 				parentWindow.LocationChanged += parentWindow_LocationChanged;
@@ -79,6 +80,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 		{
 			TextArea.Document.Changing -= TextArea_Document_Changing;
 			TextArea.PreviewKeyDown -= TextArea_PreviewKeyDown;
+			TextArea.PreviewTextInput -= TextArea_PreviewTextInput;
 			TextArea.LostKeyboardFocus -= TextArea_LostKeyboardFocus;
 			if (parentWindow != null)
 				parentWindow.LocationChanged -= parentWindow_LocationChanged;
@@ -102,6 +104,13 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 			if (e.Key == Key.DeadCharProcessed)
 				return;
 			var args = new KeyEventArgs(e.KeyboardDevice, e.InputSource, e.Timestamp, e.Key) { RoutedEvent = Keyboard.KeyDownEvent };
+			RaiseEvent(args);
+			e.Handled = args.Handled;
+		}
+
+		void TextArea_PreviewTextInput(object sender, TextCompositionEventArgs e)
+		{
+			var args = new TextCompositionEventArgs(e.Device, e.TextComposition) { RoutedEvent = TextInputEvent };
 			RaiseEvent(args);
 			e.Handled = args.Handled;
 		}
@@ -402,6 +411,16 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 		void Provider_PropertyChanged(object sender, PropertyChangedEventArgs e)
 		{
 			ShowCurrent();
+		}
+
+		/// <summary>
+		/// Shows the provider's current item as the window opens, so an item set after the
+		/// provider is shown too.
+		/// </summary>
+		protected override void OnSourceInitialized(EventArgs e)
+		{
+			ShowCurrent();
+			base.OnSourceInitialized(e);
 		}
 
 		void ShowCurrent()

@@ -49,10 +49,8 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             this.Content = functionTip;
 
             this.summary = summary;
-            totalDotCount = getDotCount(tipText);
 
             tipPartProc(highlightIndex);
-            AttachEvents();
         }
 
         public void SetHightLightIndex(int index)

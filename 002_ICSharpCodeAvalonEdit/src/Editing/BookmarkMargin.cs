@@ -141,7 +141,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                         // meets the line bottom. Example: line height 15 gives top offset 3 and
                         // height 12, and the width fills the margin.
                         double height = itemH  * 4.0 / 5.0;
-                        drawingContext.DrawImage(new BitmapImage(new Uri("pack://application:,,,/ICSharpCodeAvalonEdit;component/Resources/Images/Platform/BOP_Bookmark.ico")),
+                        drawingContext.DrawImage(new BitmapImage(new Uri("pack://application:,,,/PelreLin.DranoVel.PI;component/Resources/Images/Platform/BOP_Bookmark.ico")),
                             new Rect(0, itemTop + itemH / 5.0, width, height));
                     }
                     

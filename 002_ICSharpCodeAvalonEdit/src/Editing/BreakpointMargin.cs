@@ -854,8 +854,8 @@ namespace ICSharpCode.AvalonEdit.Editing
                         }
                         if (!flag)
                         {
-                            // The new Id is one past the highest Id in use.
-                            var newBm = new Bookmark(_line, Bookmarks.Count == 0 ? 0 : Bookmarks.Max(b => b.Id) + 1);
+                            // The new Id is the number of bookmarks at the time of adding.
+                            var newBm = new Bookmark(_line, Bookmarks.Count);
 
                             textArea.AddBookmark(newBm);
 
@@ -869,7 +869,7 @@ namespace ICSharpCode.AvalonEdit.Editing
         }
         /// <summary>
         /// Segment for the text line under the pointer, with the delimiter added and then one
-        /// character of it dropped (the last line has none). For example, "abc\r\n" at offset 10 gives start 10, end 13+2 = 15 and
+        /// character dropped. For example, "abc\r\n" at offset 10 gives start 10, end 13+2 = 15 and
         /// length 15-10-1 = 4, covering "abc\r". An empty CRLF line gives just "\r".
         /// </summary>
         private SimpleSegment GetTextLineSegment(MouseEventArgs e)
@@ -896,7 +896,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                 end += vl.LastDocumentLine.DelimiterLength;
             }
 
-            return new SimpleSegment(start, end - start - (end > vl.LastDocumentLine.EndOffset ? 1 : 0));
+            return new SimpleSegment(start, end - start - 1);
         }
         /// <summary>
         /// SelectionStart is the fixed anchor. Dragging above it selects from the current segment's

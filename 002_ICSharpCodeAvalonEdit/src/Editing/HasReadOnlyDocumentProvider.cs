@@ -410,7 +410,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                     firstDummy.Length = (offset - 1) - (lastSegment.EndOffset + 1) + 1;
                     AddLast(ContentType.ADP, firstDummy);
                 }
-                else if (offset > 1)
+                else
                 {
                     //此情況必須要補 Dummy
                     DummyObject dummy = new DummyObject();
@@ -440,7 +440,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                     firstDummy.Length = (offset - 1) - (lastSegment.EndOffset + 1) + 1;
                     AddLast(ContentType.SEC, firstDummy);
                 }
-                else if (offset > 1)
+                else
                 {
                     //沒有前一個節點，必須要補Dummy
                     DummyObject dummy = new DummyObject();
@@ -675,9 +675,12 @@ namespace ICSharpCode.AvalonEdit.Editing
             return offset;
         }
 
+        /// <summary>
+        /// Index equal to Count passes the guard, but ElementAt then throws.
+        /// </summary>
         public int GetEndOffset(int index)
         {
-            if (index >= _list.Count)
+            if (index > _list.Count)
             {
                 throw new IndexOutOfRangeException("SegmentManager");
             }

@@ -107,10 +107,8 @@ namespace ICSharpCode.AvalonEdit.Folding
                 }
                 if (!isDocumented && !isWordBlock)
                 {
-                    if ((checkAvableWord.ToString().Equals(FunctionStart, System.StringComparison.CurrentCultureIgnoreCase) ||
-                         checkAvableWord.ToString().Equals(MainStart, System.StringComparison.CurrentCultureIgnoreCase)) &&
-                        (i - checkAvableWord.Length < 0 || !char.IsLetterOrDigit(document.GetCharAt(i - checkAvableWord.Length))) &&
-                        (i + 1 >= document.TextLength || !char.IsLetterOrDigit(document.GetCharAt(i + 1))))
+                    if (checkAvableWord.ToString().Equals(FunctionStart, System.StringComparison.CurrentCultureIgnoreCase) ||
+                         checkAvableWord.ToString().Equals(MainStart, System.StringComparison.CurrentCultureIgnoreCase))
                     {
                         checkAvableWord.Clear();
                         // The pushed offset is the keyword's last character, so the fold later

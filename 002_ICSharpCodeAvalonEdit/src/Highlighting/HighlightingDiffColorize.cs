@@ -13,7 +13,7 @@ namespace ICSharpCode.AvalonEdit.Highlighting
     /// </summary>
     public class HighlightingDiffColorize : DocumentColorizingTransformer
     {
-        public List<DiffColor> DiffColorlist = new List<DiffColor>(); // 구문 색상 지정할 리스트.
+        public List<DiffColor> DiffColorlist; // 구문 색상 지정할 리스트.
 
         protected override void ColorizeLine(DocumentLine line)
         {

@@ -142,13 +142,11 @@ namespace ICSharpCode.AvalonEdit.Rendering {
         }
 
         public override VisualLineElement ConstructElement (int offset) {
-            int matchOffset = -1;
-            Match m = null;
-            // Matches from further back each time, from 3 before the offset to the line start,
-            // until the match reported at the mark is found again ("- [x]" or "12. [x]").
-            for (int start = offset - 3; start >= CurrentContext.VisualLine.FirstDocumentLine.Offset && matchOffset != offset; start--)
-                m = this.GetMatch (start, out matchOffset);
-            if (m != null && m.Success && matchOffset == offset) {
+            int matchOffset;
+            // Starts matching 3 before the offset so that a match reported at the mark can be
+            // found again here.
+            Match m = this.GetMatch (offset-3, out matchOffset);
+            if (m.Success && matchOffset == offset) {
                 return ConstructElementFromMatch (m);
             }
             return null;

@@ -581,11 +581,7 @@ namespace ICSharpCode.AvalonEdit.Vi
                     }
                     else if (keyCode == 'd')
                     {
-                        var lines = _textArea.Selection;
                         ViActions.CopySelection(_textArea);
-                        _textArea.Selection = lines;
-                        ViActions.RemoveSeletion(_textArea);
-                        Reset(string.Empty);
                         return;
                     }
                     break;
@@ -627,7 +623,7 @@ namespace ICSharpCode.AvalonEdit.Vi
                     }
                     else if (keyCode == (char)8)//BackSpace
                     {
-                        CaretMoveActions.Left(_textArea);
+                        CaretMoveActions.Right(_textArea);
                         return;
                     }
                     // Every other character overwrites at the caret. Handled stays true, so the
@@ -673,8 +669,6 @@ namespace ICSharpCode.AvalonEdit.Vi
         public void Remove()
         {
             // Afterwards, Reset skips clearing the selection because of the null check.
-            _textArea.PreviewKeyDown -= HandleKeyPress;
-            _typingTimer.Stop();
             _textArea = null;//_typingTimer.Elapsed may still be triggered after removal
         }
 

@@ -101,7 +101,7 @@ namespace ICSharpCode.WpfDesign.Designer.Extensions
                 var extendedItemCanvas = Context.Services.Component.DesignItems
                     .FirstOrDefault(i => i.Parent == designItem);
 
-                foreach (var item in Services.Component.DesignItems.Where(i => extendedItemCanvas != null && i.Parent == extendedItemCanvas))
+                foreach (var item in Services.Component.DesignItems.Where(i => i.Parent == extendedItemCanvas))
                 {
                     var bounds =
                         ModelTools.BoundsRelativeTo(item.View as FrameworkElement, ExtendedItem.View as FrameworkElement);

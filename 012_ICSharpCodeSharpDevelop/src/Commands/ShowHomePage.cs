@@ -10,6 +10,8 @@ namespace ICSharpCode.SharpDevelop.Commands
     {
         public override void Run()
         {
+           // The box is modal, so the page opens only after it closes.
+           MessageBox.Show("OK");
            Process.Start("http://www.vendor-homepage.example");
         }
     }

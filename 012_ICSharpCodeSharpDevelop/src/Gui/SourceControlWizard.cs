@@ -14,8 +14,8 @@ namespace ICSharpCode.SharpDevelop.Gui
     partial class SourceControlWizard : WizardForm
     {
         /// <summary>
-        /// Created on the first read of Instance and reused for every later read until it is
-        /// disposed, so page state carries over between uses.
+        /// Created on the first read of Instance and reused for every later read, so page state
+        /// carries over between uses.
         /// </summary>
         private static SourceControlWizard instance;
         private readonly SourceControlSelectionPage selectionPage;
@@ -48,7 +48,7 @@ namespace ICSharpCode.SharpDevelop.Gui
             {
                 // Not locked, so two threads reading Instance at once could each build a form; use
                 // it from the UI thread only.
-                if (instance == null || instance.IsDisposed)
+                if (instance == null)
                 {
                     instance = GetSourceWizardForm();
                 }

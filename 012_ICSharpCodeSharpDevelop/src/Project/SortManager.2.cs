@@ -78,9 +78,8 @@ namespace ICSharpCode.SharpDevelop.Project
 
         /// <summary>
         /// The cover is forced to 0 and the back cover to 99999. Pages with neither a stored order
-        /// nor a trailing number keep 999999 and so sort after the back cover. If either side is a
-        /// cover or back cover, the trailing-number fallback is skipped for both sides, and the
-        /// other page compares by its stored SortId alone.
+        /// nor a trailing number keep 999999 and so sort after the back cover. A side that is the
+        /// cover or back cover skips the trailing-number fallback; the other side still uses it.
         /// </summary>
         public int Compare(object x, object y)
         {
@@ -90,38 +89,38 @@ namespace ICSharpCode.SharpDevelop.Project
             int yInt = ((FileInfoEx)y).SortId;
             string xFileName = xFile.Name.Replace(".designer", "", StringComparison.OrdinalIgnoreCase).Replace(".cs", "", StringComparison.OrdinalIgnoreCase);
             string yFileName = yFile.Name.Replace(".designer", "", StringComparison.OrdinalIgnoreCase).Replace(".cs", "", StringComparison.OrdinalIgnoreCase);
-            bool isContinue = true;
+            bool xContinue = true, yContinue = true;
             if (xFileName == "封面")
             {
                 xInt = 0;
-                isContinue = false;
+                xContinue = false;
             }
             if (yFileName == "封面")
             {
                 yInt = 0;
-                isContinue = false;
+                yContinue = false;
             }
             if (xFileName == "封底")
             {
                 xInt = 99999;
-                isContinue = false;
+                xContinue = false;
             }
             if (yFileName == "封底")
             {
                 yInt = 99999;
-                isContinue = false;
+                yContinue = false;
             }
-            if (isContinue)
+            if (xContinue || yContinue)
             {
                 // The trailing number is used only when no order was stored, e.g. "page12" gives
                 // 12.
-                if (xInt == FileInfoEx.DefaultValue)
+                if (xContinue && xInt == FileInfoEx.DefaultValue)
                 {
                     xInt = getNumber(xFile.Name.Replace(".designer", "", StringComparison.OrdinalIgnoreCase).Replace(".cs", "", StringComparison.OrdinalIgnoreCase));
                     if (xInt == -1)
                         xInt = FileInfoEx.DefaultValue;
                 }
-                if (yInt == FileInfoEx.DefaultValue)
+                if (yContinue && yInt == FileInfoEx.DefaultValue)
                 {
                     yInt = getNumber(yFile.Name.Replace(".designer", "", StringComparison.OrdinalIgnoreCase).Replace(".cs", "", StringComparison.OrdinalIgnoreCase));
                     if (yInt == -1)

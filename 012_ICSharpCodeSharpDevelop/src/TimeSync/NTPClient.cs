@@ -2,7 +2,6 @@ using System;
 using System.Configuration;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.InteropServices;
 
 namespace TimeSync
 {
@@ -17,7 +16,6 @@ namespace TimeSync
 		const int ClientMode = 3;
 		const int ServerMode = 4;
 		const int ReceiveTimestampOffset = 32;
-		const int TransmitTimestampOffset = 40;
 		static readonly DateTime Epoch = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
 		readonly string timeServer;
@@ -38,8 +36,8 @@ namespace TimeSync
 
 		/// <summary>
 		/// Sends one client request and reads the server's reply; throws when the server does not
-		/// answer within five seconds or the reply is not a server's. With updateSystemTime the
-		/// machine's clock is set to the server's transmit time.
+		/// answer within five seconds or the reply is not a server's. The clock of the machine is
+		/// not set (updateSystemTime is not used).
 		/// </summary>
 		public void Connect(bool updateSystemTime)
 		{
@@ -73,10 +71,6 @@ namespace TimeSync
 				}
 				Array.Copy(reply, data, PacketLength);
 			}
-			if (updateSystemTime)
-			{
-				SetTime(ComputeDate(TransmitTimestampOffset));
-			}
 		}
 
 		/// <summary>
@@ -93,36 +87,6 @@ namespace TimeSync
 			}
 			double milliseconds = seconds * 1000.0 + fraction * 1000.0 / 0x100000000L;
 			return Epoch.AddMilliseconds(milliseconds).ToLocalTime();
-		}
-
-		[StructLayout(LayoutKind.Sequential)]
-		struct SYSTEMTIME
-		{
-			public short year;
-			public short month;
-			public short dayOfWeek;
-			public short day;
-			public short hour;
-			public short minute;
-			public short second;
-			public short milliseconds;
-		}
-
-		[DllImport("kernel32.dll")]
-		static extern bool SetLocalTime(ref SYSTEMTIME time);
-
-		static void SetTime(DateTime time)
-		{
-			SYSTEMTIME st = new SYSTEMTIME();
-			st.year = (short)time.Year;
-			st.month = (short)time.Month;
-			st.dayOfWeek = (short)time.DayOfWeek;
-			st.day = (short)time.Day;
-			st.hour = (short)time.Hour;
-			st.minute = (short)time.Minute;
-			st.second = (short)time.Second;
-			st.milliseconds = (short)time.Millisecond;
-			SetLocalTime(ref st);
 		}
 	}
 }

@@ -240,8 +240,8 @@ namespace ICSharpCode.SharpZipLib
 			}
 			else if (pathStyle == 1) //nested paths from root of drive
 			{
-				//delete the drive letter + :
-				entry = new ZipEntry(fileName.Substring(3));
+				//delete the root (drive letter + : and separator)
+				entry = new ZipEntry(fileName.Substring(Path.GetPathRoot(fileName).Length));
 			}
 			else if (pathStyle == 2) //no paths
 			{

@@ -337,12 +337,11 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			if ( data.Table.Rows.Count == 0 )
 				return;
 			
-			// Grid row 0 is the fixed header, so grid row r maps to data row r - 1. Grid row 3
-			// reads data.Table.Rows[2]. FillGrid adds rows in table order, which keeps this
-			// mapping valid.
-			T_Bh.Text = data.Table.Rows[iSlR[0]-1][0].ToString();
-			T_Name.Text = data.Table.Rows[iSlR[0]-1][1].ToString();
-			T_XH.Text = data.Table.Rows[iSlR[0]-1][2].ToString();
+			// The selected grid row's own cells: a sort by a column header reorders the grid rows
+			// but not the data rows.
+			T_Bh.Text = grid[iSlR[0], 0].ToString();
+			T_Name.Text = grid[iSlR[0], 1].ToString();
+			T_XH.Text = grid[iSlR[0], 2].ToString();
 			
 		}
 

@@ -321,10 +321,11 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			if (sRows.Length == 0 || sRows[0] <=0)return;
 			
 			if (data.Table.Rows.Count == 0)return;
-			// Columns 0, 1 and 2 are code, name and sort number.
-			T_Bh.Text = data.Table.Rows[sRows[0]-1][0].ToString();
-			T_Name.Text = data.Table.Rows[sRows[0]-1][1].ToString();
-			T_XH.Text = data.Table.Rows[sRows[0]-1][2].ToString();
+			// Columns 0, 1 and 2 are code, name and sort number; the grid's cells follow a sort by a
+			// column header, the data rows do not.
+			T_Bh.Text = grid[sRows[0], 0].ToString();
+			T_Name.Text = grid[sRows[0], 1].ToString();
+			T_XH.Text = grid[sRows[0], 2].ToString();
 			
 		}
 

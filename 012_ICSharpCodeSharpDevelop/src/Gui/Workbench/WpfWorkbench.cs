@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -7,9 +8,11 @@ namespace ICSharpCode.SharpDevelop.Gui
 {
     /// <summary>
     /// The main window: the main menu and the toolbars built from the add-in tree, the views as
-    /// tabs and the pads as pages of a panel docked at the right.
+    /// tabs and the pads as pages of a panel docked at the right. After
+    /// PersonOptionService.ValidTime minutes without keyboard or mouse input (0 = never) the
+    /// login asks for the password again; when it is not given, the program closes.
     /// </summary>
-    public class WpfWorkbench : Form, IWorkbench
+    public class WpfWorkbench : Form, IWorkbench, IMessageFilter
     {
         public const string MainMenuPath = "/SharpDevelop/Workbench/MainMenu";
         public const string ToolBarPath = "/SharpDevelop/Workbench/JSMToolBar";
@@ -24,6 +27,8 @@ namespace ICSharpCode.SharpDevelop.Gui
         readonly TabControl padTabs = new TabControl();
         readonly Splitter padSplitter = new Splitter();
         readonly NotifyIcon notifyIcon = new NotifyIcon();
+        readonly Timer lockTimer = new Timer();
+        DateTime lastInput = DateTime.Now;
 
         public WpfWorkbench()
         {
@@ -59,6 +64,46 @@ namespace ICSharpCode.SharpDevelop.Gui
             }
             notifyIcon.Icon = Icon;
             notifyIcon.Text = Text;
+
+            Application.AddMessageFilter(this);
+            lockTimer.Interval = 1000;
+            lockTimer.Tick += LockTimer_Tick;
+            lockTimer.Start();
+        }
+
+        /// <summary>
+        /// Notes the time of each key (WM_KEYDOWN to WM_SYSKEYUP) and mouse (WM_MOUSEMOVE to
+        /// WM_MOUSEWHEEL) message.
+        /// </summary>
+        public bool PreFilterMessage(ref Message m)
+        {
+            if ((m.Msg >= 0x100 && m.Msg <= 0x105) || (m.Msg >= 0x200 && m.Msg <= 0x20A))
+            {
+                lastInput = DateTime.Now;
+            }
+            return false;
+        }
+
+        void LockTimer_Tick(object sender, EventArgs e)
+        {
+            if (PersonOptionService.ValidTime <= 0 || DateTime.Now - lastInput < TimeSpan.FromMinutes(PersonOptionService.ValidTime))
+            {
+                return;
+            }
+            lockTimer.Stop();
+            ICSharpCode.SharpDevelop.Login.Login login = new ICSharpCode.SharpDevelop.Login.Login { OnlyValid = true };
+            if (login.ShowDialog(this) == DialogResult.OK)
+            {
+                lastInput = DateTime.Now;
+            }
+            else
+            {
+                Close();
+            }
+            if (!IsDisposed)
+            {
+                lockTimer.Start();
+            }
         }
 
         public IList<IViewContent> ViewContentCollection
@@ -161,6 +206,8 @@ namespace ICSharpCode.SharpDevelop.Gui
         {
             notifyIcon.Visible = false;
             notifyIcon.Dispose();
+            lockTimer.Dispose();
+            Application.RemoveMessageFilter(this);
             foreach (IViewContent content in viewContents)
             {
                 content.Dispose();

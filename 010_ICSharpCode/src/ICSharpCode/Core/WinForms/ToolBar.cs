@@ -62,6 +62,10 @@ namespace ICSharpCode.Core.WinForms
 
         void CreateCommand()
         {
+            if (!codon.Properties.Contains("class"))
+            {
+                return;
+            }
             try
             {
                 menuCommand = (ICommand)codon.AddIn.CreateObject(codon.Properties["class"]);

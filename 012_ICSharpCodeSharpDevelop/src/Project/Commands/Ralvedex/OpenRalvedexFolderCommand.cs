@@ -11,7 +11,7 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
 	{
 		 public override void Run()
 		{
-             if (ProjectService.OpenSolution == null || ProjectService.CurrentProject == null)
+             if (ProjectService.OpenSolution == null)
              {
                  MessageService.ShowError("对不起，没有打开电子菜谱项目文件！");
                  return;

@@ -15,7 +15,7 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
 	{
 		 public override void Run()
 		{
-             if (ProjectService.OpenSolution == null || ProjectService.CurrentProject == null)
+             if (ProjectService.OpenSolution == null)
              {
                  MessageService.ShowError("对不起，没有打开电子菜谱项目文件！");
                  return;
@@ -32,17 +32,12 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
              DirectoryInfo dif = new DirectoryInfo(project.OutputAssemblyFullPath);
              DirectoryInfo _di = dif.Parent;
              // The loop does not stop at a match, so the last .ralvedex file listed is the one copied.
-             foreach (FileInfo d in _di.Exists ? _di.GetFiles() : new FileInfo[0])
+             foreach (FileInfo d in _di.GetFiles())
              {
                  if (d.Extension.ToUpper() == ".RALVEDEX")
                  {
                      _di = new DirectoryInfo(d.FullName);
                  }
-             }
-             if (!File.Exists(_di.FullName))
-             {
-                 MessageService.ShowError("对不起，没有找到发布包，请先生成发布包！");
-                 return;
              }
              Directory.CreateDirectory(GetCurrentDir() + "\\update");
              // An existing ElbeVio.ralvedex in the update folder is overwritten.
