@@ -1,5 +1,7 @@
+using System;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ICSharpCode.Core;
 using ICSharpCode.SharpDevelop;
@@ -40,6 +42,19 @@ namespace Tests
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// Lets the window messages through until done says so or the time has passed.
+        /// </summary>
+        public static void PumpUntil(Func<bool> done, TimeSpan limit)
+        {
+            DateTime end = DateTime.Now + limit;
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
 
         /// <summary>

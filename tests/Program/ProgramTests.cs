@@ -9,6 +9,7 @@ using ICSharpCode.Core;
 using ICSharpCode.SharpDevelop;
 using ICSharpCode.SharpDevelop.Gui;
 using Xunit;
+using static Tests.TestHelpers;
 using LoginForm = ICSharpCode.SharpDevelop.Login.Login;
 
 namespace Tests.Program
@@ -369,19 +370,6 @@ namespace Tests.Program
             Assert.Equal(DialogResult.OK, LogIn(valid, null, "demo123"));
         }
 
-        /// <summary>
-        /// Lets the window messages through until done says so or the seconds have passed.
-        /// </summary>
-        static void PumpUntil(Func<bool> done, int seconds = 5)
-        {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void AfterValidTimeWithoutInputTheLoginAsksForThePasswordAgain() => InProgram(nameof(AfterValidTimeWithoutInputTheLoginAsksForThePasswordAgainBody));
 
@@ -416,19 +404,19 @@ namespace Tests.Program
             };
             answer.Start();
             System.Reflection.FieldInfo lastInput = typeof(WpfWorkbench).GetField("lastInput", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            PumpUntil(() => false, 2);
+            PumpUntil(() => false, TimeSpan.FromSeconds(2));
             Assert.Empty(locks);
 
             // a minute without input: the right password returns to the workbench
             lastInput.SetValue(workbench, DateTime.Now.AddMinutes(-1));
-            PumpUntil(() => locks.Count == 1 && !locks[0].Visible);
+            PumpUntil(() => locks.Count == 1 && !locks[0].Visible, TimeSpan.FromSeconds(5));
             Assert.True(locks[0].OnlyValid);
             Assert.Equal(DialogResult.OK, locks[0].DialogResult);
             Assert.False(workbench.IsDisposed);
 
             // the lock closed without the password closes the program
             lastInput.SetValue(workbench, DateTime.Now.AddMinutes(-1));
-            PumpUntil(() => workbench.IsDisposed);
+            PumpUntil(() => workbench.IsDisposed, TimeSpan.FromSeconds(5));
             Assert.Equal(2, locks.Count);
             Assert.True(workbench.IsDisposed);
             answer.Dispose();

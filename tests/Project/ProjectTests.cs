@@ -165,12 +165,7 @@ namespace Tests.Project
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             command.Run();
-            DateTime end = DateTime.Now.AddMinutes(3);
-            while (command.LastBuildResults == null && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            PumpUntil(() => command.LastBuildResults != null, TimeSpan.FromMinutes(3));
             Assert.NotNull(command.LastBuildResults);
         }
 

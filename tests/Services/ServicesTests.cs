@@ -86,12 +86,7 @@ namespace Tests.Services
 
         static void Pump(int milliseconds)
         {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
+            PumpUntil(() => false, TimeSpan.FromMilliseconds(milliseconds));
         }
 
         /// <summary>
