@@ -49,8 +49,10 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             this.Content = functionTip;
 
             this.summary = summary;
+            totalDotCount = getDotCount(tipText);
 
             tipPartProc(highlightIndex);
+            AttachEvents();
         }
 
         public void SetHightLightIndex(int index)
