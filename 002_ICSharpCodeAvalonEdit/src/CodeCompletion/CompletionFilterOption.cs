@@ -220,7 +220,8 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         {
             get
             {
-                return showKeyword &&
+                return showNamespace &&
+                       showKeyword &&
                        showDataType &&
                        showGlobalVar &&
                        showLocalVar &&
