@@ -168,7 +168,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         {
             get
             {
-                return this.item.Text;
+                return this.item.Content;
             }
         }
 
