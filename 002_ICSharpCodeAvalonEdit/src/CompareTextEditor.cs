@@ -130,14 +130,15 @@ namespace ICSharpCode.AvalonEdit
 							new Pen(foreground, 3),
 							new Rect(0, y - textView.VerticalOffset, this.RenderSize.Width, line.Height * lines));
 						}
+						if (_CompareAETE.TextArea.TextView.APL64ReverseColorLineNumber)
 						drawingContext.DrawRectangle(line.FirstDocumentLine.LineNumber == _CompareAETE.TextArea.Caret.Line && textView.VisualLines.Count > 1 ? foreground : background,
 							new Pen(line.FirstDocumentLine.LineNumber == _CompareAETE.TextArea.Caret.Line && textView.VisualLines.Count > 1 ? foreground : background, 3),
 							new Rect(0, y - textView.VerticalOffset, this.RenderSize.Width, line.Height * lines));
-						// For negative counts, text goes at Height - Height/|n|. With height 20
-						// and n = -4, that is y = 15.
+						// For negative counts, text goes Height - Height/|n| below the line top. With height 20
+						// and n = -4, that is 15 below the top.
 						if (line.NumImaginaryLines < 0)
 						{
-							drawingContext.DrawText(txt, new Point(Math.Max(0, this.RenderSize.Width - txt.Width), line.Height - line.Height / Math.Abs(line.NumImaginaryLines)));
+							drawingContext.DrawText(txt, new Point(Math.Max(0, this.RenderSize.Width - txt.Width), y - textView.VerticalOffset + line.Height - line.Height / Math.Abs(line.NumImaginaryLines)));
 						}
 						else
 						{
