@@ -272,12 +272,13 @@ namespace ICSharpCode.AvalonEdit.Document
         public void AddChild(int offset, SegmentObject child)
         {
             // A filler fills the gap before the child. With Offset 5 and offset 9, the filler has
-            // length 4 and covers 5 to 8, so the child starts at 9. If offset is not past Offset,
-            // no filler is added.
-            if (Offset < offset) // add dummy if needed.
+            // length 4 and covers 5 to 8, so the child starts at 9. The filler starts after any
+            // existing children; if offset is not past that start, no filler is added.
+            int start = HasChild ? _children.Last().EndOffset + 1 : this.Offset;
+            if (start < offset) // add dummy if needed.
             {
                 DummyObject dummy = new DummyObject();
-                dummy.Length = offset - this.Offset;
+                dummy.Length = offset - start;
                 AddChild(dummy);
             }
             AddChild(child);
@@ -295,6 +296,7 @@ namespace ICSharpCode.AvalonEdit.Document
             var segment = new EditObject(this.Key, guid);
             segment.Offset = offset;
             segment.Length = length;
+            segment.IsMiddlePart = true;
             this.AddChild(segment);
 
             // EndOffset here is the parent's end after the earlier children were added, so the
@@ -446,16 +448,20 @@ namespace ICSharpCode.AvalonEdit.Document
         }
         #endregion
 
+        internal bool IsMiddlePart { get; set; }
+
         public override bool IsEditable
         {
             get
             {
                 if (this.Parent != null)
                 {
-                    // When a leading part exists, Children[1] is the middle part added by
-                    // AddChild(Guid, ...). Only that part asks the program; the others return the
-                    // stored flag.
-                    if (this.Parent.Children[1] != this)
+                    // The middle part added by AddChild(Guid, ...) is marked; otherwise Children[1]
+                    // is taken. Only that part asks the program; the others return the stored flag.
+                    int middle = this.Parent.Children.FindIndex(c => c is EditObject && ((EditObject)c).IsMiddlePart);
+                    if (middle < 0)
+                        middle = 1;
+                    if (middle >= this.Parent.Children.Count || this.Parent.Children[middle] != this)
                         return _isEditable;
                     return ResourceController.GetInstance().GetProgramInfo(Key).IsADPEditable(ID);
                 }
