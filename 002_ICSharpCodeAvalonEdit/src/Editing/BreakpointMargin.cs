@@ -98,10 +98,10 @@ namespace ICSharpCode.AvalonEdit.Editing
         private static Pen CurrentLineArrowPen { get; } = new Pen(new SolidColorBrush(Colors.Gray), 1.0);
 
         /// <summary>
-        /// Static and shared by all margins. This is the 1-based line that shows the arrow; 0 means
+        /// Kept per margin. This is the 1-based line that shows the arrow; 0 means
         /// no arrow.
         /// </summary>
-        private static int CurrentLine { get; set; } = 0;
+        private int CurrentLine { get; set; } = 0;
 
         static BreakpointMargin()
         {
@@ -854,8 +854,8 @@ namespace ICSharpCode.AvalonEdit.Editing
                         }
                         if (!flag)
                         {
-                            // The new Id is the number of bookmarks at the time of adding.
-                            var newBm = new Bookmark(_line, Bookmarks.Count);
+                            // The new Id is one more than the highest Id in use at the time of adding.
+                            var newBm = new Bookmark(_line, Bookmarks.Select(b => b.Id).DefaultIfEmpty(-1).Max() + 1);
 
                             textArea.AddBookmark(newBm);
 
@@ -869,7 +869,7 @@ namespace ICSharpCode.AvalonEdit.Editing
         }
         /// <summary>
         /// Segment for the text line under the pointer, with the delimiter added and then one
-        /// character dropped. For example, "abc\r\n" at offset 10 gives start 10, end 13+2 = 15 and
+        /// character dropped, except at the end of a last line that has no delimiter. For example, "abc\r\n" at offset 10 gives start 10, end 13+2 = 15 and
         /// length 15-10-1 = 4, covering "abc\r". An empty CRLF line gives just "\r".
         /// </summary>
         private SimpleSegment GetTextLineSegment(MouseEventArgs e)
@@ -896,7 +896,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                 end += vl.LastDocumentLine.DelimiterLength;
             }
 
-            return new SimpleSegment(start, end - start - 1);
+            return new SimpleSegment(start, end - start - (vl.LastDocumentLine.DelimiterLength > 0 || end != vl.LastDocumentLine.Offset + vl.LastDocumentLine.Length ? 1 : 0));
         }
         /// <summary>
         /// SelectionStart is the fixed anchor. Dragging above it selects from the current segment's
