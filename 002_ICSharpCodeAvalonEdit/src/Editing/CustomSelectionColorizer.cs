@@ -39,17 +39,17 @@ namespace ICSharpCode.AvalonEdit.Editing
             var min = Math.Min(sourceStart, sourceEnd);
             var max = Math.Max(sourceStart, sourceEnd);
 
-            // Both ends are clamped to the last character index. Substring then takes max - min +
-            // 1 characters: min 4 and max 7 give the four characters at offsets 4 to 7.
+            // min is clamped to the last character index and max to the document length. Substring then
+            // takes max - min characters: min 4 and max 7 give the three characters at offsets 4 to 6.
             if (min >= this.TextArea.Document.Text.Length)
             {
                 min = this.TextArea.Document.Text.Length - 1;
             }
-            if (max >= this.TextArea.Document.Text.Length)
+            if (max > this.TextArea.Document.Text.Length)
             {
-                max = this.TextArea.Document.Text.Length - 1;
+                max = this.TextArea.Document.Text.Length;
             }
-            string findStr = this.TextArea.Document.Text.Substring(min, max - min + 1);
+            string findStr = this.TextArea.Document.Text.Substring(min, max - min);
             int firstIndex = this.TextArea.Document.Text.IndexOf(findStr);
             int lastIndex = this.TextArea.Document.Text.LastIndexOf(findStr);
             bool unique = true;
