@@ -66,6 +66,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                 #region Debug Render
                 foreach (var item in textView.VisualLines)
                 {
+                    halfH = renderSize.Width / 2.0;
                     //画线条
                     double source_y = item.GetTextLineVisualYPosition(item.TextLines[0], VisualYPosition.TextMiddle) - textView.VerticalOffset;
 
@@ -74,8 +75,8 @@ namespace ICSharpCode.AvalonEdit.Editing
                     if (item.FirstDocumentLine.IsBreakPoint)
                     {
                         double itemH = item.GetTextLineVisualYPosition(item.TextLines[0], VisualYPosition.LineBottom) - item.GetTextLineVisualYPosition(item.TextLines[0], VisualYPosition.LineTop);
-                        // The reduced halfH persists for the following lines and for any arrow
-                        // drawn after the circle on this line.
+                        // The reduced halfH also applies to any arrow drawn after the circle on
+                        // this line.
                         halfH = Math.Min(halfH, itemH / 2);
                         drawingContext.DrawEllipse(Brushes.Red, pen, new Point(halfH, source_y), halfH - 0.5, halfH - 0.5);
                     }
