@@ -75,6 +75,7 @@ namespace ICSharpCode.AvalonEdit.Editing
             //(註2) 加入偵測行數(lineCount)的變化，接著通知修改或是刪除，發出的事件會造成內文的異動，
             //會再次遞迴本方法，所以不可將行數差異改變的通知併入下面「其他情況」的處理中
             var lineCountDiff = _document.LineCount - lineCountBeforeChanged;  //行數差異，正數則是新增，負數則是刪除
+            lineCountBeforeChanged = _document.LineCount;
             // True when the change landed in an existing add-point, which suppresses the create
             // notification further down.
             bool wannaRemovalAndInsertion = false;
@@ -241,8 +242,8 @@ namespace ICSharpCode.AvalonEdit.Editing
                     }
                 }
             }
-            // Must be updated after all handling so a re-entrant call measures only its own
-            // change.
+            // Taken again after all handling so the next change measures from the current
+            // count.
             lineCountBeforeChanged = _document.LineCount;   //清除之前的行數計數
 
             //紀錄變動項目
@@ -539,7 +540,7 @@ namespace ICSharpCode.AvalonEdit.Editing
 
         public IEnumerable<ISegment> GetSectionSegments()
         {
-            foreach (SectionObject obj in _sectionList)
+            foreach (SectionObject obj in _sectionList.OfType<SectionObject>())
             {
                 yield return obj;
             }
