@@ -52,6 +52,7 @@ namespace ICSharpCode.AvalonEdit.Editing
 			{
 			}
 			// Store the data before signalling, so the worker reads this value when it wakes.
+			s_clipboardIdleEvent.Reset();
 			s_pendingClipboardData = data;
 			s_clipboardEvent.Set();
 		}
