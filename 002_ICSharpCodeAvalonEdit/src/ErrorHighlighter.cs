@@ -19,8 +19,8 @@ namespace ICSharpCode.AvalonEdit
         private TextEditor _editor;
 
         /// <summary>
-        /// One-based line numbers, as GetLineByNumber expects; a number outside the document throws
-        /// and the catch skips the rest of that draw.
+        /// One-based line numbers, as GetLineByNumber expects; a number outside the document is
+        /// skipped and the other lines are still drawn.
         /// </summary>
         public List<int> ErrorLines = new List<int>();
 
@@ -43,6 +43,7 @@ namespace ICSharpCode.AvalonEdit
                 DocumentLine line;
                 foreach (var erline in ErrorLines)
                 {
+                    if (erline < 1 || erline > _editor.Document.LineCount) continue;
                     line = _editor.Document.GetLineByNumber(erline);
                     foreach (Rect r in BackgroundGeometryBuilder.GetRectsForSegment(textView, line))
                     {
