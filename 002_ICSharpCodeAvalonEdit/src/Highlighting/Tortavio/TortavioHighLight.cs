@@ -134,7 +134,7 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Tortavio
             //3.2构建剩余的高亮样式
             var firstHighLightData = highLightDataList.First();
             //3.3.将高亮显示样式的配置数据从列表中删除
-            if (highLightDataList.Count > 1)
+            if (highLightDataList.Count > 0)
                 highLightDataList.Remove(firstHighLightData);
 
             foreach (var highLightData in highLightDataList)
@@ -143,8 +143,7 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Tortavio
             }
 
             //4.加载高亮显示
-            if (_definition == null)
-                _definition = new TortavioHighLightDefinition(_syntaxDefinition, resolver);
+            _definition = new TortavioHighLightDefinition(_syntaxDefinition, resolver);
 
             return _definition;
         }
