@@ -145,17 +145,20 @@ namespace ICSharpCode.AvalonEdit.Rendering {
             int matchOffset;
             // Starts matching 3 before the offset so that a match reported at the mark can be
             // found again here.
-            Match m = this.GetMatch (offset-3, out matchOffset);
-            if (m.Success && matchOffset == offset) {
-                return ConstructElementFromMatch (m);
+            int lineStart = CurrentContext.VisualLine.FirstDocumentLine.Offset;
+            for (int start = offset - 3; start >= lineStart; start--) {
+                Match m = this.GetMatch (start, out matchOffset);
+                if (m.Success && matchOffset == offset) {
+                    return ConstructElementFromMatch (m);
+                }
             }
             return null;
         }
 
         protected virtual VisualLineElement ConstructElementFromMatch (Match m) {
 
-            // Length m.Length - 3 covers the mark and the closing bracket.
-            VisualLineTask c = new VisualLineTask (CurrentContext.VisualLine, m.Length - 3);
+            // Length 2 covers the mark and the closing bracket.
+            VisualLineTask c = new VisualLineTask (CurrentContext.VisualLine, 2);
 
 
 
