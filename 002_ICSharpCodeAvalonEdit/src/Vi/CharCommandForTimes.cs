@@ -51,6 +51,11 @@ namespace ICSharpCode.AvalonEdit.Vi
             {
                 if (current.IsAcceptable(key))
                     current = null;
+                else
+                {
+                    Reset();
+                    return CmdStatus.NotAcceptable;
+                }
             }
 
             if (current == null)
