@@ -68,6 +68,7 @@ namespace ICSharpCode.AvalonEdit.Vi
 					_currentIndex++;
 				} else if (char.IsNumber (key)) {
 					_completeCmd.Append (key);
+					return CmdStatus.Acceptable;
 				}
 			}
 
