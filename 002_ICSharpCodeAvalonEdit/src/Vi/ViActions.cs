@@ -66,9 +66,10 @@ namespace ICSharpCode.AvalonEdit.Vi
             TextLocation oCurrentLineStartPosition = textArea.Document.GetLocation(oCurrentLine.Offset);
 
             textArea.Caret.Location = oCurrentLineStartPosition;
-            // The caret is not moved afterwards, so it stays where ReplaceSelectionWithText leaves
-            // it.
+            // The caret is moved back afterwards, so it ends up at the start of the new empty
+            // line.
             textArea.ReplaceSelectionWithText("\n");
+            textArea.Caret.Location = oCurrentLineStartPosition;
         }
 
         /// <summary>
@@ -132,12 +133,12 @@ namespace ICSharpCode.AvalonEdit.Vi
             bool isFirstLine = 1 == oCurrentLine.LineNumber || (!textArea.Document.SectionProvider.CanInsert(oCurrentLine.Offset - 1));
             bool isFinalLine = textArea.Document.LineCount == oCurrentLine.LineNumber || !textArea.Document.SectionProvider.CanInsert(oCurrentLine.EndOffset + 1);
 
-            // A first line takes its own trailing break (EndOffset + 1). Any later line takes the
-            // preceding break (Offset - 1), so no empty line is left behind. When the line is both
+            // A first line takes its own trailing break (after EndOffset). Any later line takes the
+            // preceding break (before Offset), so no empty line is left behind. When the line is both
             // first and final, only its text is removed.
             if (isFirstLine && !isFinalLine)
             {
-                textArea.Selection = ICSharpCode.AvalonEdit.Editing.Selection.Create(textArea, isKeepLine? textArea.Caret.Offset : oCurrentLine.Offset, isKeepLine? oCurrentLine.EndOffset : oCurrentLine.EndOffset + 1);
+                textArea.Selection = ICSharpCode.AvalonEdit.Editing.Selection.Create(textArea, isKeepLine? textArea.Caret.Offset : oCurrentLine.Offset, isKeepLine? oCurrentLine.EndOffset : oCurrentLine.EndOffset + oCurrentLine.DelimiterLength);
             }
             else if (isFirstLine && isFinalLine)
             {
@@ -145,7 +146,7 @@ namespace ICSharpCode.AvalonEdit.Vi
             }
             else if (!isFirstLine)
             {
-                textArea.Selection = ICSharpCode.AvalonEdit.Editing.Selection.Create(textArea, isKeepLine?textArea.Caret.Offset : oCurrentLine.Offset - 1, isKeepLine?oCurrentLine.EndOffset : oCurrentLine.EndOffset);
+                textArea.Selection = ICSharpCode.AvalonEdit.Editing.Selection.Create(textArea, isKeepLine?textArea.Caret.Offset : oCurrentLine.Offset - oCurrentLine.PreviousLine.DelimiterLength, isKeepLine?oCurrentLine.EndOffset : oCurrentLine.EndOffset);
             }
 
             // copy to clipboard
@@ -171,9 +172,12 @@ namespace ICSharpCode.AvalonEdit.Vi
             }
 
             textArea.Document.UndoStack.StartUndoGroup();
+            string szRemovedText = string.Empty;
             for (int i = 0; i < times; i++)
             {
                 RemoveLine(textArea);
+                szRemovedText += Clipboard.GetText();
+                Clipboard.SetData(DataFormats.Text, szRemovedText);
             }
             textArea.Document.UndoStack.EndUndoGroup();
         }
