@@ -52,7 +52,15 @@ namespace ICSharpCode.AvalonEdit.Vi
         void TypingTimer_Elapsed(object sender, ElapsedEventArgs e)
         {
             _typingTimer.Stop();
-            ResetCommands();
+            var area = _textArea;
+            if (area != null)
+            {
+                area.Dispatcher.BeginInvoke(new Action(() =>
+                {
+                    if (!_typingTimer.Enabled)
+                        ResetCommands();
+                }));
+            }
         }
         
         public ViEditMode(TextArea area, PackageKey key): this() 
@@ -446,6 +454,10 @@ namespace ICSharpCode.AvalonEdit.Vi
 
                             // Text after ":" is split on commas. Without a comma the whole text is
                             // a go-to target, e.g. ":25" passes "25".
+                            if (Message.Length == 0)
+                            {
+                                return;
+                            }
                             string[] _splitGotoCommand = Message.Substring(1).Split(',');
                             if (_splitGotoCommand.Length == 1)
                             {
@@ -464,7 +476,12 @@ namespace ICSharpCode.AvalonEdit.Vi
                             if (_splitReplaceCommand.Length > 3 && _splitReplaceCommand[3].ToString() == "g")
                             {
                                 //如果起始位置小于0或为0则将首行行号赋予起始位置，否则将获取的内容转化为整数
-                                if (int.Parse(_splitGotoCommand[0]) <= 0)
+                                if (!int.TryParse(_splitGotoCommand[0], out _start))
+                                {
+                                    Message = string.Empty;
+                                    return;
+                                }
+                                if (_start <= 0)
                                 {
                                     _start = 1;
                                 }
@@ -481,7 +498,11 @@ namespace ICSharpCode.AvalonEdit.Vi
                                 }
                                 else
                                 {
-                                    _end = int.Parse(_splitReplaceCommand[0]);
+                                    if (!int.TryParse(_splitReplaceCommand[0], out _end))
+                                    {
+                                        Message = string.Empty;
+                                        return;
+                                    }
                                 }
 
                                 // Segment 2 is passed before segment 1, in this order.
@@ -582,6 +603,8 @@ namespace ICSharpCode.AvalonEdit.Vi
                     else if (keyCode == 'd')
                     {
                         ViActions.CopySelection(_textArea);
+                        ViActions.RemoveSeletion(_textArea);
+                        Reset(string.Empty);
                         return;
                     }
                     break;
@@ -623,7 +646,7 @@ namespace ICSharpCode.AvalonEdit.Vi
                     }
                     else if (keyCode == (char)8)//BackSpace
                     {
-                        CaretMoveActions.Right(_textArea);
+                        CaretMoveActions.Left(_textArea);
                         return;
                     }
                     // Every other character overwrites at the caret. Handled stays true, so the
