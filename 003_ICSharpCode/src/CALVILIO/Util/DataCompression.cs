@@ -100,12 +100,17 @@ namespace CALVILIO.Util
 			// Read returns 0.
 			byte[] bufout = new Byte[65536];
 			int read;
-			while ((read = gzip.Read(bufout, 0, bufout.Length)) > 0)
+			try
 			{
-				fs.Write(bufout, 0 , read);
+				while ((read = gzip.Read(bufout, 0, bufout.Length)) > 0)
+				{
+					fs.Write(bufout, 0 , read);
+				}
 			}
-
-			fs.Close();
+			finally
+			{
+				fs.Close();
+			}
 		}
 	}
 }
