@@ -88,7 +88,8 @@ namespace ICSharpCode.SharpZipLib
                     string DirName = System.IO.Path.GetFileName(theEntry.Name);
                     if (DirName != string.Empty)
                     {
-                        System.IO.FileStream streamWriter = System.IO.File.Create(UnZipFile);
+                        using (System.IO.FileStream streamWriter = System.IO.File.Create(UnZipFile))
+                        {
                         int size = 2048;
                         byte[] data = new byte[size];
                         while (true)
@@ -101,6 +102,7 @@ namespace ICSharpCode.SharpZipLib
 
                         }
                         streamWriter.Close();
+                        }
                     }
                 }
             }
@@ -140,12 +142,14 @@ namespace ICSharpCode.SharpZipLib
         public bool EncryptDES(string inFilePath, string outFilePath, string encryptKey)
         {
             byte[] Key = Keys;
+            System.IO.FileStream fin = null;
+            System.IO.FileStream fout = null;
             try
             {
                 byte[] rgbKey = System.Text.Encoding.UTF8.GetBytes(encryptKey.Substring(0, 8));
 
-                System.IO.FileStream fin = new System.IO.FileStream(inFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                System.IO.FileStream fout = new System.IO.FileStream(outFilePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                fin = new System.IO.FileStream(inFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                fout = new System.IO.FileStream(outFilePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                 fout.SetLength(0);
                 //Create variables to help with read and write.
                 byte[] bin = new byte[100];
@@ -174,6 +178,11 @@ namespace ICSharpCode.SharpZipLib
             {
                 return false;
             }
+            finally
+            {
+                if (fout != null) fout.Close();
+                if (fin != null) fin.Close();
+            }
         }
         /// <summary>
         /// DES文件解密
@@ -181,12 +190,14 @@ namespace ICSharpCode.SharpZipLib
         public bool DecryptDES(string inFilePath, string outFilePath, string decryptKey)
         {
             byte[] Key = Keys;
+            System.IO.FileStream fin = null;
+            System.IO.FileStream fout = null;
             try
             {
                 byte[] rgbKey = System.Text.Encoding.UTF8.GetBytes(decryptKey.Substring(0, 8));
 
-                System.IO.FileStream fin = new System.IO.FileStream(inFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-                System.IO.FileStream fout = new System.IO.FileStream(outFilePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
+                fin = new System.IO.FileStream(inFilePath, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+                fout = new System.IO.FileStream(outFilePath, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.Write);
                 fout.SetLength(0);
                 //Create variables to help with read and write.
                 byte[] bin = new byte[100];
@@ -214,6 +225,11 @@ namespace ICSharpCode.SharpZipLib
             catch
             {
                 return false;
+            }
+            finally
+            {
+                if (fout != null) fout.Close();
+                if (fin != null) fin.Close();
             }
         }
         /// <summary>
