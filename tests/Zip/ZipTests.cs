@@ -147,6 +147,10 @@ namespace Tests.Zip
             string zip = Path.Combine(root, "one.zip");
             Assert.Equal(zip, SimpleZip.CompressSingleFile(Path.Combine(src, "sub", "b.txt"), zip));
             Assert.Equal(new[] { "b.txt" }, Names(zip));
+
+            string cwd = Directory.GetCurrentDirectory();
+            Assert.ThrowsAny<Exception>(() => SimpleZip.CompressSingleFile(Path.Combine(src, "missing.txt"), Path.Combine(root, "none.zip")));
+            Assert.Equal(cwd, Directory.GetCurrentDirectory());
         }
 
         [Fact]

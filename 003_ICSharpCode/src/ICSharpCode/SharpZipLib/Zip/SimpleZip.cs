@@ -21,18 +21,21 @@ namespace ICSharpCode.SharpZipLib.Zip {
       // stores it without any folder path.
       string sourceDir = System.IO.Path.GetDirectoryName(sourceFile);
       // A bare file name gives an empty directory, so the working directory stays as it is.
-      if (!string.IsNullOrEmpty(sourceDir))
-        System.IO.Directory.SetCurrentDirectory(sourceDir);
-      zf.BeginUpdate();
-      // Add the file to the contents
-      zf.Add(System.IO.Path.GetFileName(sourceFile),
-                    CompressionMethod.Deflated, true);
-      // Commit the update
-      zf.CommitUpdate();
-      // Close the zip
-      zf.Close();
-      // Restore the original directory
-      System.IO.Directory.SetCurrentDirectory(currentDir);
+      try {
+        if (!string.IsNullOrEmpty(sourceDir))
+          System.IO.Directory.SetCurrentDirectory(sourceDir);
+        zf.BeginUpdate();
+        // Add the file to the contents
+        zf.Add(System.IO.Path.GetFileName(sourceFile),
+                      CompressionMethod.Deflated, true);
+        // Commit the update
+        zf.CommitUpdate();
+      } finally {
+        // Close the zip
+        zf.Close();
+        // Restore the original directory
+        System.IO.Directory.SetCurrentDirectory(currentDir);
+      }
       // Return the zipfiles path
       return zipFile;
     }
