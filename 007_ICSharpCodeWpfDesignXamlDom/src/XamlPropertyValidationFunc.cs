@@ -12,7 +12,7 @@ namespace ICSharpCode.WpfDesign.XamlDom
         {
             // With no subscribers nothing is raised and conversion goes ahead unfiltered.
             if (PropertyTransValidate != null)
-                PropertyTransValidate(new object(), e);
+                PropertyTransValidate(sender, e);
         }
     }
 
