@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 namespace ICSharpCode.Core
 {
 	/// <summary>
@@ -12,6 +13,10 @@ namespace ICSharpCode.Core
 		}		
 		
 		public PwAppExeption(string message) : base(message)
+		{
+		}
+		
+		protected PwAppExeption(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 		}
 	}
