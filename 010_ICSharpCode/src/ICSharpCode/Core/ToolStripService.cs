@@ -36,6 +36,8 @@ namespace ICSharpCode.Core
 
         string description = "";
 
+        EventHandler clickHandler;
+
         ArrayList subItems;
 
         public string Description
@@ -128,6 +130,7 @@ namespace ICSharpCode.Core
         public TreeCommand(string label, EventHandler handler)
             : this(label)
         {
+            this.clickHandler = handler;
         }
         
         public TreeCommand(string label)
@@ -170,6 +173,10 @@ namespace ICSharpCode.Core
                     if (runCommand != null)
                         runCommand.Run();
                 }
+            }
+            else if (clickHandler != null)
+            {
+                clickHandler(this, e);
             }
         }
 
