@@ -86,7 +86,12 @@ namespace ICSharpCode.Core
             List<System.Windows.Forms.TreeView> items = new List<System.Windows.Forms.TreeView>();
             foreach (AddInTreeNode childNode in node.ChildNodes.Values)
             {
-                items.Add(CreateToolStrip(owner, childNode));
+                TreeViewEx tv = new TreeViewEx();
+                tv.StateImageList = new ImageList();
+                tv.Nodes.AddRange(CreateToolStripItems(owner, childNode));
+                UpdateToolbar(tv);
+                new LanguageChangeWatcher(tv);
+                items.Add(tv);
             }
             return items.ToArray();
         }
