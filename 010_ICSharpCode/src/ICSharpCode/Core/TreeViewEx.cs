@@ -48,7 +48,7 @@ namespace ICSharpCode.Core
         protected override void OnAfterSelect(System.Windows.Forms.TreeViewEventArgs e)
         {
             base.OnAfterSelect(e);
-            if (e.Node != null && e.Node is TreeNodeEx)
+            if (e.Node != null && e.Node is TreeNodeEx && e.Action == TreeViewAction.Unknown)
             {
                 if (e.Node is TreeCommand)
                 {
