@@ -71,8 +71,9 @@ namespace ICSharpCode.SharpDevelop
             try
             {
                 WebClient Client = new WebClient();
-                Stream strm = Client.OpenRead(URLAddress);
-                StreamReader reader=new StreamReader(strm);
+                using (Stream strm = Client.OpenRead(URLAddress))
+                using (StreamReader reader=new StreamReader(strm))
+                {
                 byte[] buffer = new byte[1000000];
                 int index = buffer.Length;
                 int length = 0;
@@ -85,13 +86,21 @@ namespace ICSharpCode.SharpDevelop
                     }
                     length += num2;
                     index -= num2;
+                    if (index == 0)
+                    {
+                        Array.Resize(ref buffer, buffer.Length * 2);
+                        index = buffer.Length - length;
+                    }
                 }
                 reader.Dispose();
                 strm.Dispose();
-                FileStream stream2 = new FileStream(path, FileMode.Create, FileAccess.Write);
+                using (FileStream stream2 = new FileStream(path, FileMode.Create, FileAccess.Write))
+                {
                 stream2.Write(buffer, 0, length);
                 stream2.Flush();
                 stream2.Close();
+                }
+                }
             }
             catch (WebException)
             {
@@ -118,7 +127,7 @@ namespace ICSharpCode.SharpDevelop
                 File.Delete(strFileName);
             }
             string cPath = System.IO.Path.GetDirectoryName(strFileName); //获得文件夹
-            if (!Directory.Exists(cPath)) Directory.CreateDirectory(cPath);//找不到的文件夹自动创建
+            if (!string.IsNullOrEmpty(cPath) && !Directory.Exists(cPath)) Directory.CreateDirectory(cPath);//找不到的文件夹自动创建
 
             Stream FTPStream = new FileStream(strFileName, FileMode.Create);
             iFileSize = 0;
@@ -130,7 +139,9 @@ namespace ICSharpCode.SharpDevelop
                 if (iFileSize > 0) request.AddRange((int)iFileSize);//设定当前请求是从第几个字节开始请求目标文件数据的 
 
                 //向服务器请求
-                System.IO.Stream respStream = request.GetResponse().GetResponseStream();
+                using (WebResponse response = request.GetResponse())
+                using (System.IO.Stream respStream = response.GetResponseStream())
+                {
                 byte[] buffer = new byte[512];
                 int cl = 0;
                 //开始读数据
@@ -143,6 +154,7 @@ namespace ICSharpCode.SharpDevelop
                 FTPStream.Close();
                 respStream.Close();
                 bOK = true;
+                }
             }
             catch (Exception)
             {
@@ -263,9 +275,10 @@ namespace ICSharpCode.SharpDevelop
         }
         public static void CompleteBackUp()
         {
-            if (backupcompletestate != null)
+            BackUpState handler = backupcompletestate;
+            if (handler != null)
             {
-                backupcompletestate();
+                handler();
             }
         }
         /// <summary>
