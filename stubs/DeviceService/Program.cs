@@ -80,7 +80,7 @@ namespace DeviceService
 
         /// <summary>
         /// The receipt text: the desk and cashier, each line "name|price|qty|unit|amount" of the
-        /// body DATA=line#line..., then the total, the discount and the amount charged.
+        /// form-encoded body DATA=line#line..., then the total, the discount and the amount charged.
         /// </summary>
         public static string Receipt(Dictionary<string, string> query, string body)
         {
@@ -88,7 +88,7 @@ namespace DeviceService
             text.Append("结帐单  ").Append(Get(query, "fromname")).Append('\n');
             text.Append("时间  ").Append(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture)).Append('\n');
             text.Append("名称\t单价\t数量\t单位\t金额\n");
-            string data = body.StartsWith("DATA=", StringComparison.Ordinal) ? body.Substring(5) : body;
+            string data = WebUtility.UrlDecode(body.StartsWith("DATA=", StringComparison.Ordinal) ? body.Substring(5) : body);
             foreach (string line in data.Split(new char[] { '#' }, StringSplitOptions.RemoveEmptyEntries))
                 text.Append(line.Replace('|', '\t')).Append('\n');
             text.Append("合计  ").Append(Get(query, "total")).Append('\n');

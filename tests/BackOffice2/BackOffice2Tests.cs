@@ -167,7 +167,7 @@ namespace Tests.BackOffice2
                 using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                 {
                     lock (Requests)
-                        Requests.Add(Uri.UnescapeDataString(context.Request.Url.Query) + " " + reader.ReadToEnd());
+                        Requests.Add(Uri.UnescapeDataString(context.Request.Url.Query) + " " + WebUtility.UrlDecode(reader.ReadToEnd()));
                 }
                 byte[] one = Encoding.UTF8.GetBytes("1");
                 context.Response.OutputStream.Write(one, 0, 1);

@@ -696,24 +696,19 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
         private void RefreshTotal()
         {
             decimal Dtotal = 0;
+            string skey = null;
 
             for (int i = 0; i < grid.Rows.Count; i++)
             {
                 if (grid[i, 0] != null && grid[i, 0] is SourceGrid.Cells.CheckBox)
                 {
                     SourceGrid.Cells.CheckBox check = (SourceGrid.Cells.CheckBox)grid[i, 0];
-                    if (check.Checked.Value)
-                    {
-                        string skey = check.Tag.ToString();
+                    skey = check.Checked.Value ? check.Tag.ToString() : null;
+                }
 
-                        if (grid.Rows[i].Tag != null && skey == grid.Rows[i].Tag.ToString())
-                        {
-                            Dtotal += decimal.Parse(grid[i, 7].DisplayText);
-                        }
-
-
-                    }
-
+                if (skey != null && grid.Rows[i].Tag != null && skey == grid.Rows[i].Tag.ToString())
+                {
+                    Dtotal += decimal.Parse(grid[i, 7].DisplayText);
                 }
             }
 
@@ -753,24 +748,23 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             ArrayList einorders = new ArrayList();
 
             string lpayData = "";
+            string skey = null;
             for (int i = 0; i < grid.Rows.Count; i++)
             {
                 if (grid[i, 0] != null && grid[i, 0] is SourceGrid.Cells.CheckBox)
                 {
                     SourceGrid.Cells.CheckBox check = (SourceGrid.Cells.CheckBox)grid[i, 0];
-                    if (check.Checked.Value)
-                    {
-                        string skey = check.Tag.ToString();
+                    skey = check.Checked.Value ? check.Tag.ToString() : null;
 
-                        if (!einorders.Contains(skey))
-                            einorders.Add(skey);
+                    if (skey != null && !einorders.Contains(skey))
+                        einorders.Add(skey);
+                }
 
-                        // Each ticked row adds "name|price|qty|unit|amount", and rows are joined
-                        // with "#". For example: "Rice|2|1|bowl|2#Tea|5|2|pot|10".
-                        lpayData += (lpayData == "" ? "" : "#") + grid[i, 3].DisplayText + "|" + grid[i, 4].DisplayText + "|" + grid[i, 5].DisplayText + "|" + grid[i, 6].DisplayText + "|" + grid[i, 7].DisplayText;
-
-                    }
-
+                if (skey != null && grid.Rows[i].Tag != null && skey == grid.Rows[i].Tag.ToString())
+                {
+                    // Each row of a ticked order adds "name|price|qty|unit|amount", and rows are
+                    // joined with "#". For example: "Rice|2|1|bowl|2#Tea|5|2|pot|10".
+                    lpayData += (lpayData == "" ? "" : "#") + grid[i, 3].DisplayText + "|" + grid[i, 4].DisplayText + "|" + grid[i, 5].DisplayText + "|" + grid[i, 6].DisplayText + "|" + grid[i, 7].DisplayText;
                 }
             }
 
@@ -825,13 +819,13 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
                 // rebate=0 and payable=100. Because tYF holds the "0.#" text, the total here is
                 // the rounded one.
                 lwebServer += "Device?o=pay"
-                    + "&fromname=" + deskName + " " + PublicClass.LoginUser
+                    + "&fromname=" + Uri.EscapeDataString(deskName + " " + PublicClass.LoginUser)
                     + "&total=" + tYF.Text + "&rebate=" + (decimal.Parse(tYF.Text) - lpayprice).ToString()
                     + "&payable=" + lpayprice.ToString() + "&printnumber=" + T_print.Value.ToString();
 
                 // The payment is already stored at this point. SendToWebServer turns any failure
                 // into "0", and its result is not checked.
-                SendToWebServer(lwebServer, "DATA=" + lpayData);
+                SendToWebServer(lwebServer, "DATA=" + Uri.EscapeDataString(lpayData));
 
 
                 // The change due is never negative. For 120 paid against 100, the change shown is
