@@ -289,17 +289,16 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
         void RefreshTotal()
         {
             decimal dj = 0;
+            SourceGrid.Cells.CheckBox cb = null;
             for (int i = 0; i < grid.Rows.Count; i++)
             {
                 if (grid[i, 0] != null && grid[i, 0] is SourceGrid.Cells.CheckBox)
+                    cb = (SourceGrid.Cells.CheckBox)grid[i, 0];
+                if (cb != null && cb.Checked.Value)
                 {
-                    SourceGrid.Cells.CheckBox cb = (SourceGrid.Cells.CheckBox)grid[i, 0];
-                    if (cb.Checked.Value)
-                    {
-                        string ss = cb.Tag.ToString();
-                        if (grid.Rows[i].Tag != null && ss == grid.Rows[i].Tag.ToString())
-                            dj = dj + decimal.Parse(grid[i, 7].DisplayText);
-                    }
+                    string ss = cb.Tag.ToString();
+                    if (grid.Rows[i].Tag != null && ss == grid.Rows[i].Tag.ToString())
+                        dj = dj + decimal.Parse(grid[i, 7].DisplayText);
                 }
             }
             // A sum of 37.5 gives "详情（合计：￥37.5元）". No ticked rows gives 0.
