@@ -11,7 +11,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex.GridSort
 
             // Both values are parsed as Int32 from their text. Anything non-integer throws
             // FormatException.
-            return (Int32.Parse(x.ToString()) - Int32.Parse(y.ToString()));
+            return (Int32.Parse(x.ToString()).CompareTo(Int32.Parse(y.ToString())));
 
         }
 
