@@ -121,7 +121,7 @@ namespace ICSharpCode.SharpDevelop.Login
 		{
 			if (System.IO.File.Exists(this.bodyPngPath)) 
 			{
-			System.Drawing.Image img=System.Drawing.Image.FromFile(this.bodyPngPath);
+			using (System.Drawing.Image img=System.Drawing.Image.FromFile(this.bodyPngPath))
 			 e.Graphics.DrawImage(img,0,0);
 			}
 		}
@@ -363,6 +363,7 @@ namespace ICSharpCode.SharpDevelop.Login
 
 		private void Logon()
 		{
+			bool mutexOwned=false;
 			try 
 			{
 				this.Cursor=Cursors.WaitCursor;
@@ -383,6 +384,7 @@ namespace ICSharpCode.SharpDevelop.Login
 				LoginUserName=UserName;
 				bool isAppRuning;
 				M=new Mutex(true,"SD"+UserName ,out isAppRuning);		
+				mutexOwned=isAppRuning;
 				if (!isAppRuning)
 				{
 					ClearLog();
@@ -430,6 +432,7 @@ namespace ICSharpCode.SharpDevelop.Login
 					M.ReleaseMutex();
 					M.Close(); 
 					
+					mutexOwned=false;
 					JsmSoapService.PubData.JsmService.WriteLog(this.UserName,"","登陆系统",isIP,"登陆窗体","登陆失败","登陆窗体",this.Text.Trim());
 					return;
 					
@@ -469,6 +472,11 @@ namespace ICSharpCode.SharpDevelop.Login
 			catch(Exception ex) 
 			{
 				MessageBox.Show("请检查网络后再登录！"+ex.Message);
+				if (mutexOwned && M!=null)
+				{
+					M.ReleaseMutex();
+					M.Close();
+				}
 				ClearLog();
 			}
 		}
@@ -592,7 +600,7 @@ namespace ICSharpCode.SharpDevelop.Login
 			for(int i=0;i<instr.Length;i++)
 			{
 				char s=instr[i];
-				if (!((s>=97 && s<=122)|| (s>=65 && s<=90) || (s>=49 && s<=57))) // 不是字母或数字
+				if (!((s>=97 && s<=122)|| (s>=65 && s<=90) || (s>=48 && s<=57))) // 不是字母或数字
 				{
 					return true;
 				}
@@ -606,7 +614,7 @@ namespace ICSharpCode.SharpDevelop.Login
 			string temp = "";
 			for(int i =0 ; i < bytes.Length;i++)
 			{
-				temp = temp + "%"+ string.Format("{0:X}",bytes[i]);          //以十六进制编码
+				temp = temp + "%"+ string.Format("{0:X2}",bytes[i]);          //以十六进制编码
 			}
 			return temp;
 		}
