@@ -520,6 +520,12 @@ namespace Tests.Services
             list.Clear();
             contacts.ReadXmlContact(list, "File");
             Assert.Empty(list);
+
+            // a second user on the same machine keeps contacts of their own
+            LoginForm.LoginUserName = "li";
+            Assert.True(contacts.WriteXmlContact(friend, "File"));
+            contacts.ReadXmlContact(list, "File");
+            Assert.Equal("李华", list.Single().Cname);
         }
 
         [Fact]

@@ -169,6 +169,25 @@ namespace ICSharpCode.SharpDevelop.Login
             }
         }
 
+        private static void MoveUserListFirst(XmlDocument doc, XmlNode fileNode, bool create)
+        {
+            foreach (XmlNode child in fileNode.ChildNodes)
+            {
+                XmlAttribute attr = child.Attributes == null ? null : child.Attributes["CompareType"];
+                if (attr != null && attr.Value.ToLower() == Login.LoginUserName.ToLower())
+                {
+                    fileNode.PrependChild(child);
+                    return;
+                }
+            }
+            if (create)
+            {
+                XmlElement list = doc.CreateElement("ComBoxList");
+                list.SetAttribute("CompareType", Login.LoginUserName);
+                fileNode.PrependChild(list);
+            }
+        }
+
         public bool WriteXmlContact(UserInfo user, string thing)
         {
             XmlWriterSettings settings = new XmlWriterSettings();
@@ -186,6 +205,7 @@ namespace ICSharpCode.SharpDevelop.Login
                 elemList = doc.GetElementsByTagName("File");
                 foreach (XmlNode TempLogin_XMLNode in elemList)
                 {
+                    MoveUserListFirst(doc, TempLogin_XMLNode, true);
                     if (TempLogin_XMLNode.FirstChild.Attributes["CompareType"].Value.ToLower() == Login.LoginUserName.ToLower())
                     {
                         for (int i = 0; !(i > TempLogin_XMLNode.ChildNodes[0].ChildNodes.Count - 1); i++)
@@ -237,7 +257,8 @@ namespace ICSharpCode.SharpDevelop.Login
                 elemList = doc.GetElementsByTagName("File");
                 foreach (XmlNode TempLogin_XMLNode in elemList)
                 {
-                    if (TempLogin_XMLNode.FirstChild.Attributes["CompareType"].Value.ToLower() == Login.LoginUserName.ToLower())
+                    MoveUserListFirst(doc, TempLogin_XMLNode, false);
+                    if (TempLogin_XMLNode.FirstChild != null && TempLogin_XMLNode.FirstChild.Attributes["CompareType"].Value.ToLower() == Login.LoginUserName.ToLower())
                     {
                         for (int i = 0; !(i > TempLogin_XMLNode.FirstChild.ChildNodes.Count - 1); i++)
                         {
