@@ -157,15 +157,17 @@ namespace ICSharpCode.SharpDevelop
 		/// size loaded later differs.
 		/// </summary>
 		private static Font myFont = new Font(myFontName, SetFontSize);
+		private static String myFontBuiltName = myFontName;
 		public static System.Drawing.Font MyFont
 		{
 			get
 			{
-				// Comparing against the resolved family name means an unknown font, which GDI+
-				// replaces, fails the check every time and a new Font is made on each call.
-				if (myFont.FontFamily.Name != myFontName || myFont.Size != SetFontSize)//检查当前的字体名称是否发生更改
+				// Comparing against the requested name rather than the resolved family name, so an
+				// unknown font that GDI+ replaces is built only once.
+				if (myFontBuiltName != myFontName || myFont.Size != SetFontSize)//检查当前的字体名称是否发生更改
 				{
 					myFont = new Font(MyFontName, SetFontSize);
+					myFontBuiltName = MyFontName;
 				} 
 				return myFont;
 			}

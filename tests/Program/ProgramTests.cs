@@ -326,6 +326,7 @@ namespace Tests.Program
             Assert.True(SharpDevelopMain.Start());
             Assert.Equal("黑体", PersonOptionService.MyFontName);
             Assert.Equal(18f, PersonOptionService.SetFontSize);
+            Assert.Same(PersonOptionService.MyFont, PersonOptionService.MyFont);
             Assert.True(PersonOptionService.AutoStart);
             Assert.Equal("demo", PersonOptionService.LoginName);
             Assert.Equal(@"D:\soft", PersonOptionService.JsmSoftPath);
