@@ -22,6 +22,11 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
                  project = pp;
                  break;
              }
+             if (project == null)
+             {
+                 MessageService.ShowError("对不起，没有打开电子菜谱项目文件！");
+                 return;
+             }
              string midaName = Path.Combine(project.Directory, "Package");
              DirectoryInfo di = new DirectoryInfo(midaName);
              Process aa = new Process();
