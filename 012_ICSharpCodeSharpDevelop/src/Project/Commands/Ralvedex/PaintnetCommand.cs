@@ -32,13 +32,14 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
                             string displayName = subKey.GetValue("DisplayName").ToString();
                             if (displayName.ToLower().IndexOf("paint.net") == 0)
                             {
-                                hasSetup = true;
-                                setupPath = subKey.GetValue("InstallLocation").ToString();
+                                string path = subKey.GetValue("InstallLocation").ToString();
                                 // Falls back to InstallSource when InstallLocation is blank.
-                                if (setupPath.Trim() == "")
+                                if (path.Trim() == "")
                                 {
-                                    setupPath = subKey.GetValue("InstallSource").ToString();
+                                    path = subKey.GetValue("InstallSource").ToString();
                                 }
+                                setupPath = path;
+                                hasSetup = true;
                             }
 
                         }
