@@ -27,6 +27,11 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
                  project = pp;
                  break;
              }
+             if (project == null)
+             {
+                 MessageService.ShowError("对不起，没有打开电子菜谱项目文件！");
+                 return;
+             }
              // Only the first project in the solution is published. The .ralvedex file is searched for
              // in the folder containing its build output.
              DirectoryInfo dif = new DirectoryInfo(project.OutputAssemblyFullPath);
@@ -40,6 +45,11 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
                  }
              }
              Directory.CreateDirectory(GetCurrentDir() + "\\update");
+             if (!File.Exists(_di.FullName))
+             {
+                 MessageService.ShowError("对不起，没有找到.ralvedex发布文件，请先生成项目！");
+                 return;
+             }
              // An existing ElbeVio.ralvedex in the update folder is overwritten.
              File.Copy(_di.FullName, GetCurrentDir() + "\\update\\ElbeVio.ralvedex", true);
 
