@@ -393,8 +393,8 @@ namespace ICSharpCode.SharpDevelop
             this.isKJ = false;
             this.isMenu = false;
             this.isChangeTheme = false;
-            // An empty string leaves every feature turned off.
-            if (funNum == "")
+            // A null or empty string leaves every feature turned off.
+            if (string.IsNullOrEmpty(funNum))
             {
                 return;
             }
