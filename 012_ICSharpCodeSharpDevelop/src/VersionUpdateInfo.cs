@@ -19,7 +19,7 @@ namespace ICSharpCode.SharpDevelop
 			string tmp_Version=version;
 			string role=PersonOptionService.UserInfo.Name;
 			string checkAppVersionPath = System.Configuration.ConfigurationManager.AppSettings["UpdateHost"] + "AJAX/UpdateVer.aspx";
-			string url = checkAppVersionPath + "?softName=SDPlatform&softRole=" + role + "&softVersion=" + version;
+			string url = checkAppVersionPath + "?softName=SDPlatform&softRole=" + Uri.EscapeDataString(role ?? "") + "&softVersion=" + Uri.EscapeDataString(version ?? "");
 
 			AjaxServer ajaxServer=new AjaxServer();
 			string result="";
