@@ -39,6 +39,7 @@ namespace ICSharpCode.SharpDevelop
             RSACryptoServiceProvider rsacsp = new RSACryptoServiceProvider();
             UTF8Encoding ObjUTF8 = new UTF8Encoding();
             byte[] bytesplaintext = ObjUTF8.GetBytes(str);
+            rsacsp.FromXmlString(WebServiceSecurite.rsacsp.ToXmlString(false));
             bytesplaintext = rsacsp.Encrypt(bytesplaintext, false);
             return bytesplaintext;
         }
