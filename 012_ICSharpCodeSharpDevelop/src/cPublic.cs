@@ -36,8 +36,13 @@ namespace ICSharpCode.SharpDevelop
             System.IO.Compression.GZipStream _zipStream = new System.IO.Compression.GZipStream(_stream, System.IO.Compression.CompressionMode.Decompress);
             try
             {
-                byte[] _bytes = new byte[buffer.Length * 200];
-                int i = ReadAllBytesFromStream(_zipStream, _bytes);
+                MemoryStream _out = new MemoryStream();
+                byte[] _chunk = new byte[100];
+                int n;
+                while ((n = _zipStream.Read(_chunk, 0, _chunk.Length)) > 0)
+                    _out.Write(_chunk, 0, n);
+                byte[] _bytes = _out.ToArray();
+                int i = _bytes.Length;
 
                 byte[] _data = new byte[i];
 
@@ -82,7 +87,7 @@ namespace ICSharpCode.SharpDevelop
             bool isAscii = true;
             try
             {
-                FileStream fs = new FileStream(filename, FileMode.Open);
+                FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 long filelength = fs.Length;
                 for (int i = 0; i < 6; i++)
                 {
@@ -97,7 +102,7 @@ namespace ICSharpCode.SharpDevelop
             }
             catch
             {
-
+                isAscii = false;
             }
 
             return isAscii;
@@ -217,12 +222,13 @@ namespace ICSharpCode.SharpDevelop
             if (isAsciiXMLFile(filename))
             {
                 FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read, FileShare.Read);
+                string ssXml = "";
                 try
                 {
                     byte[] data = new byte[fs.Length];
                     fs.Read(data, 0, (int)fs.Length);
                     fs.Close();
-                    string ssXml = Encoding.UTF8.GetString(data);
+                    ssXml = Encoding.UTF8.GetString(data);
 
                     byte[] compressData = Encoding.UTF8.GetBytes(ssXml);
                     byte[] encompress = Compress(compressData);
@@ -242,11 +248,13 @@ namespace ICSharpCode.SharpDevelop
                 {
                     fs.Close();
                 }
-                return "";
+                return ssXml;
             }
             else
             {
                 byte[] olddata = Decryptor(filename);
+                if (olddata == null)
+                    return "";
 
                 string stuts = Encoding.UTF8.GetString(olddata);
                 byte[] frombase64 = Convert.FromBase64String(stuts);
