@@ -99,6 +99,7 @@ namespace ICSharpCode.SharpDevelop.Widgets
 				catch
 				{
 					shortcut = Keys.None;
+					shortcutText = "";
 				}
 			}
 			return shortcutText;

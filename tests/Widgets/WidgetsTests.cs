@@ -23,6 +23,7 @@ namespace Tests.Widgets
 			Assert.Equal(Keys.None, ShortcutKeyStringHelper.ParseShortcut("Control|Nothing"));
 			Assert.Equal(Keys.None, ShortcutKeyStringHelper.ParseShortcut("  "));
 			Assert.Equal("", ShortcutKeyStringHelper.MakeShortcutText("Control, Shift"));
+			Assert.Equal("", ShortcutKeyStringHelper.MakeShortcutText("C, Control, Nothing"));
 		}
 	}
 
