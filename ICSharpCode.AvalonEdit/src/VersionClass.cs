@@ -188,13 +188,13 @@ static class VersionClass
         {
             // Stays 0 when the joined text won't parse, such as a non-digit part or a value past
             // int.MaxValue, so callers see 0 rather than an exception.
-            int major = 0;
+            int version = 0;
             // Concatenates the parts as text, not numbers: "8"+"6"+"4" gives "864", so 864.
             // Because the parts aren't padded, Minor "1" Build "10" and Minor "11" Build "0" both
             // give the same digits, and the result only orders correctly while each part stays one
             // digit.
-            int.TryParse(VersionClass.Major + VersionClass.Minor + VersionClass.Build, out major);
-            return major;
+            int.TryParse(VersionClass.Major + VersionClass.Minor + VersionClass.Build, out version);
+            return version;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             // The handler below hooks this provider instance; assigning another Provider later
             // would leave it unobserved.
             Provider = new SDItemProvider(this);
-            (Provider as IOverloadProvider).PropertyChanged += (sender, e) =>
+            Provider.PropertyChanged += (sender, e) =>
                 {
                     // Only a SelectedIndex change surfaces as SelectedItemChanged; header or
                     // content notifications do not.

@@ -19,7 +19,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
     {
         private TextEditor textEditor;
 
-        private int totalDotCount = 0;
+        private int totalCommaCount = 0;
         /// <summary>
         /// Index 0 is the text before the highlighted argument, index 1 is that argument, and index
         /// 2 is the rest from its comma or closing parenthesis.
@@ -49,7 +49,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             this.Content = functionTip;
 
             this.summary = summary;
-            totalDotCount = getDotCount(tipText);
+            totalCommaCount = GetCommaCount(tipText);
 
             tipPartProc(highlightIndex);
             AttachEvents();
@@ -96,19 +96,19 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             {
                 // Only an insertion that is exactly ")" closes the tip. A pasted block that merely
                 // contains one does not.
-                if (e.InsertedText.ToString() == ")")
+                if (e.InsertedText == ")")
                 {
                     Close();
                 }
 
                 string curStr = TextArea.Document.GetText(StartOffset, EndOffset - StartOffset);
 
-                int dotCount = getDotCount(curStr);
+                int commaCount = GetCommaCount(curStr);
 
-                if (dotCount > totalDotCount)
+                if (commaCount > totalCommaCount)
                     return;
                 else
-                    tipPartProc(dotCount);
+                    tipPartProc(commaCount);
             }
             else
             {
@@ -120,7 +120,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         /// Counts commas. For "a, b, c" it returns 2, the zero-based index of the argument being
         /// typed. Commas inside strings or nested calls count too.
         /// </summary>
-        private int getDotCount(string msg)
+        private int GetCommaCount(string msg)
         {
             int tempIndex;
 
@@ -170,7 +170,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         /// </summary>
         private ICSharpCode.AvalonEdit.Highlighting.HighlightingBrush GetBrush(int offset)
         {
-            HighlightingBrush wordBgBrush = new SimpleHighlightingBrush(Colors.Black);
+            HighlightingBrush foregroundBrush = new SimpleHighlightingBrush(Colors.Black);
 
             int lineNum = TextArea.TextView.Document.GetLineByOffset(offset).LineNumber;
 
@@ -186,13 +186,13 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
 
                 if (offset >= section.Offset && offset < (section.Offset + section.Length))
                 {
-                    wordBgBrush = section.Color.Foreground;
+                    foregroundBrush = section.Color.Foreground;
 
                     break;
                 }                
             }
 
-            return wordBgBrush;
+            return foregroundBrush;
         }
          
         /// <summary>

@@ -173,9 +173,9 @@ namespace ICSharpCode.AvalonEdit.Document
             {
                 // This is the change in the end offset, not the old value. Nothing fires when the
                 // end is unchanged, which stops the ripple along the chain.
-                int OldOffset = value - _endOffset;
+                int endOffsetDelta = value - _endOffset;
                 _endOffset = value;
-                if (OldOffset != 0)
+                if (endOffsetDelta != 0)
                 {
                     // The next node listens here and moves its own start. The change then runs
                     // down the chain, and the parent's length is counted again.

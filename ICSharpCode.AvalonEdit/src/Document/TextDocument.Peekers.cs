@@ -27,9 +27,9 @@ namespace ICSharpCode.AvalonEdit.Document
 			{
 				ReadOnlySpan<char> text = documentBuffer.AsSpan(offset, count);
 				var destination = copyState.TextBuffer.Span.Slice(copyState.TextOffset);
-				var lengthToCopy = GetCopyRange(text, copyState, count);
-				lengthToCopy.CopyTo(destination);
-				copyState.TextOffset += lengthToCopy.Length;
+				var textToCopy = GetCopyRange(text, copyState, count);
+				textToCopy.CopyTo(destination);
+				copyState.TextOffset += textToCopy.Length;
 			}
 			// Bytes are counted for the whole chunk even when copying is cut short, so ByteLength
 			// measures the full text.
@@ -43,9 +43,9 @@ namespace ICSharpCode.AvalonEdit.Document
 			if (!copyState.TextBuffer.IsEmpty)
 			{
 				var destination = copyState.TextBuffer.Span.Slice(copyState.TextOffset);
-				var lengthToCopy = GetCopyRange(text, copyState, count);
-				lengthToCopy.CopyTo(destination);
-				copyState.TextOffset += lengthToCopy.Length;
+				var textToCopy = GetCopyRange(text, copyState, count);
+				textToCopy.CopyTo(destination);
+				copyState.TextOffset += textToCopy.Length;
 			}
 		}
 

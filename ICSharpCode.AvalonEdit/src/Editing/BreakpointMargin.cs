@@ -435,7 +435,7 @@ namespace ICSharpCode.AvalonEdit.Editing
             emSize = (double)GetValue(TextBlock.FontSizeProperty);
             var text = TextFormatterFactory.CreateFormattedText(
                 this, new string('9', MaxLineNumberLength), typeface, emSize, (Brush)GetValue(ForegroundProperty));
-            return new Size((double)text.Width, 0);
+            return new Size(text.Width, 0);
         }
 
         private void PaintBookmark(DrawingContext drawingContext, VisualLine line)
@@ -454,7 +454,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                     double y2 = y + line.Height;
                     // Bookmarks sit at a quarter of the margin width, centred vertically on the
                     // visual line.
-                    double markerCenterX = (double)(RenderSize.Width / 4);
+                    double markerCenterX = RenderSize.Width / 4;
                     double newy = y + (y2 - y) / 2;
                     double markerRadius = (line.Height - 2) / 2;
                     var r = Math.Min(bookmarkHalfMarginWidth, markerRadius);
@@ -685,16 +685,16 @@ namespace ICSharpCode.AvalonEdit.Editing
                 if (pos.X <= BreakpointMarginX)
                 {
                     // Get lines which are currently touched by the click position.
-                    DocumentLine repVisualLine = TextView.GetDocumentLineByVisualTop(pos.Y + TextView.VerticalOffset);
-                    if (repVisualLine != null)
+                    DocumentLine clickedLine = TextView.GetDocumentLineByVisualTop(pos.Y + TextView.VerticalOffset);
+                    if (clickedLine != null)
                     {
                         if (AddBreakpointMode)
                         {
-                            AddRemoveBreakpoint(repVisualLine);
+                            AddRemoveBreakpoint(clickedLine);
                         }
                         else
                         {
-                            AddRemoveBookmark(repVisualLine);
+                            AddRemoveBookmark(clickedLine);
                         }
                     }
                     // Marked handled even when no line is under the click, so it never starts a
@@ -886,10 +886,10 @@ namespace ICSharpCode.AvalonEdit.Editing
 
             TextLine textLine = vl.GetTextLineByVisualYPosition(pos.Y);
             int visualColumn = vl.GetTextLineVisualStartColumn(textLine);
-            int wordStartVc = visualColumn + textLine.Length;
+            int textLineEndColumn = visualColumn + textLine.Length;
             int offset = vl.FirstDocumentLine.Offset;
             int start = vl.GetRelativeOffset(visualColumn) + offset;
-            int end = vl.GetRelativeOffset(wordStartVc) + offset;
+            int end = vl.GetRelativeOffset(textLineEndColumn) + offset;
             // Only the last text line of the visual line takes the delimiter.
             if (end == vl.LastDocumentLine.Offset + vl.LastDocumentLine.Length)
             {

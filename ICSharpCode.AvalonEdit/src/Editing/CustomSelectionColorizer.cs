@@ -60,10 +60,10 @@ namespace ICSharpCode.AvalonEdit.Editing
                 unique = false;
             }
             
-            Brush selectionForeground = (Brush)this.TextArea.SelectionForeground;
+            Brush selectionForeground = this.TextArea.SelectionForeground;
             if (!unique)
             {
-                selectionForeground = (Brush)this.SelectionForeground;
+                selectionForeground = this.SelectionForeground;
             }
 
 
@@ -119,27 +119,27 @@ namespace ICSharpCode.AvalonEdit.Editing
                         scrollEndOffset = botLine.Offset + botLine.Length;
                     }
                     bool runloop = true;
-                    int temStrIdex = scrollStartOffset;
+                    int searchOffset = scrollStartOffset;
                     // The loop stops once the next search position reaches scrollEndOffset or no
                     // further match exists. Duplicate starts are kept out of the list.
                     while (runloop)
                     {
-                        if (temStrIdex >= scrollEndOffset)
+                        if (searchOffset >= scrollEndOffset)
                         {
                             break;
                         }
-                        temStrIdex = this.TextArea.Document.Text.IndexOf(Text, temStrIdex);
-                        if (temStrIdex == -1)
+                        searchOffset = this.TextArea.Document.Text.IndexOf(Text, searchOffset);
+                        if (searchOffset == -1)
                         {
                             runloop = false;
                         }
                         else
                         {
-                            if (!selectStartList.Contains(temStrIdex))
+                            if (!selectStartList.Contains(searchOffset))
                             {
-                                selectStartList.Add(temStrIdex);
+                                selectStartList.Add(searchOffset);
                             }
-                            temStrIdex += Text.Length;
+                            searchOffset += Text.Length;
                         }
                     }
                     // No matches means nothing to colour.

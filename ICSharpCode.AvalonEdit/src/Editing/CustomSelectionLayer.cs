@@ -118,25 +118,25 @@ namespace ICSharpCode.AvalonEdit.Editing
                         }
                     }
                     bool runloop = true;
-                    int temStrIdex = scrollStartOffset;
+                    int searchOffset = scrollStartOffset;
                     // Each hit must start before scrollEndOffset but may end after it. The search
                     // resumes after the hit, so overlaps are not found: "aa" in "aaaa" gives 0 and
                     // 2.
                     while (runloop)
                     {
-                        if (temStrIdex >= scrollEndOffset)
+                        if (searchOffset >= scrollEndOffset)
                         {
                             break;
                         }
-                        temStrIdex = this.TextArea.Document.Text.IndexOf(Text, temStrIdex);
-                        if (temStrIdex == -1)
+                        searchOffset = this.TextArea.Document.Text.IndexOf(Text, searchOffset);
+                        if (searchOffset == -1)
                         {
                             runloop = false;
                         }
-                        else if (temStrIdex < scrollEndOffset)
+                        else if (searchOffset < scrollEndOffset)
                         {
-                            int findSelectStartIndex = temStrIdex;
-                            int findSelectEndIndex = temStrIdex + Text.Length;
+                            int findSelectStartIndex = searchOffset;
+                            int findSelectEndIndex = searchOffset + Text.Length;
                             if (TextArea.Selection != null && !TextArea.Selection.IsEmpty)
                             {
                                 bool isSelected = false;
@@ -145,14 +145,14 @@ namespace ICSharpCode.AvalonEdit.Editing
                                 {
                                     isSelected = true;
                                 }
-                                if (!isSelected && !selectStartList.Contains(temStrIdex))
+                                if (!isSelected && !selectStartList.Contains(searchOffset))
                                 {
-                                    selectStartList.Add(temStrIdex);
+                                    selectStartList.Add(searchOffset);
                                 }
                                 else
                                 {
-                                    temStrIdex += Text.Length;
-                                    if (temStrIdex < scrollEndOffset)
+                                    searchOffset += Text.Length;
+                                    if (searchOffset < scrollEndOffset)
                                     {
                                         continue;
                                     }
@@ -164,9 +164,9 @@ namespace ICSharpCode.AvalonEdit.Editing
                             }
                             else
                             {
-                                selectStartList.Add(temStrIdex);
+                                selectStartList.Add(searchOffset);
                             }
-                            temStrIdex = temStrIdex + Text.Length;
+                            searchOffset = searchOffset + Text.Length;
                         }
                         else
                         {

@@ -71,7 +71,7 @@ namespace ICSharpCode.AvalonEdit.Editing
         {
             var insertedLine = _document.GetLineByOffset(e.Offset);
             // A line number, used as the "offset" of every segment lookup below.
-            int changedOffset = insertedLine.LineNumber;
+            int changedLineNumber = insertedLine.LineNumber;
             //(註2) 加入偵測行數(lineCount)的變化，接著通知修改或是刪除，發出的事件會造成內文的異動，
             //會再次遞迴本方法，所以不可將行數差異改變的通知併入下面「其他情況」的處理中
             var lineCountDiff = _document.LineCount - lineCountBeforeChanged;  //行數差異，正數則是新增，負數則是刪除
@@ -81,7 +81,7 @@ namespace ICSharpCode.AvalonEdit.Editing
             bool wannaRemovalAndInsertion = false;
             if (lineCountDiff != 0) 
             {
-                var curNode = FindContains(changedOffset);
+                var curNode = FindContains(changedLineNumber);
                 if (curNode != null)
                 {
                     wannaRemovalAndInsertion = true;
@@ -91,7 +91,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                     // line difference.
                     if ((_document.Type & ContentType.ADP) != ContentType.ADP)  //ADP模式，只會是EDITABLE
                     {
-                        curNode.ChangeLength(changedOffset, lineCountDiff);
+                        curNode.ChangeLength(changedLineNumber, lineCountDiff);
                     }
                     else
                     {
@@ -138,10 +138,10 @@ namespace ICSharpCode.AvalonEdit.Editing
                                 else //插入的情況可以直接修改長度
                                 {
                                     //不同區段長度調整
-                                    SegmentObject tempNode = curNode.Find(changedOffset);
+                                    SegmentObject tempNode = curNode.Find(changedLineNumber);
 
                                     //找出小區段，修改長度
-                                    if (tempNode.EndOffset != changedOffset || tempNode.IsEditable ||
+                                    if (tempNode.EndOffset != changedLineNumber || tempNode.IsEditable ||
                                         (e.InsertedText != "\n" && e.InsertedText != Environment.NewLine))
                                     {
                                         // For a read-only one-line tail child receiving text with
@@ -172,7 +172,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                                         }
                                         else
                                         {
-                                            tempNode.ChangeLength(changedOffset, lineCountDiff);
+                                            tempNode.ChangeLength(changedLineNumber, lineCountDiff);
                                             //長度異動之後要檢查所有資訊再發通知
                                             var modifyInfoDef = new ModifyFunctionInformation();
                                             modifyInfoDef.ID = curNode.ID;
@@ -195,23 +195,23 @@ namespace ICSharpCode.AvalonEdit.Editing
                         {
                             // In a dummy range only a newline typed at its last line counts as
                             // part of it; other edits are reported as new content.
-                            if (oldEndOffset != changedOffset || (e.InsertedText != "\n" && e.InsertedText != Environment.NewLine))
+                            if (oldEndOffset != changedLineNumber || (e.InsertedText != "\n" && e.InsertedText != Environment.NewLine))
                             {
                                 wannaRemovalAndInsertion = false;
                             }
                         }
                         else
                         {
-                            curNode.ChangeLength(changedOffset, lineCountDiff);
+                            curNode.ChangeLength(changedLineNumber, lineCountDiff);
                         }
                     }
                 }
 
                 //修改節段
-                SegmentObject sectionNode = Find(ContentType.SEC, changedOffset);
+                SegmentObject sectionNode = Find(ContentType.SEC, changedLineNumber);
                 if (sectionNode != null)
                 {
-                    sectionNode.ChangeLength(changedOffset, lineCountDiff);
+                    sectionNode.ChangeLength(changedLineNumber, lineCountDiff);
                 }
 
                 //判斷內容是否是新增的
@@ -226,7 +226,7 @@ namespace ICSharpCode.AvalonEdit.Editing
                 //有時候貼上行號與行數，不會偵測到定義稿與定義稿之間的地方異動跟刪除，所以下面多偵測一個狀況是行數差異為0
                 if (e.RemovalLength != 0)
                 {
-                    var editableNode = Find(ContentType.ADP, changedOffset);
+                    var editableNode = Find(ContentType.ADP, changedLineNumber);
                     if (null != editableNode && editableNode is EditObject)
                     {
                         var modifyInfo = new ModifyFunctionInformation();
@@ -259,7 +259,7 @@ namespace ICSharpCode.AvalonEdit.Editing
             else
             {
                 //編輯內容時，下儲存時再 Clear
-                var sectionNode = FindContains(ContentType.SEC, changedOffset);
+                var sectionNode = FindContains(ContentType.SEC, changedLineNumber);
                 if (!(sectionNode is DummyObject) && null != sectionNode)
                 {
                     _dirtyList.Add(sectionNode.ID);

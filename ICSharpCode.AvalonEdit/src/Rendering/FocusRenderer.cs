@@ -107,21 +107,21 @@ namespace ICSharpCode.AvalonEdit.Rendering {
             var first = textView.Document.GetLineByOffset (safeOff);
             if (first == null)
                 return 0;
-            var startii = first.Offset;
+            var lineStart = first.Offset;
             // At or past the end of the text there is nothing to scan, so the line start is used.
             if (safeOff >= textView.Document.TextLength)
-                return startii;
+                return lineStart;
             if (focusLevel == FocusModeLevel.Paragraph)
-                return startii;
+                return lineStart;
             // Returns the offset after the nearest separator at or before safeOff, or the line
             // start if the line has none.
             if (focusLevel == FocusModeLevel.Sentence) {
-                for (var i = safeOff; i >= startii; i--) {
+                for (var i = safeOff; i >= lineStart; i--) {
                     if (isSentenceSeparatorChar (textView.Document.GetCharAt (i)))
                         return i + 1;
                 }
             }
-            return startii;
+            return lineStart;
         }
 
         /// <summary>
@@ -132,19 +132,19 @@ namespace ICSharpCode.AvalonEdit.Rendering {
             var first = textView.Document.GetLineByOffset (off);
             if (first == null)
                 return 0;
-            var startii = first.EndOffset;
+            var lineEnd = first.EndOffset;
             // Near the end of the text the scan is skipped and the line end is used.
             if (off >= textView.Document.TextLength - 1)
-                return startii;
+                return lineEnd;
             if (focusLevel == FocusModeLevel.Paragraph)
-                return startii;
+                return lineEnd;
             if (focusLevel == FocusModeLevel.Sentence) {
-                for (var i = off; i < startii; i++) {
+                for (var i = off; i < lineEnd; i++) {
                     if (isSentenceSeparatorChar (textView.Document.GetCharAt (i)))
                         return i + 1;
                 }
             }
-            return startii;
+            return lineEnd;
         }
 
         Rect aligneRect (Rect r) {
@@ -176,25 +176,25 @@ namespace ICSharpCode.AvalonEdit.Rendering {
 
                 // With no selection these bounds cover the visible lines, so the Min and Max below
                 // leave the sentence bounds in charge.
-                int selectionEnd = this.textView.VisualLines [this.textView.VisualLines.Count - 1].LastDocumentLine.EndOffset;
-                int selectionStart = this.textView.VisualLines [0].FirstDocumentLine.Offset;
+                int dimBeforeEnd = this.textView.VisualLines [this.textView.VisualLines.Count - 1].LastDocumentLine.EndOffset;
+                int dimAfterStart = this.textView.VisualLines [0].FirstDocumentLine.Offset;
 
                 // A selection widens the bright range: the dim part before it ends no later than
                 // the selection start, and the dim part after it begins no earlier than the
                 // selection end.
                 if (!textArea.Selection.IsEmpty) {
                     var v = textArea.Selection.Segments.First ();
-                    selectionEnd = v.StartOffset;
-                    selectionStart = textArea.Selection.Segments.Last ().EndOffset;
+                    dimBeforeEnd = v.StartOffset;
+                    dimAfterStart = textArea.Selection.Segments.Last ().EndOffset;
                 }
                 beforeSelection = new TextSegment ();
                 afterSelection = new TextSegment ();
                 beforeSelection.StartOffset = this.textView.VisualLines [0].FirstDocumentLine.Offset;
                 // The Max keeps the segment from ending before it starts when the focus lies above
                 // the first visible line.
-                beforeSelection.EndOffset = Math.Max (Math.Min (sentenceStart (offset), selectionEnd), beforeSelection.StartOffset);
+                beforeSelection.EndOffset = Math.Max (Math.Min (sentenceStart (offset), dimBeforeEnd), beforeSelection.StartOffset);
                 
-                afterSelection.StartOffset  = Math.Max (sentenceEnd (offset), selectionStart);
+                afterSelection.StartOffset  = Math.Max (sentenceEnd (offset), dimAfterStart);
                 afterSelection.EndOffset = Math.Max (this.textView.VisualLines [this.textView.VisualLines.Count - 1].LastDocumentLine.EndOffset, afterSelection.StartOffset);
 
                 Rect r;

@@ -410,11 +410,11 @@ namespace ICSharpCode.AvalonEdit.Vi
                                 return;
                             }
 
-                            var implementation = CmdStatus.NotAcceptable;
+                            var status = CmdStatus.NotAcceptable;
                             foreach (var vm in _viCommands)
                             {
-                                implementation = vm.IsAcceptable(keyCode);
-                                if (CmdStatus.Executed == implementation)
+                                status = vm.IsAcceptable(keyCode);
+                                if (CmdStatus.Executed == status)
                                 {
                                     // After a completed command, every command's partial state and
                                     // the selection are cleared.
@@ -473,7 +473,7 @@ namespace ICSharpCode.AvalonEdit.Vi
                             var _splitReplaceCommand = _splitGotoCommand[1].Split('/');
                             // Only the form with "g" as the fourth piece runs. Any other comma
                             // form just clears the prompt.
-                            if (_splitReplaceCommand.Length > 3 && _splitReplaceCommand[3].ToString() == "g")
+                            if (_splitReplaceCommand.Length > 3 && _splitReplaceCommand[3] == "g")
                             {
                                 //如果起始位置小于0或为0则将首行行号赋予起始位置，否则将获取的内容转化为整数
                                 if (!int.TryParse(_splitGotoCommand[0], out _start))
