@@ -9,9 +9,9 @@ namespace ICSharpCode.SharpDevelop
 
         public static bool ChangePassWord()
         {
-            ChangePwd MyFoum = new ChangePwd();
-            MyFoum.StartPosition = FormStartPosition.CenterScreen;
-            if (MyFoum.ShowDialog() == DialogResult.OK)
+            ChangePwd form = new ChangePwd();
+            form.StartPosition = FormStartPosition.CenterScreen;
+            if (form.ShowDialog() == DialogResult.OK)
             {
                 return true;
             }

@@ -14,13 +14,13 @@ namespace ICSharpCode.SharpDevelop
     {
 
         private static System.Windows.Forms.Timer timeNotifyMessage = null;
-        private static ICSharpCode.Core.Codon codonMessageToolButton = null;
+        private static ICSharpCode.Core.Codon codonTaskToolButton = null;
         /// <summary>
         /// 通知有新消息
         /// </summary>
         public static void NotifyNewTask()
         {
-            if (codonMessageToolButton == null)
+            if (codonTaskToolButton == null)
             {
                 //获得消息工具条
                 string addInTreePath = "/SharpDevelop/Workbench/JSMToolBar";
@@ -29,11 +29,11 @@ namespace ICSharpCode.SharpDevelop
                 {
                     if (codon.Id == "OpenTaskPad")
                     {
-                        codonMessageToolButton = codon;
+                        codonTaskToolButton = codon;
                         break;
                     }
                 }
-                if (codonMessageToolButton != null && timeNotifyMessage == null)
+                if (codonTaskToolButton != null && timeNotifyMessage == null)
                 {
                     timeNotifyMessage = new System.Windows.Forms.Timer();
                     timeNotifyMessage.Interval = 500;
@@ -60,15 +60,15 @@ namespace ICSharpCode.SharpDevelop
             {
                 timeNotifyMessage.Enabled = false;
                 timeNotifyMessage.Stop();
-                if (codonMessageToolButton == null)
+                if (codonTaskToolButton == null)
                 {
                     timeNotifyMessage.Enabled = false;
                 }
                 else
                 {
-                    if (codonMessageToolButton.Properties.Contains("icon"))
+                    if (codonTaskToolButton.Properties.Contains("icon"))
                     {
-                        codonMessageToolButton.Properties["icon"] = "PadIcons.TaskList";
+                        codonTaskToolButton.Properties["icon"] = "PadIcons.TaskList";
                         if (WorkbenchSingleton.Workbench is ICSharpCode.SharpDevelop.Gui.WpfWorkbench)
                         {
                             ((WpfWorkbench)WorkbenchSingleton.Workbench).UpdateToolBar();
@@ -85,21 +85,21 @@ namespace ICSharpCode.SharpDevelop
         /// <param name="e"></param>
         private static void timeNotifyMessage_Tick(object sender, System.EventArgs e)
         {
-            if (codonMessageToolButton == null)
+            if (codonTaskToolButton == null)
             {
                 timeNotifyMessage.Enabled = false;
             }
             else
             {
-                if (codonMessageToolButton.Properties.Contains("icon"))
+                if (codonTaskToolButton.Properties.Contains("icon"))
                 {
-                    if (codonMessageToolButton.Properties["icon"] == "PadIcons.TaskList")
+                    if (codonTaskToolButton.Properties["icon"] == "PadIcons.TaskList")
                     {
-                        codonMessageToolButton.Properties["icon"] = "Icons.16x16.AboutIcon";
+                        codonTaskToolButton.Properties["icon"] = "Icons.16x16.AboutIcon";
                     }
                     else
                     {
-                        codonMessageToolButton.Properties["icon"] = "PadIcons.TaskList";
+                        codonTaskToolButton.Properties["icon"] = "PadIcons.TaskList";
                     }
                     if (WorkbenchSingleton.Workbench is ICSharpCode.SharpDevelop.Gui.WpfWorkbench)
                     {

@@ -9,11 +9,11 @@ namespace ICSharpCode.SharpDevelop
     {
         public static List<LoginRecordInfo> ReadXml()
         {
-            List<LoginRecordInfo> serverRoles = new List<LoginRecordInfo>();
+            List<LoginRecordInfo> records = new List<LoginRecordInfo>();
             String loginNumberPath = PersonOptionService.configDirectory + "\\LogionNumber.xml";
             if (!File.Exists(loginNumberPath))
             {
-                return serverRoles;
+                return records;
             }
             else
             {
@@ -27,19 +27,19 @@ namespace ICSharpCode.SharpDevelop
                         for (int j = 1; j <= node.FirstChild.ChildNodes.Count - 1; j++)
                         {
 
-                            string na = node.FirstChild.ChildNodes[j].ChildNodes[0].InnerText;
+                            string name = node.FirstChild.ChildNodes[j].ChildNodes[0].InnerText;
                             LoginRecordInfo loginrecordinfo = new LoginRecordInfo();
-                            loginrecordinfo.Name = na;
+                            loginrecordinfo.Name = name;
                             if (node.FirstChild.ChildNodes[j].ChildNodes.Count > 3)
                             {
-                                string p = node.FirstChild.ChildNodes[j].ChildNodes[1].InnerText;
-                                string jsmid = node.FirstChild.ChildNodes[j].ChildNodes[2].InnerText;
-                                string ch = node.FirstChild.ChildNodes[j].ChildNodes[3].InnerText;
-                                loginrecordinfo.Pwd = p;
-                                loginrecordinfo.JsmxId = jsmid;
-                                loginrecordinfo.CName = ch;
+                                string pwd = node.FirstChild.ChildNodes[j].ChildNodes[1].InnerText;
+                                string jsmxId = node.FirstChild.ChildNodes[j].ChildNodes[2].InnerText;
+                                string cname = node.FirstChild.ChildNodes[j].ChildNodes[3].InnerText;
+                                loginrecordinfo.Pwd = pwd;
+                                loginrecordinfo.JsmxId = jsmxId;
+                                loginrecordinfo.CName = cname;
                             }
-                            serverRoles.Add(loginrecordinfo);
+                            records.Add(loginrecordinfo);
 
                         }
 
@@ -47,7 +47,7 @@ namespace ICSharpCode.SharpDevelop
                     }
                 }
 
-                return serverRoles;
+                return records;
             }
         }
         public static void WriteXml(LoginRecordInfo loginRecordInfo)

@@ -415,14 +415,14 @@ namespace ICSharpCode.SharpDevelop.Login
 				label3.Text = "系统认证中...";
    	            Application.DoEvents();
 			
-				string str = "";
-				string macS=GetMachineInfoClass.MAC;
-				string iPs=GetMachineInfoClass.IP;
-				bool bo = JsmSoapService.PubData.JsmService.LoginSD(out str, UserName, PassWord, macS,iPs);
-				string isIP=GetMachineInfoClass.IP;
-				if (str != "")
+				string error = "";
+				string mac=GetMachineInfoClass.MAC;
+				string ip=GetMachineInfoClass.IP;
+				bool loggedIn = JsmSoapService.PubData.JsmService.LoginSD(out error, UserName, PassWord, mac,ip);
+				string localIp=GetMachineInfoClass.IP;
+				if (error != "")
 				{
-					System.Windows.Forms.MessageBox.Show(str, "系统提示");
+					System.Windows.Forms.MessageBox.Show(error, "系统提示");
 					buttonXP3.Enabled=true;
 					textBox1.Text = "";
 					label3.Text = "";
@@ -433,13 +433,13 @@ namespace ICSharpCode.SharpDevelop.Login
 					M.Close(); 
 					
 					mutexOwned=false;
-					JsmSoapService.PubData.JsmService.WriteLog(this.UserName,"","登陆系统",isIP,"登陆窗体","登陆失败","登陆窗体",this.Text.Trim());
+					JsmSoapService.PubData.JsmService.WriteLog(this.UserName,"","登陆系统",localIp,"登陆窗体","登陆失败","登陆窗体",this.Text.Trim());
 					return;
 					
 				}
-				JsmSoapService.PubData.JsmService.WriteLog(this.UserName,"","登陆系统",isIP,"登陆窗体","登陆成功","登陆窗体",this.Text.Trim());
+				JsmSoapService.PubData.JsmService.WriteLog(this.UserName,"","登陆系统",localIp,"登陆窗体","登陆成功","登陆窗体",this.Text.Trim());
 				string startTime=System.DateTime.Now.ToString();
-				JsmSoapService.PubData.JsmService.UpdateDataInfo(new string[]{"IM_IP","IMLogonTime"},new object[]{isIP,startTime},"Usermng","登录名",UserName);
+				JsmSoapService.PubData.JsmService.UpdateDataInfo(new string[]{"IM_IP","IMLogonTime"},new object[]{localIp,startTime},"Usermng","登录名",UserName);
 				
 				label3.Text = "保存用户名...";
 				Application.DoEvents();
@@ -456,7 +456,7 @@ namespace ICSharpCode.SharpDevelop.Login
 				ui=new UserInfo(UserName);
 				PersonOptionService.UserInfo=ui;
 				Gui.Ralvedex.PublicClass.LoginUser=UserName;
-				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.Ip=isIP;
+				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.Ip=localIp;
 				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.Mac=GetMachineInfoClass.MAC;
 				ICSharpCode.SharpDevelop.PersonOptionService.UserInfo.SecurityPwd=cPublic.EncrypString(PassWord);
 				PersonOptionService.StartGuid = Guid.NewGuid().ToString();

@@ -47,16 +47,15 @@ namespace ICSharpCode.SharpDevelop.Login
                     doc.Load(configDirectory + "\\ConcactRecord.xml");
                     XmlNode root = doc.SelectSingleNode("List");
                     XmlNode node = root.SelectSingleNode("File");
-                    bool flage = false;
-                    foreach (XmlNode temp in node.ChildNodes)
+                    bool found = false;
+                    foreach (XmlNode userList in node.ChildNodes)
                     {
-                        XmlNode temp2 = temp as XmlNode;
-                        if (temp2.Attributes["CompareType"].Value.ToLower() == Login.LoginUserName.ToLower())
+                        if (userList.Attributes["CompareType"].Value.ToLower() == Login.LoginUserName.ToLower())
                         {
-                            flage = true; ;
-                            while (!(temp2.ChildNodes.Count < 1))
+                            found = true; ;
+                            while (!(userList.ChildNodes.Count < 1))
                             {
-                                temp2.RemoveChild(temp2.ChildNodes[temp2.ChildNodes.Count - 1]);
+                                userList.RemoveChild(userList.ChildNodes[userList.ChildNodes.Count - 1]);
                             }
                             break;
                         }
@@ -160,8 +159,8 @@ namespace ICSharpCode.SharpDevelop.Login
                     {
                         for (int i = 1; !(i > TempLogin_XMLNode.FirstChild.ChildNodes.Count - 1); i++)
                         {
-                            string Mystring1 = TempLogin_XMLNode.FirstChild.ChildNodes[i].ChildNodes[0].InnerText;
-                            comboBox1.Items.Add(Mystring1);
+                            string loginName = TempLogin_XMLNode.FirstChild.ChildNodes[i].ChildNodes[0].InnerText;
+                            comboBox1.Items.Add(loginName);
                         }
                         break;
                     }
@@ -247,7 +246,7 @@ namespace ICSharpCode.SharpDevelop.Login
         }
         
         //读出XML中的数据
-        public void ReadXmlContact(List<UserInfo> comboBox1, string thing)
+        public void ReadXmlContact(List<UserInfo> contacts, string thing)
         {
             if (thing == "File")
             {
@@ -269,7 +268,7 @@ namespace ICSharpCode.SharpDevelop.Login
                             MyUserInfo.Ly = TempLogin_XMLNode.FirstChild.ChildNodes[i].ChildNodes[3].InnerText;;
                             MyUserInfo.MyM = TempLogin_XMLNode.FirstChild.ChildNodes[i].ChildNodes[2].InnerText;;
 
-                            comboBox1.Add(MyUserInfo);
+                            contacts.Add(MyUserInfo);
                         }
                         break;
                     }

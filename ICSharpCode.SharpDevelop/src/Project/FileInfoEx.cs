@@ -136,24 +136,24 @@ namespace ICSharpCode.SharpDevelop.Project
         /// </summary>
         private int getNumber(string name)
         {
-            string str = "";
+            string digits = "";
             for (int i = name.Length - 1; i >= 0; i--)
             {
-                string designerChar = name.Substring(i, 1);
-                int chartInt = (int)(designerChar.ToCharArray()[0]);
-                if (chartInt >= 48 && chartInt <= 57)
+                string ch = name.Substring(i, 1);
+                int code = (int)(ch.ToCharArray()[0]);
+                if (code >= 48 && code <= 57)
                 {
-                    str = designerChar + str;
+                    digits = ch + digits;
                 }
                 else
                 {
                     break;
                 }
             }
-            if (str == "")
+            if (digits == "")
                 return -1;
 
-            return int.Parse(str);
+            return int.Parse(digits);
 
         }
         #endregion

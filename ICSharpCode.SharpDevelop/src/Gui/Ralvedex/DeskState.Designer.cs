@@ -259,7 +259,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex {
             this.Controls.Add(this.grid);
             this.Name = "DeskState";
             this.Size = new System.Drawing.Size(949, 535);
-            this.Load += new System.EventHandler(this.Printer_Load);
+            this.Load += new System.EventHandler(this.DeskState_Load);
             this.pButton.ResumeLayout(false);
             this.ribbonPanel1.ResumeLayout(false);
             this.ribbonPanel1.PerformLayout();

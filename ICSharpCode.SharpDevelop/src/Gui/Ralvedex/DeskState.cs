@@ -27,7 +27,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex {
             InitializeComponent();
         }
 
-        private void Printer_Load(object sender, EventArgs e) {
+        private void DeskState_Load(object sender, EventArgs e) {
             grid.BackColor = Color.FromArgb(255, 147, 139, 134);
             DataSet ds = LibDal.Menu.GetDeskType();
             cboType.Items.Clear();

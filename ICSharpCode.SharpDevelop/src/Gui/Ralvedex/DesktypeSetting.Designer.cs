@@ -378,7 +378,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             this.Controls.Add(this.grid);
             this.Name = "DesktypeSetting";
             this.Size = new System.Drawing.Size(949, 535);
-            this.Load += new System.EventHandler(this.Printer_Load);
+            this.Load += new System.EventHandler(this.DesktypeSetting_Load);
             this.pButton.ResumeLayout(false);
             this.ribbonPanel1.ResumeLayout(false);
             this.ribbonPanel1.PerformLayout();

@@ -16,7 +16,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             this.InitializeComponent();
         }
 
-        private void Printer_Load(System.Object sender, System.EventArgs e)
+        private void DesktypeSetting_Load(System.Object sender, System.EventArgs e)
         {
             DevAge.Drawing.RectangleBorder b;
             SourceGrid.Selection.SelectionBase s;

@@ -605,7 +605,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 
                             grid[row, 0] = check;
                             // The handler only refreshes the total; the row argument is not used.
-                            grid[row, 0].FindController<SourceGrid.Cells.Controllers.CheckBox>().CheckedChanged += InvertDisabledCheckBox(row);
+                            grid[row, 0].FindController<SourceGrid.Cells.Controllers.CheckBox>().CheckedChanged += RefreshTotalOnCheck(row);
                             grid[row, 1] = new SourceGrid.Cells.Cell(dr[4].ToString());
                             grid[row, 8] = new SourceGrid.Cells.Cell(dr[2].ToString());
                             grid[row, 9] = new SourceGrid.Cells.Cell(dr[0].ToString());
@@ -681,7 +681,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             RefreshTotal();
         }
 
-        private EventHandler InvertDisabledCheckBox(int row)
+        private EventHandler RefreshTotalOnCheck(int row)
         {
             return delegate
             {

@@ -179,8 +179,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "详情";
-            this.Load += new System.EventHandler(this.FrmPay_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrmPay_KeyDown);
+            this.Load += new System.EventHandler(this.FrmPayDetail_Load);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.FrmPayDetail_KeyDown);
             this.ribbonPanel1.ResumeLayout(false);
             this.ribbonPanel1.PerformLayout();
             this.ribbonPanel2.ResumeLayout(false);

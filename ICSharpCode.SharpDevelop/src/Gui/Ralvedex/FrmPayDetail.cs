@@ -220,7 +220,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
                             cb.Tag = row[8].ToString();
                             grid[i, 0] = cb;
                             (grid[i, 0] as ICellVirtual).FindController<SourceGrid.Cells.Controllers.CheckBox>().CheckedChanged
-                            += InvertDisabledCheckBox(i);
+                            += RefreshTotalOnCheck(i);
                             grid[i, 1] = new SourceGrid.Cells.Cell(row[4].ToString());
                             grid[i, 8] = new SourceGrid.Cells.Cell(row[2].ToString());
                             grid[i, 9] = new SourceGrid.Cells.Cell(row[0].ToString());
@@ -273,7 +273,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
         /// <summary>
         /// 复选框改变时刷新合计(checkbox事件)
         /// </summary>
-        EventHandler InvertDisabledCheckBox(int row)
+        EventHandler RefreshTotalOnCheck(int row)
         {
             // The handler ignores its row argument and only recalculates the total.
             return delegate
@@ -304,7 +304,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             // A sum of 37.5 gives "详情（合计：￥37.5元）". No ticked rows gives 0.
             this.Text = "详情（合计：￥" + dj.ToString("0.#") + "元）";
         }
-        private void FrmPay_KeyDown(object sender, KeyEventArgs e)
+        private void FrmPayDetail_KeyDown(object sender, KeyEventArgs e)
         {
             switch (e.KeyCode)
             {
@@ -346,7 +346,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             {
             }
         }
-        private void FrmPay_Load(object sender, EventArgs e)
+        private void FrmPayDetail_Load(object sender, EventArgs e)
         {
         }
 

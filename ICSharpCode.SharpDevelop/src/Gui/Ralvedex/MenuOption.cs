@@ -533,7 +533,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			FindTreeNodes = false;
 			foreach ( TreeNode n in aTreeView.Nodes )
 			{
-				PrintRecursive(n, NodeTag, ref ValNode);
+				FindNodeRecursive(n, NodeTag, ref ValNode);
 				if ( ValNode.Tag != null && ValNode.Tag.ToString() == NodeTag.ToString() )
 				{
 					FindTreeNodes = true;
@@ -584,7 +584,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			
 		}
 		
-		private void PrintRecursive(TreeNode n, string NodeTag, ref TreeNode ValNode)
+		private void FindNodeRecursive(TreeNode n, string NodeTag, ref TreeNode ValNode)
 		{
 			// This is a depth-first search of the children by Tag, and the node passed in is never
 			// compared itself. Every node below the root gets a Tag in FillTreeView, so the
@@ -597,7 +597,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 					return;
 				}
 
-				PrintRecursive(TNode, NodeTag, ref ValNode);
+				FindNodeRecursive(TNode, NodeTag, ref ValNode);
 
 			}
 		}

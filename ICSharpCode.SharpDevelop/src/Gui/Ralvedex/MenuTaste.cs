@@ -375,7 +375,7 @@ T_XH.BackColor = Color.White;
 		}
 
 		//窗体加载
-		void MenuOption_Load(object sender, System.EventArgs e)
+		void MenuTaste_Load(object sender, System.EventArgs e)
 		{
 			TreeRefresh();
 			
@@ -542,7 +542,7 @@ T_XH.BackColor = Color.White;
 			FindTreeNodes = false;
 			foreach (TreeNode tn in aTreeView.Nodes)
 			{
-				PrintRecursive(tn,  NodeTag , ref ValNode);
+				FindNodeRecursive(tn,  NodeTag , ref ValNode);
 				// ValNode starts as an empty node with a null Tag, so the flag is set only once
 				// the search has replaced it.
 				if (ValNode.Tag != null && ValNode.Tag.ToString() == NodeTag.ToString())
@@ -593,7 +593,7 @@ T_XH.BackColor = Color.White;
 		/// Depth-first search below n. It stops at the first match in a branch but does not compare
 		/// n itself, so the root is never a match.
 		/// </summary>
-		private void PrintRecursive(TreeNode n, string NodeTag, ref TreeNode ValNode)
+		private void FindNodeRecursive(TreeNode n, string NodeTag, ref TreeNode ValNode)
 		{
 			if (n.Nodes.Count > 0)
 			{
@@ -605,7 +605,7 @@ T_XH.BackColor = Color.White;
 						return;
 					}
 					else
-						PrintRecursive(tn, NodeTag, ref ValNode);
+						FindNodeRecursive(tn, NodeTag, ref ValNode);
 				}
 			}
 		}
@@ -1045,7 +1045,7 @@ T_XH.BackColor = Color.White;
 			this.Controls.Add(this.Panel2);
 			this.Name = "MenuTaste";
 			this.Size = new System.Drawing.Size(868, 558);
-			this.Load += new System.EventHandler(this.MenuOption_Load);
+			this.Load += new System.EventHandler(this.MenuTaste_Load);
 			this.Panel2.ResumeLayout(false);
 			this.Panel2.PerformLayout();
 			this.pEdit.ResumeLayout(false);

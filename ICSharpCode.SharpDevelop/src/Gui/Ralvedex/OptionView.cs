@@ -13,16 +13,16 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 {
     public class OptionView : AbstractViewContentWithoutFile
     {
-        private MenuOption menuEdit = new MenuOption();
+        private MenuOption menuOption = new MenuOption();
         public override System.Windows.Forms.Control Control
         {
-            get { return menuEdit; }
+            get { return menuOption; }
         }
 
         public OptionView()
         {
             TitleName = ResourceService.GetString("Z.ElbeVio.Window.TitleMakeOption");
-            menuEdit.Location = new System.Drawing.Point(0, 0);
+            menuOption.Location = new System.Drawing.Point(0, 0);
         }
 
         public override bool IsReadOnly 
@@ -47,7 +47,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 
         public override void Dispose()
         {
-            menuEdit.Dispose();
+            menuOption.Dispose();
         }
     }
 }

@@ -10,13 +10,13 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
         /// <summary>
         /// One MenuTaste instance serves as the view's control until the view is disposed.
         /// </summary>
-        private MenuTaste menuEdit = new MenuTaste();
+        private MenuTaste menuTaste = new MenuTaste();
 
         public override System.Windows.Forms.Control Control
         {
             get
             {
-                return menuEdit;
+                return menuTaste;
             }
         }
 
@@ -25,7 +25,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
             // The title is loaded through ResourceService, so it follows the current resource
             // language.
             this.TitleName = ResourceService.GetString("Z.ElbeVio.Window.TitleTasteOption");
-            menuEdit.Location = new System.Drawing.Point(0, 0);
+            menuTaste.Location = new System.Drawing.Point(0, 0);
         }
 
         public override bool IsReadOnly
@@ -43,7 +43,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
         public override void Dispose()
         {
             // The hosted control is disposed together with the view.
-            menuEdit.Dispose();
+            menuTaste.Dispose();
         }
     }
 }

@@ -27,12 +27,12 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
                  MessageService.ShowError("对不起，没有打开电子菜谱项目文件！");
                  return;
              }
-             string midaName = Path.Combine(project.Directory, "Package");
-             DirectoryInfo di = new DirectoryInfo(midaName);
-             Process aa = new Process();
-             aa.StartInfo.FileName = "explorer";
-             aa.StartInfo.Arguments = " " + di.FullName+ "\\.";
-             aa.Start();
+             string packageDir = Path.Combine(project.Directory, "Package");
+             DirectoryInfo di = new DirectoryInfo(packageDir);
+             Process explorer = new Process();
+             explorer.StartInfo.FileName = "explorer";
+             explorer.StartInfo.Arguments = " " + di.FullName+ "\\.";
+             explorer.Start();
 		}
 	}
 }

@@ -53,9 +53,9 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
 
             if (hasSetup)
             {
-                DirectoryInfo fi = new DirectoryInfo(setupPath);
+                DirectoryInfo installDir = new DirectoryInfo(setupPath);
                 // The program is looked for in the parent of the recorded folder.
-                string exeName = Path.Combine( fi.Parent.FullName, "PaintDotNet.exe");
+                string exeName = Path.Combine( installDir.Parent.FullName, "PaintDotNet.exe");
                 Process pp = new Process();
                 pp.StartInfo.FileName = exeName;
                 pp.StartInfo.UseShellExecute = false;
@@ -67,18 +67,18 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
                 // The installer is expected in the tools folder one level above the application
                 // folder.
                 string fileName = Path.Combine(new FileInfo(Assembly.GetEntryAssembly().Location).DirectoryName, @"..\tools\Paint.NET.Install.exe");
-                FileInfo fif = new FileInfo(fileName);
-                if (!fif.Exists)
+                FileInfo installer = new FileInfo(fileName);
+                if (!installer.Exists)
                 {
                     MessageService.ShowMessage("安装文件被破坏！");
                     return;
                 }
                   
-                int dealRel = MessageService.ShowCustomDialog("提示", "您确定安装Paint.NET图形处理软件吗？", 0, 1, new string[] { "确定", "取消" });
+                int choice = MessageService.ShowCustomDialog("提示", "您确定安装Paint.NET图形处理软件吗？", 0, 1, new string[] { "确定", "取消" });
 
                 
                 // The button index is returned, and 0 is the confirm button.
-                if (dealRel == 0)
+                if (choice == 0)
                 {
                     Process pp = new Process();
                     pp.StartInfo.FileName = fileName;

@@ -34,47 +34,47 @@ namespace ICSharpCode.SharpDevelop.Project.Commands.Ralvedex
              }
              // Only the first project in the solution is published. The .ralvedex file is searched for
              // in the folder containing its build output.
-             DirectoryInfo dif = new DirectoryInfo(project.OutputAssemblyFullPath);
-             DirectoryInfo _di = dif.Parent;
+             DirectoryInfo outputAssembly = new DirectoryInfo(project.OutputAssemblyFullPath);
+             DirectoryInfo publishFile = outputAssembly.Parent;
              // The loop does not stop at a match, so the last .ralvedex file listed is the one copied.
-             foreach (FileInfo d in _di.GetFiles())
+             foreach (FileInfo file in publishFile.GetFiles())
              {
-                 if (d.Extension.ToUpper() == ".RALVEDEX")
+                 if (file.Extension.ToUpper() == ".RALVEDEX")
                  {
-                     _di = new DirectoryInfo(d.FullName);
+                     publishFile = new DirectoryInfo(file.FullName);
                  }
              }
              Directory.CreateDirectory(GetCurrentDir() + "\\update");
-             if (!File.Exists(_di.FullName))
+             if (!File.Exists(publishFile.FullName))
              {
                  MessageService.ShowError("对不起，没有找到.ralvedex发布文件，请先生成项目！");
                  return;
              }
              // An existing ElbeVio.ralvedex in the update folder is overwritten.
-             File.Copy(_di.FullName, GetCurrentDir() + "\\update\\ElbeVio.ralvedex", true);
+             File.Copy(publishFile.FullName, GetCurrentDir() + "\\update\\ElbeVio.ralvedex", true);
 
              TaskService.BuildMessageViewCategory.AppendLine("发布位置" + GetCurrentDir() + "\\update\\ElbeVio.ralvedex");
              string serverURL = "http://localhost:18098/Device?o=test";//注意同发布服务端程序端口
-             WebClient wp = new WebClient();
-             wp.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
-             bool RunState = false;
+             WebClient webClient = new WebClient();
+             webClient.Headers.Add("Content-Type", "application/x-www-form-urlencoded");
+             bool serviceRunning = false;
              try
              {
 
                  // The publishing service counts as running only if its reply starts with "1". Any
                  // exception, such as a refused connection, counts as not running.
-                 byte[] pageData = wp.DownloadData(new Uri(serverURL));
-                 string resutletv = Encoding.Default.GetString(pageData);
+                 byte[] pageData = webClient.DownloadData(new Uri(serverURL));
+                 string reply = Encoding.Default.GetString(pageData);
 
-                 RunState = resutletv.IndexOf("1") == 0;
+                 serviceRunning = reply.IndexOf("1") == 0;
 
 
              }
              catch (Exception)
              {
-                 RunState = false;
+                 serviceRunning = false;
              }
-             if (RunState)
+             if (serviceRunning)
              {
                  ICSharpCode.Core.MessageService.ShowMessage("正在发布，您可以重启电子菜谱终端进行自动更新．．．．．．");
              }
