@@ -290,9 +290,9 @@ namespace ICSharpCode.TextEditor
 		{
 			// Index 1 is the "Code Select" menu only because Create adds it second. Reordering the
 			// top-level items in Create makes this touch the wrong submenu.
-			ExMenuItem editarea = (ExMenuItem)menu.MenuItems[1];
+			ExMenuItem codeSelectMenu = (ExMenuItem)menu.MenuItems[1];
 
-			foreach (ExMenuItem item in editarea.MenuItems)
+			foreach (ExMenuItem item in codeSelectMenu.MenuItems)
 			{
 				// Tag is the string property declared on ExMenuItem, so == compares text here
 				// rather than object identity. Exactly one item, the one with the matching tag,

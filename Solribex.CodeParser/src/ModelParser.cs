@@ -125,14 +125,12 @@ namespace Solribex.CodeParser
             // unchanged.
             string typeName = d.ReturnType.ToString();
 
-            var info = new T
+            return new T
             {
                 Attributes = ParseColumnAttributes(d).Concat(ParseDataMemberAttributes(d)).Concat(ParseSimpleAttributes<IgnoreDataMemberAttributeInfo>(d)).Concat(ParseStringerMemberAttibutes(d)).Concat(ParseSearchableMemberAttibutes(d)),
                 Modifiers = (Modifiers)d.Modifiers,
                 ReturnType = CSharpType.Parse(typeName)
             };
-
-            return info;
         }
 
         private static FieldInfo ParseField(FieldDeclaration f, VariableInitializer v)
@@ -218,7 +216,7 @@ namespace Solribex.CodeParser
             // The full source text of the member reference is kept, so "Operator = Op.Like" gives
             // "Op.Like". It is null when the argument is missing or written as something other
             // than a member reference.
-            yield return new Tuple<string, object>("Operator", attrib.Children.OfType<NamedExpression>().FirstOrDefault(a => a.Name == "Operator")?.Children.OfType<MemberReferenceExpression>().FirstOrDefault()?.ToString() as string);
+            yield return new Tuple<string, object>("Operator", attrib.Children.OfType<NamedExpression>().FirstOrDefault(a => a.Name == "Operator")?.Children.OfType<MemberReferenceExpression>().FirstOrDefault()?.ToString());
         }
     }
 }

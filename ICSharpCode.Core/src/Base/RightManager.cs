@@ -14,32 +14,32 @@ namespace Base
         /// <returns>返回权限控制类，如果权限不存在，返回null</returns>
         public static IRight Init()
         {
-            if (items == null)
+            if (rightProvider == null)
             {
                 try
                 {
-                    items = AddInTree.BuildItem("/Workspace/Rights", null);
+                    rightProvider = AddInTree.BuildItem("/Workspace/Rights", null);
                 }
                catch (TreePathNotFoundException ex)
                 {
                     throw new Exception("权限模块配置错误！[/Workspace/Rights]", ex);
                 }
             }
-            return items as IRight;
+            return rightProvider as IRight;
         }
 
 
         public static IRight Login(string userId, string userName, string password)
         {
             Init();
-            if (items == null)
+            if (rightProvider == null)
             {
                 throw new NullReferenceException("初始化权限管理对象错误！请与技术支持人员或管理员联系！");
             }
-            if (items is IRight)
+            if (rightProvider is IRight)
             {
-                (items as IRight).Login(userId, userName, password);
-                return items as IRight;
+                (rightProvider as IRight).Login(userId, userName, password);
+                return rightProvider as IRight;
             }
             else
                 return null;
@@ -50,7 +50,7 @@ namespace Base
         {
             get
             {
-                return (items as IRight);
+                return (rightProvider as IRight);
             }
         }
         #endregion
@@ -59,7 +59,7 @@ namespace Base
         #endregion
 
         #region 成员变量
-        private static object items = null;
+        private static object rightProvider = null;
         #endregion
     }
 }

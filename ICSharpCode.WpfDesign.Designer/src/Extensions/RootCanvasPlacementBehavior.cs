@@ -98,10 +98,10 @@ namespace ICSharpCode.WpfDesign.Designer.Extensions
             // bounds means full containment.
             if (designItem.Component is GroupBox)
             {
-                var extendedItemCanvas = Context.Services.Component.DesignItems
+                var innerCanvas = Context.Services.Component.DesignItems
                     .FirstOrDefault(i => i.Parent == designItem);
 
-                foreach (var item in Services.Component.DesignItems.Where(i => i.Parent == extendedItemCanvas))
+                foreach (var item in Services.Component.DesignItems.Where(i => i.Parent == innerCanvas))
                 {
                     var bounds =
                         ModelTools.BoundsRelativeTo(item.View as FrameworkElement, ExtendedItem.View as FrameworkElement);

@@ -38,21 +38,21 @@ namespace ICSharpCode.WpfDesign.Designer.Services
         /// </summary>
         public override void Stop()
         {
-            var extendedItemCanvas =
+            var innerCanvas =
                 Context.Services.Component.DesignItems.FirstOrDefault(i => i.Parent == ClickedOn);
 
-            if (extendedItemCanvas != null)
+            if (innerCanvas != null)
             {
                 var activeChieldList = Context.Services.Component.DesignItems
-                    .Where(i => i.Parent == extendedItemCanvas).ToArray();
-                var canvasView = extendedItemCanvas.View as FrameworkElement;
-                var behavior = extendedItemCanvas.GetBehavior<IPlacementBehavior>();
+                    .Where(i => i.Parent == innerCanvas).ToArray();
+                var canvasView = innerCanvas.View as FrameworkElement;
+                var behavior = innerCanvas.GetBehavior<IPlacementBehavior>();
                 var nextChieldList = Context.Services.Component.DesignItems.Where(i => i.Parent == ClickedOn.Parent &&
                     behavior.CanPlaceItem(i, ModelTools.BoundsRelativeTo(i.View as FrameworkElement, canvasView)))
                     .ToArray();
                 if (nextChieldList.Any())
                     ModelTools.ChangeContainer(nextChieldList.Where(i => !activeChieldList.Contains(i)).ToArray(),
-                        extendedItemCanvas);
+                        innerCanvas);
             }
 
             base.Stop();

@@ -17,34 +17,34 @@ namespace ICSharpCode.Core
 
 		public static BubbleBar CreateBubbleBar(object owner, AddInTreeNode treeNode)
 		{
-			BubbleBar barBottomToolbox = new BubbleBar();
+			BubbleBar bubbleBar = new BubbleBar();
 
-			barBottomToolbox.BeginInit();
+			bubbleBar.BeginInit();
 
 			BubbleBarTab bbtab = new BubbleBarTab();
-			barBottomToolbox.Tabs.Add(bbtab);
-			barBottomToolbox.TabsVisible = false;
+			bubbleBar.Tabs.Add(bbtab);
+			bubbleBar.TabsVisible = false;
 
-			barBottomToolbox.ButtonSpacing = 15;
+			bubbleBar.ButtonSpacing = 15;
 
-			barBottomToolbox.Dock = DockStyle.Fill;
-			barBottomToolbox.ImageSizeLarge = new Size(48, 48);
-			barBottomToolbox.ImageSizeNormal = new Size(32, 32);
-			barBottomToolbox.ButtonBackAreaStyle.BackgroundImagePosition = DevComponents.DotNetBar.eStyleBackgroundImage.Stretch;
-			barBottomToolbox.ButtonBackAreaStyle.BackColor = Color.Transparent;
-			barBottomToolbox.ButtonBackAreaStyle.Border = DevComponents.DotNetBar.eStyleBorderType.None;
+			bubbleBar.Dock = DockStyle.Fill;
+			bubbleBar.ImageSizeLarge = new Size(48, 48);
+			bubbleBar.ImageSizeNormal = new Size(32, 32);
+			bubbleBar.ButtonBackAreaStyle.BackgroundImagePosition = DevComponents.DotNetBar.eStyleBackgroundImage.Stretch;
+			bubbleBar.ButtonBackAreaStyle.BackColor = Color.Transparent;
+			bubbleBar.ButtonBackAreaStyle.Border = DevComponents.DotNetBar.eStyleBorderType.None;
 
 
 			// Only BubbleButton children are kept; builder results of other types are dropped
 			// silently.
-			barBottomToolbox.Tabs[0].Buttons.AddRange(CreateBubbleButtons(owner, treeNode));
+			bubbleBar.Tabs[0].Buttons.AddRange(CreateBubbleButtons(owner, treeNode));
 
-			barBottomToolbox.EndInit();
-			barBottomToolbox.Refresh();
+			bubbleBar.EndInit();
+			bubbleBar.Refresh();
 			// The watcher is not stored; the LanguageChanged subscription keeps it alive until the
 			// bar is disposed.
-			new LanguageChangeWatcher(barBottomToolbox);
-			return barBottomToolbox;
+			new LanguageChangeWatcher(bubbleBar);
+			return bubbleBar;
 
 		}
 
@@ -84,20 +84,20 @@ namespace ICSharpCode.Core
 		public static void UpdateBubbleBar(BubbleBar bubbleBar)
 		{
 			// Assumes the bar was built here with exactly one tab at index zero.
-			foreach (BubbleButton cpl in bubbleBar.Tabs[0].Buttons)
+			foreach (BubbleButton button in bubbleBar.Tabs[0].Buttons)
 			{
-				if (cpl is IStatusUpdate)
-					((IStatusUpdate)cpl).UpdateStatus();
+				if (button is IStatusUpdate)
+					((IStatusUpdate)button).UpdateStatus();
 			}
 			bubbleBar.Refresh();
 		}
 
 		public static void UpdateBubbleBarText(BubbleBar bubbleBar)
 		{
-			foreach (BubbleButton cpl in bubbleBar.Tabs[0].Buttons)
+			foreach (BubbleButton button in bubbleBar.Tabs[0].Buttons)
 			{
-				if (cpl is IStatusUpdate)
-					((IStatusUpdate)cpl).UpdateText();
+				if (button is IStatusUpdate)
+					((IStatusUpdate)button).UpdateText();
 			}
 			bubbleBar.Refresh();
 		}
@@ -218,14 +218,13 @@ namespace ICSharpCode.Core
 		public object BuildItem(object caller, Codon codon, System.Collections.ArrayList subItems)
 		{
 			string type = codon.Properties.Contains("type") ? codon.Properties["type"] : "Item";
-			// The flag is named for lazy loading but is true only when the codon says
-			// loadclasslazy="false", so true means the command object is created immediately in
-			// the constructor.
-			bool loadItemLazy = codon.Properties["loadclasslazy"] == "false";
+			// The flag is true only when the codon says loadclasslazy="false", so true means the
+			// command object is created immediately in the constructor.
+			bool createCommand = codon.Properties["loadclasslazy"] == "false";
 			switch (type)
 			{
 				case "Item":
-					return new ToolBarExtraCommand(codon, caller, loadItemLazy);
+					return new ToolBarExtraCommand(codon, caller, createCommand);
 				case "Builder":
 					return codon.AddIn.CreateObject(codon.Properties["class"]);
 			}

@@ -314,13 +314,13 @@ namespace ICSharpCode.Core
             {
                 return null;
             }
-            bool isLazy = (codon.Properties["loadclasslazy"] == "false");
+            bool createCommand = (codon.Properties["loadclasslazy"] == "false");
             switch (type)
             {
                 case "Item":
-                    return new TreeCommand(codon, caller, isLazy, subItems);
+                    return new TreeCommand(codon, caller, createCommand, subItems);
                 case "Menu":
-                    return new TreeCommand(codon, caller, isLazy, subItems);
+                    return new TreeCommand(codon, caller, createCommand, subItems);
                 default:
                     throw new System.NotSupportedException("unsupported tree node type : " + type);
             }

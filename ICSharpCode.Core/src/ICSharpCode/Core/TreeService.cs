@@ -48,18 +48,18 @@ namespace ICSharpCode.Core
 
         class LanguageChangeWatcher
         {
-            System.Windows.Forms.TreeView toolStrip;
+            System.Windows.Forms.TreeView treeView;
 
-            public LanguageChangeWatcher(System.Windows.Forms.TreeView toolStrip)
+            public LanguageChangeWatcher(System.Windows.Forms.TreeView treeView)
             {
-                this.toolStrip = toolStrip;
-                toolStrip.Disposed += new EventHandler(Disposed);
+                this.treeView = treeView;
+                treeView.Disposed += new EventHandler(Disposed);
                 ResourceService.LanguageChanged += new EventHandler(OnLanguageChanged);
             }
 
             void OnLanguageChanged(object sender, EventArgs e)
             {
-                UpdateToolbarText(toolStrip);
+                UpdateToolbarText(treeView);
             }
 
             void Disposed(object sender, System.EventArgs e)
@@ -99,9 +99,9 @@ namespace ICSharpCode.Core
         /// <summary>
         /// Updates the status of all commands in the specified toolbar.
         /// </summary>
-        public static void UpdateToolbar(System.Windows.Forms.TreeView toolStrip)
+        public static void UpdateToolbar(System.Windows.Forms.TreeView treeView)
         {
-            foreach (TreeNodeEx item in toolStrip.Nodes)
+            foreach (TreeNodeEx item in treeView.Nodes)
             {
                 if (item is IStatusUpdate)
                 {
@@ -113,9 +113,9 @@ namespace ICSharpCode.Core
         /// <summary>
         /// Updates the texts (Translations) of all commands in the specified toolbar.
         /// </summary>
-        public static void UpdateToolbarText(System.Windows.Forms.TreeView toolStrip)
+        public static void UpdateToolbarText(System.Windows.Forms.TreeView treeView)
         {
-            foreach (TreeNodeEx item in toolStrip.Nodes)
+            foreach (TreeNodeEx item in treeView.Nodes)
             {
                 if (item is IStatusUpdate)
                 {

@@ -37,7 +37,7 @@ namespace ICSharpCode.Core
                     {
                         if (item != null)
                         {
-                            ((IStatusUpdate)item).UpdateStatus();
+                            item.UpdateStatus();
                         }
                     }
                 }

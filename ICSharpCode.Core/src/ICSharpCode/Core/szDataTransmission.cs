@@ -9,7 +9,6 @@ namespace ICSharpCode.Core
         public byte[] Compression(byte[] data, CompressionMode mode)
         {
             DeflateStream stream = null;
-            byte[] arrayData;
             try
             {
                 if (mode == System.IO.Compression.CompressionMode.Compress)
@@ -22,8 +21,7 @@ namespace ICSharpCode.Core
                     // incomplete output. leaveOpen keeps ms readable afterwards.
                     stream.Close();
 
-                    arrayData = ms.ToArray();
-                    return arrayData;
+                    return ms.ToArray();
                 }
                 else
                 {
@@ -37,32 +35,30 @@ namespace ICSharpCode.Core
                     MemoryStream msArray = new MemoryStream();
                     int size = 1024;
                     byte[] writeData = new byte[size];
-                    int i = 0;
+                    int bytesRead = 0;
 
                     do
                     {
-                        i = stream.Read(writeData, 0, size);
+                        bytesRead = stream.Read(writeData, 0, size);
                         // A zero-byte read is retried once; the loop ends only when the retry also
                         // returns 0.
-                        if (i == 0)
+                        if (bytesRead == 0)
                         {
-                            i = stream.Read(writeData, 0, size);
+                            bytesRead = stream.Read(writeData, 0, size);
                         }
 
-                        msArray.Write(writeData, 0, i);
-                    } while (i != 0);
+                        msArray.Write(writeData, 0, bytesRead);
+                    } while (bytesRead != 0);
 
                     stream.Close();
-                    arrayData = msArray.ToArray();
-                    return arrayData;
+                    return msArray.ToArray();
                 }
             }
             catch
             {
                 if (stream != null)
                     stream.Close();
-                arrayData = null;
-                return arrayData;
+                return null;
             }
             finally
             {

@@ -30,11 +30,11 @@ namespace CALVILIO.Util
 		{
 			MemoryStream ms = new MemoryStream();
 			GZipOutputStream gzip = new GZipOutputStream(ms);
-			XmlTextWriter conf = new XmlTextWriter(gzip, Encoding.UTF8);
+			XmlTextWriter xmlWriter = new XmlTextWriter(gzip, Encoding.UTF8);
 
 			// Embedding the schema lets Uncompress rebuild tables and column types without a
 			// separate schema.
-			dataset.WriteXml(conf, XmlWriteMode.WriteSchema);
+			dataset.WriteXml(xmlWriter, XmlWriteMode.WriteSchema);
 			// Finish writes the gzip trailer; without it the buffer holds an incomplete stream
 			// that GZipInputStream cannot read.
 			gzip.Finish();
@@ -56,9 +56,9 @@ namespace CALVILIO.Util
 		{
 			MemoryStream ms = new MemoryStream(data);
 			GZipInputStream gzip = new GZipInputStream(ms);
-			XmlTextReader conf = new XmlTextReader(gzip);
+			XmlTextReader xmlReader = new XmlTextReader(gzip);
 			DataSet ds = new DataSet();
-			ds.ReadXml(conf);
+			ds.ReadXml(xmlReader);
 			return ds;
 		}
 

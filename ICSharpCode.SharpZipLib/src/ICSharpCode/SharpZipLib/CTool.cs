@@ -10,11 +10,11 @@ namespace ICSharpCode.SharpZipLib
         /// </summary>
         public static T[] GetByteArray<T>(this ArraySegment<T> pArraySegment)
         {
-            T[] pT = new T[pArraySegment.Count];
+            T[] copy = new T[pArraySegment.Count];
             // An empty segment yields an empty array; a default segment has a null Array and
             // throws.
-            Array.Copy(pArraySegment.Array, pArraySegment.Offset, pT, 0, pArraySegment.Count);
-            return pT;
+            Array.Copy(pArraySegment.Array, pArraySegment.Offset, copy, 0, pArraySegment.Count);
+            return copy;
         }
     }
 }

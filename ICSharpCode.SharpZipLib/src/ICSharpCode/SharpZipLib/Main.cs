@@ -85,8 +85,8 @@ namespace ICSharpCode.SharpZipLib
                 ICSharpCode.SharpZipLib.Zip.ZipEntry theEntry = zipinput.GetNextEntry();
                 if (theEntry != null)
                 {
-                    string DirName = System.IO.Path.GetFileName(theEntry.Name);
-                    if (DirName != string.Empty)
+                    string entryFileName = System.IO.Path.GetFileName(theEntry.Name);
+                    if (entryFileName != string.Empty)
                     {
                         using (System.IO.FileStream streamWriter = System.IO.File.Create(UnZipFile))
                         {
@@ -241,12 +241,12 @@ namespace ICSharpCode.SharpZipLib
             {
                 byte[] rgbKey = System.Text.Encoding.UTF8.GetBytes(encryptKey.Substring(0, 8));
                 byte[] Key = Keys;
-                byte[] rgbIV = System.Text.Encoding.UTF8.GetBytes(encryptStr);
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(encryptStr);
 
                 System.Security.Cryptography.DESCryptoServiceProvider dCSP = new System.Security.Cryptography.DESCryptoServiceProvider();
                 System.IO.MemoryStream mStream = new System.IO.MemoryStream();
                 System.Security.Cryptography.CryptoStream cStream = new System.Security.Cryptography.CryptoStream(mStream,dCSP.CreateEncryptor(rgbKey, Key), System.Security.Cryptography.CryptoStreamMode.Write);
-                cStream.Write(rgbIV, 0, rgbIV.Length);
+                cStream.Write(inputBytes, 0, inputBytes.Length);
                 cStream.FlushFinalBlock();
                 return System.Convert.ToBase64String(mStream.ToArray());
             }
@@ -264,11 +264,11 @@ namespace ICSharpCode.SharpZipLib
             {
                 byte[] rgbKey = System.Text.Encoding.UTF8.GetBytes(decryptKey.Substring(0, 8));
                 byte[] Key = Keys;
-                byte[] rgbIV = System.Convert.FromBase64String(decryptStr);
+                byte[] inputBytes = System.Convert.FromBase64String(decryptStr);
                 System.Security.Cryptography.DESCryptoServiceProvider DCSP = new System.Security.Cryptography.DESCryptoServiceProvider();
                 System.IO.MemoryStream mStream = new System.IO.MemoryStream();
                 System.Security.Cryptography.CryptoStream cStream = new System.Security.Cryptography.CryptoStream(mStream,DCSP.CreateDecryptor(rgbKey, Key), System.Security.Cryptography.CryptoStreamMode.Write);
-                cStream.Write(rgbIV, 0, rgbIV.Length);
+                cStream.Write(inputBytes, 0, inputBytes.Length);
                 cStream.FlushFinalBlock();
                 return System.Text.Encoding.UTF8.GetString(mStream.ToArray());
             }

@@ -12,30 +12,30 @@ namespace ICSharpCode.SharpZipLib
 	{
 		private long fileCount;
 		private long directoryCount;
-		private bool cancelCount;
+		private bool cancelRequested;
 
 		public DirectoryCount()
 		{
 			this.ResetCounters();
-			cancelCount = false;
+			cancelRequested = false;
 		}
 
 		public void ResetCounters()
 		{
 			fileCount = 0;
 			directoryCount = 0;
-			cancelCount = false;
+			cancelRequested = false;
 		}
 
 		public bool CancelCalculation
 		{
 			get
 			{
-				return cancelCount;
+				return cancelRequested;
 			}
 			set
 			{
-				cancelCount = value;
+				cancelRequested = value;
 			}
 		}
 
@@ -62,14 +62,14 @@ namespace ICSharpCode.SharpZipLib
 		/// </summary>
 		public void calculateDirectory(string path, bool drillingDown)
 		{
-			if (cancelCount) return;
+			if (cancelRequested) return;
 			try
 			{
 				if (Directory.Exists(path))
 				{
 					DirectoryInfo di = new DirectoryInfo(path);
-					FileInfo[] rbhFile = di.GetFiles("*");
-					fileCount += rbhFile.Length;
+					FileInfo[] files = di.GetFiles("*");
+					fileCount += files.Length;
 
 					string[] dirList = Directory.GetDirectories(path);
 
@@ -78,7 +78,7 @@ namespace ICSharpCode.SharpZipLib
 						// DoEvents lets the UI set CancelCalculation while a deep tree is being
 						// walked.
 						Application.DoEvents();
-						if (cancelCount) break;
+						if (cancelRequested) break;
 
 						if (drillingDown)
 						{
@@ -216,10 +216,10 @@ namespace ICSharpCode.SharpZipLib
 
 		private void addFileToZip(string fileName)
 		{
-			string pathAndName = Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar;
+			string relativeDir = Path.GetDirectoryName(fileName) + Path.DirectorySeparatorChar;
 			// Strips the selection root, so this assumes the file lies under baseDataPath; with
 			// base "C:\data\" and file "C:\data\sub\a.txt" the entry prefix becomes "sub\".
-			pathAndName = pathAndName.Substring(baseDataPath.Length);
+			relativeDir = relativeDir.Substring(baseDataPath.Length);
 
 			string nameOnly = Path.GetFileName(fileName);
 
@@ -236,7 +236,7 @@ namespace ICSharpCode.SharpZipLib
 			{
 				// Any pathStyle other than 0, 1 or 2 leaves entry holding the previous file's
 				// entry, or null for the first file.
-				entry = new ZipEntry(pathAndName + nameOnly);
+				entry = new ZipEntry(relativeDir + nameOnly);
 			}
 			else if (pathStyle == 1) //nested paths from root of drive
 			{
@@ -250,17 +250,17 @@ namespace ICSharpCode.SharpZipLib
 
 			//check to see if the file is deflation friendly and
 			//if the deflateFiles flag is set (it may have been overridden by the user)
-			bool isDeflateFriendly = false;
+			bool storeWithoutDeflate = false;
 			FileInfo fi = new FileInfo(fileName);
 
 			string upperFile = fileName.ToUpper();
-			// Files already compressed, or under 48 bytes, are marked so they get Stored below;
-			// the flag name means "store as is", not "deflate".
+			// Files already compressed, or under 48 bytes, are marked so they get Stored below
+			// as is rather than deflated.
 			if ((upperFile.EndsWith(".ZIP")) || (upperFile.EndsWith(".RAR")) || (upperFile.EndsWith(".GZ")) ||
 				(upperFile.EndsWith(".LZH")) || (upperFile.EndsWith(".PAK")) || (upperFile.EndsWith(".CAB")) ||
 				(fi.Length < 48)) //file length less than 48 bytes cannot be deflated
 			{
-				isDeflateFriendly = true;
+				storeWithoutDeflate = true;
 			}
 			upperFile = null;
 			fi = null;
@@ -268,7 +268,7 @@ namespace ICSharpCode.SharpZipLib
 			//if the files on top can't be compressed then we don't even need
 			//to test to see if deflate has been disabled (will save lots of processing
             //time for large files).
-			if ((deflateFiles) && (!isDeflateFriendly))
+			if ((deflateFiles) && (!storeWithoutDeflate))
 			{
 				entry.CompressionMethod = CompressionMethod.Deflated;
 			}

@@ -91,22 +91,21 @@ namespace ICSharpCode.TextEditor.Gui.CompletionWindow
             var headerFont = new Font(_texttoview.Font, FontStyle.Bold);
             // Holds the position of "(", each "," and the first ")". For "f(a, b)" it is 1, 3, 6,
             // so argument 1 spans 4..5, giving " b" in bold.
-            var openPos = new List<int> { syntax.IndexOf('(') };
+            var separatorPositions = new List<int> { syntax.IndexOf('(') };
 		    for (var i = syntax.IndexOf('(') + 1; i < syntax.Length; ++i)
 		    {
                 if (syntax[i] == ')')
                 {
-                    openPos.Add(i);
+                    separatorPositions.Add(i);
                     break;
                 }
-		        if (syntax[i] == ',') openPos.Add(i);
+		        if (syntax[i] == ',') separatorPositions.Add(i);
 		    }
 		    // Clamps the argument number so the slice past the last separator stays in range.
-		    paramNo = Math.Min(paramNo, openPos.Count - 2);
-		    var argIndex = paramNo;
-			var lineStart = syntax.Substring(0, openPos[argIndex] + 1);
-			var argSyntax = syntax.Substring(openPos[argIndex] + 1, openPos[argIndex + 1] - openPos[argIndex] - 1);
-			var lineEnd = syntax.Substring(openPos[argIndex + 1]);
+		    paramNo = Math.Min(paramNo, separatorPositions.Count - 2);
+			var lineStart = syntax.Substring(0, separatorPositions[paramNo] + 1);
+			var argSyntax = syntax.Substring(separatorPositions[paramNo] + 1, separatorPositions[paramNo + 1] - separatorPositions[paramNo] - 1);
+			var lineEnd = syntax.Substring(separatorPositions[paramNo + 1]);
 		    // Help must contain a colon; the part before it is shown bold, the part after follows
 		    // it.
 		    var strings = help.Split(':');
@@ -165,16 +164,16 @@ namespace ICSharpCode.TextEditor.Gui.CompletionWindow
         private void ComputeTheWindowSize()
         {
             var h = 0;
-            float minWitdh = 0;
+            float maxLineWidth = 0;
             foreach (var li in _texttoview.Lines)
             {
                 h += (int)(_texttoview.CreateGraphics().MeasureString(li, _texttoview.Font).Width / MaximumSize.Width + 1) * ItemHeight;
-                if (_texttoview.CreateGraphics().MeasureString(li, _texttoview.Font).Width > minWitdh)
-                    minWitdh = _texttoview.CreateGraphics().MeasureString(li, _texttoview.Font).Width;
+                if (_texttoview.CreateGraphics().MeasureString(li, _texttoview.Font).Width > maxLineWidth)
+                    maxLineWidth = _texttoview.CreateGraphics().MeasureString(li, _texttoview.Font).Width;
             }
             Height = h;
             // Width fits the longest line plus padding, capped at MaximumSize.Width.
-            Width = (int)Math.Min(minWitdh + 10 + _texttoview.Font.Size, MaximumSize.Width); //10 is a magic constant
+            Width = (int)Math.Min(maxLineWidth + 10 + _texttoview.Font.Size, MaximumSize.Width); //10 is a magic constant
             // Moves the popup left so its right edge stays inside the screen working area.
             var newX = Math.Min(Location.X, System.Windows.Forms.Screen.GetWorkingArea(Location).Right - Width);
             Location = new Point(newX, Location.Y);

@@ -62,7 +62,7 @@ namespace ICSharpCode.SharpZipLib.Semaphore
                 {
                     _logger.Trace("Reading entry '{0}'", entry.Name);
 
-                    using (var memoryStream1 = new MemoryStream())
+                    using (var entryContent = new MemoryStream())
                     {
                         // The clone keeps the original header, and only its size is changed before
                         // it is written.
@@ -72,15 +72,15 @@ namespace ICSharpCode.SharpZipLib.Semaphore
                         if (_entryReadStrategy.CanHandle(entry))
                         {
                             var fileContent = _entryReadStrategy.Read(entry);
-                            memoryStream1.Write(fileContent, 0, fileContent.Length);
+                            entryContent.Write(fileContent, 0, fileContent.Length);
                             tarEntry.Size = fileContent.Length;
                         }
                         else
-                            inArchive.CopyEntryContents(memoryStream1);
+                            inArchive.CopyEntryContents(entryContent);
 
-                        var buffer = new byte[memoryStream1.Length];
-                        memoryStream1.Position = 0;
-                        memoryStream1.Read(buffer, 0, buffer.Length);
+                        var buffer = new byte[entryContent.Length];
+                        entryContent.Position = 0;
+                        entryContent.Read(buffer, 0, buffer.Length);
                         // The size is set from the bytes actually buffered, because the tar header
                         // must state the exact length written.
                         tarEntry.Size = buffer.Length;

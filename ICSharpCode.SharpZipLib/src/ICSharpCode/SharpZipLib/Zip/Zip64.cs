@@ -88,7 +88,7 @@ namespace ICSharpCode.SharpZipLib.Zip
     // short field are left unchanged; after the parameterless path they stay zero.
     if ( ef.Size >= 8)
     {
-     size = ZipConstants.ConvertToULong(ef.Data, 0);
+     size = ZipConstants.ConvertToULong(ef.Data, posSize);
     }
 
     if ( ef.Size >= (8+8))
@@ -102,7 +102,7 @@ namespace ICSharpCode.SharpZipLib.Zip
     }
 
     // 28 bytes (8+8+8+4) are needed before the disk number at offset 24 is read.
-    if ( ef.Size >= (8+8+8+4))
+    if ( ef.Size >= DATA_SIZE)
     {
      disk = ZipConstants.ConvertToUInt(ef.Data, posDisk);
     }

@@ -56,7 +56,7 @@ namespace ICSharpCode.SharpZipLib.Zip
 					
 					// The size is held in a ushort, so anything longer than 65535 bytes could not
 					// be written back out.
-					if ( value.Length > 65535 ) {
+					if ( value.Length > ushort.MaxValue ) {
 						throw new ArgumentOutOfRangeException();
 					}
 					data = value;
@@ -149,7 +149,7 @@ namespace ICSharpCode.SharpZipLib.Zip
 				size = 0;
 			} else {
 				// This applies the same 65535 byte limit as the Data setter, for the same reason.
-				if (buf.Length > 65535) {
+				if (buf.Length > ushort.MaxValue) {
 					throw new ArgumentOutOfRangeException();
 				}
 				this.data = buf;
