@@ -21,15 +21,15 @@ namespace ECommon
         }
 
         /// <summary>
-        /// Writes the package; false with the reason in codes when there is no built assembly or
-        /// the package cannot be written, true with codes empty otherwise.
+        /// Writes the package; false with the reason in message when there is no built assembly or
+        /// the package cannot be written, true with message empty otherwise.
         /// </summary>
-        public bool Run(out string codes)
+        public bool Run(out string message)
         {
-            codes = "";
+            message = "";
             if (!File.Exists(outputAssemblyFullPath))
             {
-                codes = "没有找到生成的程序：" + outputAssemblyFullPath;
+                message = "没有找到生成的程序：" + outputAssemblyFullPath;
                 return false;
             }
             string outputDir = Path.GetDirectoryName(outputAssemblyFullPath);
@@ -58,12 +58,12 @@ namespace ECommon
             }
             catch (IOException e)
             {
-                codes = "发布包写入失败：" + e.Message;
+                message = "发布包写入失败：" + e.Message;
                 return false;
             }
             catch (UnauthorizedAccessException e)
             {
-                codes = "发布包写入失败：" + e.Message;
+                message = "发布包写入失败：" + e.Message;
                 return false;
             }
             return true;

@@ -93,7 +93,7 @@ namespace Tests.Core
         [Fact]
         public void MenuFromAddInFileRunsItsCommand()
         {
-            TreeViewEx unused = tree.Value;
+            _ = tree.Value;
             ContextMenuStrip menu = new MenuServiceAdapter().CreateContextMenu("menu owner", "/Test/MainMenu");
             ToolStripMenuItem file = (ToolStripMenuItem)menu.Items[0];
             Assert.Equal("文件", file.Text);
@@ -126,7 +126,7 @@ namespace Tests.Core
         [Fact]
         public void MissingPathRaisesTreePathNotFound()
         {
-            TreeViewEx unused = tree.Value;
+            _ = tree.Value;
 
             Assert.Throws<TreePathNotFoundException>(() => AddInTree.GetTreeNode("/Test/Nowhere"));
             Assert.Throws<TreePathNotFoundException>(() => AddInTree.BuildItem("/Workspace/Nothing", null));
@@ -136,7 +136,7 @@ namespace Tests.Core
         [Fact]
         public void ConditionsAndEnablePropertyDecideItemState()
         {
-            TreeViewEx unused = tree.Value;
+            _ = tree.Value;
             Assert.Single(AddInTree.BuildItems<ICommand>("/Test/Auto", null));
 
             ToolbarServiceAdapter service = new ToolbarServiceAdapter();
@@ -154,7 +154,7 @@ namespace Tests.Core
         [Fact]
         public void ResLabelResolvesFromStringTable()
         {
-            TreeViewEx unused = tree.Value;
+            _ = tree.Value;
 
             Assert.Equal("<打开> ${other}", StringParser.Parse("<${res:Test.Open}> ${other}"));
         }

@@ -49,8 +49,7 @@ namespace Tests.DeskAndCheckout
                         // answered from the message loop, so a dialog the answer opens is seen
                         // by the next tick
                         Action<Form> answer = queue.Count > 0 ? queue.Dequeue() : f => f.Close();
-                        Form asked = form;
-                        asked.BeginInvoke((MethodInvoker)delegate { answer(asked); });
+                        form.BeginInvoke((MethodInvoker)delegate { answer(form); });
                     }
                 }
             };
@@ -228,6 +227,7 @@ namespace Tests.DeskAndCheckout
         public void AnUnderpaymentIsChargedOnlyOnceConfirmedAndWithNoOrderTickedNothingIsBilled()
         {
             FreshDatabase();
+            PublicClass.LoginUser = "demo";
             using (DeviceService device = new DeviceService())
             {
                 // A01 has one open order of 73

@@ -251,7 +251,7 @@ namespace Tests.Program
             Assert.True(SharpDevelopMain.Start());
             string pads = Path.Combine(PersonOptionService.configDirectory, "Pads.addin");
             File.WriteAllText(pads, "<AddIn name=\"Pads\"><Runtime><Import assembly=\"" + typeof(TestPad).Assembly.GetName().Name + "\" /></Runtime>" +
-                "<Path name=\"/SharpDevelop/Workbench/Pads\"><Pad id=\"Test\" class=\"Tests.Program.TestPad\" title=\"${res:MainMenu.View.Tools}\" /></Path></AddIn>");
+                "<Path name=\"" + WpfWorkbench.PadsPath + "\"><Pad id=\"Test\" class=\"Tests.Program.TestPad\" title=\"${res:MainMenu.View.Tools}\" /></Path></AddIn>");
             AddInTree.Load(pads);
             WpfWorkbench workbench = new WpfWorkbench();
             WorkbenchSingleton.Workbench = workbench;

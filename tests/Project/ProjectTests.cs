@@ -307,10 +307,10 @@ namespace Tests.Project
         [Fact]
         public void ThePackagerSaysWhyItMadeNoPackage()
         {
-            string codes;
+            string message;
             string missing = Path.Combine(NewDir(), "Menu.dll");
-            Assert.False(new ECommon.Package(missing).Run(out codes));
-            Assert.Contains(missing, codes);
+            Assert.False(new ECommon.Package(missing).Run(out message));
+            Assert.Contains(missing, message);
             Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(missing), "Menu.ralvedex")));
         }
 

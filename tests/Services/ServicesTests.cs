@@ -344,9 +344,9 @@ namespace Tests.Services
         /// The update host stand-in with the versions of the platform given as folders, each with
         /// one file, at the program's setting UpdateHost.
         /// </summary>
-        static UpdateHost.UpdateServer StartUpdateHost(out string folder, params string[] versions)
+        static UpdateHost.UpdateServer StartUpdateHost(params string[] versions)
         {
-            folder = Path.Combine(PersonOptionService.configDirectory, "..", "updates");
+            string folder = Path.Combine(PersonOptionService.configDirectory, "..", "updates");
             foreach (string version in versions)
             {
                 string dir = Path.Combine(folder, "SDPlatform", version);
@@ -364,8 +364,7 @@ namespace Tests.Services
         static void UpdateCheckReportsTheHostsNewerVersionAndListsItsFilesBody()
         {
             ProgramTests.StartAndLogIn();
-            string folder;
-            using (StartUpdateHost(out folder, "17.8.1.1", "17.9.0.2"))
+            using (StartUpdateHost("17.8.1.1", "17.9.0.2"))
             {
                 VersionUpdateInfo update = new VersionUpdateInfo();
                 update.CheckAppVersion();
@@ -390,9 +389,8 @@ namespace Tests.Services
         static void UpdateCheckFindsNothingWhenUpToDateOrTheHostIsDownBody()
         {
             ProgramTests.StartAndLogIn();
-            string folder;
             VersionUpdateInfo update = new VersionUpdateInfo();
-            using (StartUpdateHost(out folder, "17.8.1.0", "17.8.1.1"))
+            using (StartUpdateHost("17.8.1.0", "17.8.1.1"))
             {
                 update.CheckAppVersion();
                 Assert.Null(update.UpdateInfo);
