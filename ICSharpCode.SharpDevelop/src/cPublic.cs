@@ -37,10 +37,7 @@ namespace ICSharpCode.SharpDevelop
             try
             {
                 MemoryStream _out = new MemoryStream();
-                byte[] _chunk = new byte[100];
-                int n;
-                while ((n = _zipStream.Read(_chunk, 0, _chunk.Length)) > 0)
-                    _out.Write(_chunk, 0, n);
+                _zipStream.CopyTo(_out);
                 byte[] _bytes = _out.ToArray();
                 int i = _bytes.Length;
 
