@@ -69,6 +69,7 @@ namespace Tests.BackOffice
         }
 
         static readonly Action<Form> Yes = form => form.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+        static readonly Action<Form> No = form => form.Controls.OfType<Button>().First(b => b.Text == "No").PerformClick();
 
         /// <summary>
         /// Clicks the middle of a cell, as the mouse does.
@@ -108,19 +109,27 @@ namespace Tests.BackOffice
                 Assert.Equal(new[] { "大厅", "包间", "露台", "花园" }, Column(grid, 1));
                 Assert.Equal("4", grid[4, 0].DisplayText);
                 Assert.Equal("花园", Name(LibDal.Menu.GetDeskTypeById(4)));
+                // the added zone is the one the fields hold, so modify renames it in its own row
+                Press(screen, "Button_Update");
+                Type(screen, "T_Name", "花房");
+                Press(screen, "Button_Save");
+                Assert.Equal(new[] { "大厅", "包间", "露台", "花房" }, Column(grid, 1));
 
                 ClickCell(grid, 2, 1);
                 Assert.Equal("包间", Field<TextBox>(screen, "T_Name").Text);
                 Press(screen, "Button_Update");
                 Type(screen, "T_Name", "雅间");
                 Press(screen, "Button_Save");
-                Assert.Equal(new[] { "大厅", "雅间", "露台", "花园" }, Column(grid, 1));
+                Assert.Equal(new[] { "大厅", "雅间", "露台", "花房" }, Column(grid, 1));
                 Assert.Equal("雅间", Name(LibDal.Menu.GetDeskTypeById(2)));
 
                 ClickCell(grid, 4, 1);
                 Answering(() => Press(screen, "Button_Del"), Yes);
                 Assert.Equal(new[] { "大厅", "雅间", "露台" }, Column(grid, 1));
                 Assert.Null(Name(LibDal.Menu.GetDeskTypeById(4)));
+                // with no zone in the fields, modify does not start
+                Press(screen, "Button_Update");
+                Assert.False(Field<Button>(screen, "Button_Save").Enabled);
             }
         }
 
@@ -158,6 +167,10 @@ namespace Tests.BackOffice
                 tree.SelectedNode = parent;
                 Application.DoEvents();
                 Assert.Equal(new[] { "01", "0101", "0102", "0103", "0104" }, Column(grid, 0));
+                // a delete answered No fills the fields; save is not open before new or modify
+                Answering(() => Press(screen, "Button_Del"), No);
+                Press(screen, "Button_Save");
+                Assert.Equal(parentName, Name(byId("01")));
                 // sorted the other way by the code's header, modify loads the highlighted row
                 ClickCell(grid, 0, 0);
                 ClickCell(grid, 0, 0);
@@ -232,6 +245,16 @@ namespace Tests.BackOffice
                     s("Z.ElbeVio.Window.Tooltip10"), s("Z.ElbeVio.Window.Tooltip4") + "'0101' " + s("Z.ElbeVio.Window.Tooltip11") }, texts);
                 Assert.Equal(9, LibDal.Menu.GetTableDataOptionTree().Tables[0].Rows.Count);
                 Assert.Equal("清蒸", Name(LibDal.Menu.GetOptionById("0101")));
+
+                // a modify whose option is deleted meanwhile says so and keeps the typed name
+                Press(screen, "Button_Cancel");
+                Field<TreeView>(screen, "TV1").SelectedNode = Field<TreeView>(screen, "TV1").Nodes[0].Nodes[0].Nodes[0];
+                Press(screen, "Button_Update");
+                Type(screen, "T_Name", "新名");
+                LibDal.Menu.DeleteOption("0101");
+                Assert.Equal(new[] { s("Z.ElbeVio.Window.Tooltip8") }, Answering(() => Press(screen, "Button_Save")));
+                Assert.Equal("新名", Field<TextBox>(screen, "T_Name").Text);
+                Assert.True(Field<Button>(screen, "Button_Save").Enabled);
             }
         }
 

@@ -97,6 +97,23 @@ namespace Tests.Zip
         }
 
         [Fact]
+        public void ZipHelper_UnzipOfABadEntryLeavesNoFileOpen()
+        {
+            string zip = Path.Combine(root, "bad.zip");
+            using (ZipOutputStream s = new ZipOutputStream(File.Create(zip)))
+            {
+                s.PutNextEntry(new ZipEntry("a.txt") { CompressionMethod = CompressionMethod.Stored });
+                s.Write(Encoding.ASCII.GetBytes("alpha"), 0, 5);
+            }
+            byte[] bytes = File.ReadAllBytes(zip);
+            bytes[Array.IndexOf(bytes, (byte)'a', 30 + 5)] = (byte)'b';
+            File.WriteAllBytes(zip, bytes);
+
+            Assert.Throws<ZipException>(() => ZipHelper.UnzipFile(zip, root, false));
+            File.Open(Path.Combine(root, "a.txt"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+        }
+
+        [Fact]
         public void Zip_CreatesFlatZipAndUnzipsNestedArchive()
         {
             string src = MakeFolder("src");

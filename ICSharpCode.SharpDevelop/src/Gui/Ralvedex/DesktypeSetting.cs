@@ -117,6 +117,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 
         void But_Update_Click(object sender, System.EventArgs e)
         {
+            // With no zone in the fields there is nothing to modify.
+            if (string.IsNullOrEmpty(T_Bh.Text)) return;
             this.Button_New.Enabled = false;
             this.Button_Update.Enabled = false;
             this.Button_Save.Enabled = true;
@@ -187,11 +189,11 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 
                 if (Button_Save.Tag.ToString() == "保存新增")
                 {
-                    // The new row is appended at the bottom, while selection and scroll go back to
-                    // the first data row.
+                    // The new row is appended at the bottom and selected, as the fields hold it;
+                    // the scroll goes back to the top.
                     grid.Rows.Insert(grid.Rows.Count);
                     RefreshRow(grid.Rows.Count - 1, dsSql.Tables[0].Rows[0]);
-                    grid.Selection.SelectRow(1, true);
+                    grid.Selection.SelectRow(grid.Rows.Count - 1, true);
 
                     grid.VerticalScroll.Value = 0;
                 }

@@ -120,8 +120,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			
 			Boolean bBack = false;
 			string sMsg = "";
-			// Button_Save.Tag holds the mode set by New or Modify. Cancel resets it to the plain
-			// Save text, so a save in any other mode runs neither branch and reports nothing.
+			// Button_Save.Tag holds the mode set by New or Modify; Save is disabled in any other.
 			if ( Button_Save.Tag.ToString() == ResourceService.GetString("Z.ElbeVio.Window.SaveAdd") ) //"保存(添加)"
 			{
 				//检查是否存在相同的ID
@@ -190,8 +189,14 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 				}
 				
 			}
-			// Every path that reaches this point returns to browse mode. The validation returns
-			// above skip it so the user can correct the fields.
+			else
+			{
+				// A failed add or modify says so and stays in its mode, keeping the fields.
+				System.Windows.Forms.MessageBox.Show(sMsg != "" ? sMsg : ResourceService.GetString("Z.ElbeVio.Window.Tooltip8"), ResourceService.GetString("Z.ElbeVio.Window.Tooltip"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			// Every path that reaches this point returns to browse mode. The validation and
+			// failure returns above skip it so the user can correct the fields.
 			Button_Cancel.PerformClick();
 			
 		}
@@ -393,6 +398,8 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 		private void MenuOption_Load(object sender, EventArgs e)
 		{
 			TreeRefresh();
+			// Save opens with New or Modify, which give it its mode.
+			Button_Save.Enabled = false;
 			#region Grid外观设置
 
 			((SourceGrid.GridVirtual)grid).SelectionMode = SourceGrid.GridSelectionMode.Row;

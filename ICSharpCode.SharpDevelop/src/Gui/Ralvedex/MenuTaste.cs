@@ -134,8 +134,7 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 			bool Bf = false;
 			string FailInfo = "";
 
-			// Button_Save.Tag holds the mode string set by New or Update. Cancel resets it to the
-			// plain Save string, which matches neither branch.
+			// Button_Save.Tag holds the mode string set by New or Update; Save is disabled in any other.
 			if (Button_Save.Tag.ToString() == ResourceService.GetString("Z.ElbeVio.Window.SaveAdd")) {
 				DataSet dsCheck;
 				// Duplicate codes are checked only when adding. When modifying, the code is locked
@@ -195,10 +194,13 @@ namespace ICSharpCode.SharpDevelop.Gui.Ralvedex
 					}
 				}
 
+			} else {
+				// A failed add or update says so and stays in its mode, keeping the fields.
+				MessageBox.Show (FailInfo != "" ? FailInfo : ResourceService.GetString("Z.ElbeVio.Window.Tooltip8"),ResourceService.GetString("Z.ElbeVio.Window.Tooltip"),MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
+				return;
 			}
-			// This is reached after any save attempt, failed or not, and returns the screen to
-			// view mode. The validation returns above skip it, so the user stays in edit mode to
-			// correct the input.
+			// This is reached after a save, and returns the screen to view mode. The validation
+			// and failure returns above skip it, so the user stays in edit mode to correct the input.
 			Button_Cancel.PerformClick();
 		}
 
@@ -378,6 +380,8 @@ T_XH.BackColor = Color.White;
 		void MenuTaste_Load(object sender, System.EventArgs e)
 		{
 			TreeRefresh();
+			// Save opens with New or Update, which give it its mode.
+			Button_Save.Enabled = false;
 			
 			//初始化网格
 			grid.SelectionMode = GridSelectionMode.Row;

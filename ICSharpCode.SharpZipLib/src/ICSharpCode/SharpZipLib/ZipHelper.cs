@@ -227,25 +227,26 @@ namespace ICSharpCode.SharpZipLib
 							string fullpath = GetEntryPath(destDir, filename);
 
 							Directory.CreateDirectory(Path.GetDirectoryName(fullpath));
-							FileStream streamWriter = File.Create(fullpath);
-					
-							int size;
-							byte[] data = new byte[2048];
-							while (true)
+							using (FileStream streamWriter = File.Create(fullpath))
 							{
-								// Read returns 0 at the end of the current entry, which ends this
-								// copy loop.
-								size = s.Read(data, 0, data.Length);
-								if (size > 0)
+								int size;
+								byte[] data = new byte[2048];
+								while (true)
 								{
-									streamWriter.Write(data, 0, size);
+									// Read returns 0 at the end of the current entry, which ends this
+									// copy loop.
+									size = s.Read(data, 0, data.Length);
+									if (size > 0)
+									{
+										streamWriter.Write(data, 0, size);
+									}
+									else
+									{
+										break;
+									}
 								}
-								else
-								{
-									break;
-								}
+								streamWriter.Close();
 							}
-							streamWriter.Close();
 						}
 					}
 
